@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class CzajnikShadowOffOperation : WayPointOperations 
+{
+	public GameObject cien;
+	
+	public override void ExecuteOperations ()
+	{
+		cien.SetActive(false);
+	}
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Adventure item input hint type.
+/// </summary>
+public enum AdvenutreItemInputHintType
+{
+	None,
+	Drag,
+	Swipe
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// Animator state.
+/// </summary>
+public enum AnimatorState
+{
+	PECKING_AT_BRANCH,
+	OTHER
+}

@@ -1,0 +1,23 @@
+/// <summary>
+/// Attached to state.
+/// </summary>
+public enum AttachedToState
+{
+	Idle,
+	Rowing,
+	GoesOut,
+	GoesIn,
+	None
+}
+
+/// <summary>
+/// Attached to type.
+/// </summary>
+public enum AttachedToType
+{
+	Elevator,
+	SmallBoat,
+	GrasshopperBoat,
+	ForceJumpBridge,
+	SmallboatJumpAirBridge
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// Boat type.
+/// </summary>
+public enum BoatType
+{
+	Grasshopper,
+	Small
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// Cone id.
+/// </summary>
+public enum ConeId
+{
+	LEFT,
+	RIGHT
+}

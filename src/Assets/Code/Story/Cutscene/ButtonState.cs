@@ -1,0 +1,11 @@
+/// <summary>
+/// Button style.
+/// </summary>
+public enum ButtonState
+{
+	Enabled,
+	EnabledWithGlow,
+	Disabled,
+	Normal,
+	NormalWithoutScale
+}

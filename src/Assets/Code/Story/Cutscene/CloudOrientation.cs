@@ -1,0 +1,10 @@
+/// <summary>
+/// Cloud orientation.
+/// </summary>
+public enum CloudOrientation
+{
+	TopLeft,
+	TopRight,
+	BottonLeft,
+	BottonRight
+}

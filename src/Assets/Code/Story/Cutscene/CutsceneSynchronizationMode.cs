@@ -1,0 +1,9 @@
+/// <summary>
+/// Cutscene synchronization mode.
+/// </summary>
+public enum CutsceneSynchronizationMode
+{
+	None,
+	Synchornize,
+	SynchronizeCustom
+}

@@ -1,0 +1,10 @@
+/// <summary>
+/// States of the elevator.
+/// </summary>
+public enum ElevatorState
+{
+	Up,
+	GoingDown,
+	GoingUp,
+	Down 
+}

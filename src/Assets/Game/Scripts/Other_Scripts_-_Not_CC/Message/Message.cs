@@ -1,0 +1,9 @@
+using UnityEngine;
+using System;
+
+[Serializable]
+public class Message
+{
+	public string id;
+	public string msg;
+}

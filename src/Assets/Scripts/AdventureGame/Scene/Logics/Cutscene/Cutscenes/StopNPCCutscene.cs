@@ -1,0 +1,32 @@
+using UnityEngine;
+
+public class StopNPCCutscene : Cutscene {
+	
+	public int heroId;
+	public bool sendSignal;
+	public AdventureItem.AdventureNPC npc;
+
+	
+	public StopNPCCutscene( GameBinaryReader reader ) : base( reader )
+	{
+		heroId = reader.ReadInt32();
+		sendSignal = reader.ReadBoolean();
+		npc = AdventureScene.Instance.GetAdventureItem<AdventureItem.AdventureNPC>( heroId );
+	}
+	
+	public override void Start ()
+	{
+		if( this.npc == null )
+		{
+			this.npc = AdventureScene.Instance.GetAdventureItem<AdventureItem.AdventureNPC>( heroId );
+		}
+		IsPlaying = false;
+		if( this.npc != null )
+		{
+			npc.NPCController.Stop( this.sendSignal );
+		}
+	}
+	
+	
+	
+}

@@ -1,0 +1,62 @@
+using UnityEngine;
+
+public class MoveToLocalY : IAnimateKeyFrame
+{
+	public int Id;
+	
+	protected EaseFloat easeFloatDelegate;
+	protected Transform obj;
+	protected float valueStart;
+	protected float valueEnd;
+	protected float duration;
+	protected float elapsed;
+	protected float delta;
+
+	public MoveToLocalY (int id, Transform obj, float end, float duration, Ease easeFunction)
+	{
+		Id = id;
+		this.obj = obj;
+		this.duration = duration;
+		this.valueEnd = end;
+		this.easeFloatDelegate = Animate.FloatDelegates [(int)easeFunction];
+	}
+
+	public bool Update ()
+	{
+		elapsed += Time.deltaTime;
+		if (elapsed > duration)
+		{
+			Vector3 tempPos = obj.localPosition;
+			tempPos.y = valueEnd;
+			obj.localPosition = tempPos;
+			return false; // done...
+		}
+
+		Vector3 pos = obj.localPosition;
+		pos.y = easeFloatDelegate(elapsed, valueStart, delta, duration);
+		obj.localPosition = pos;
+
+		return true;
+	}
+
+	public void Start ()
+	{
+		elapsed = 0f;
+		valueStart = obj.localPosition.y;
+		delta = valueEnd - valueStart;
+	}
+
+	public void Stop ()
+	{
+	}
+
+	public bool IsEqual (object obj)
+	{
+		return false;
+	}
+
+	public int GetId ()
+	{
+		return Id;
+	}
+}

@@ -1,0 +1,9 @@
+namespace Violett.Animations.Tween
+{
+	public enum TweenType
+	{
+		TweenPosition,
+		TweenRotation,
+		TweenAlpha
+	}
+}

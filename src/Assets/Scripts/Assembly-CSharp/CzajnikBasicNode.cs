@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class CzajnikBasicNode : MonoBehaviour
+{
+    public Vector3 Up;
+
+    public virtual void Execute(CzajnikMucha fly)
+    {
+    }
+}

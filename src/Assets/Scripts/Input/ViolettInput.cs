@@ -1,0 +1,10 @@
+public enum ViolettInputCommand
+{
+	None = -1,
+	TogglePlantGrowth,
+	ToggleShield,
+	WalkUp,
+	WalkDown,
+	BeginCharge,
+	Fire
+}

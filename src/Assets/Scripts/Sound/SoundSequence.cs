@@ -1,0 +1,10 @@
+namespace Violett.Sound
+{
+	public enum SequencePlayMode
+	{
+		Play,
+		Blend,
+		Cross,
+		CrossQueue
+	}
+}

@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class SetMusicCutscene : Cutscene
+{
+    public string musicName;
+    public SetMusicCutscene(GameBinaryReader reader): base(reader)
+    {
+        this.musicName = reader.ReadString();
+    }
+
+    public override void Start()
+    {
+        this.IsPlaying = false;
+        UnityEngine.Debug.LogWarning("SetMusicCutscene needs implementation");
+    }
+}

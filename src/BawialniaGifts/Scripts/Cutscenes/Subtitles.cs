@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class Subtitles : MonoBehaviour {
+
+	public TextAsset[] subtitles;
+	public SpriteText[] texts;
+	public Camera cam;
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class AdventurePodest : AdventureItem {
+	
+	public BawialniaPodest podest;
+	
+	public void ZmienPolozenie(string palinkm, int nr)
+	{
+		podest.Activate();
+	}
+}

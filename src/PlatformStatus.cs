@@ -1,0 +1,6 @@
+public enum PlatformStatus
+{
+	NotInitialized,
+	Initalized,
+	NotAvailable
+}

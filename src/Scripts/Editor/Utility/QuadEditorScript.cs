@@ -1,0 +1,7 @@
+using UnityEngine;
+using UnityEditor;
+using System.Linq.Expressions;
+
+public class QuadEditorScript : MonoBehaviour {
+
+}

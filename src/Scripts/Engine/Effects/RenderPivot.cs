@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class RenderPivot : MonoBehaviour {
+
+	public RenderPivotType pivotType;
+	public TransparencySortMode sortMode;
+
+	void Awake()
+	{
+	}
+
+	void Start()
+	{
+	}
+}

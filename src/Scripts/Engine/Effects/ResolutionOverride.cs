@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class ResolutionOverride : MonoBehaviour {
+	void Awake()
+	{
+	}
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class CollidingCork : AdventureItem
+{
+    public LockingAntNPC Ant;
+
+    private void OnAntCollision()
+    {
+        this.Ant.OnCorkCollision();
+    }
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class GuiTaskQueueAmulet : GuiTaskQueue {
+  protected override void OnTaskQueueEmpty() {
+    gui.instant=false;
+  }
+}

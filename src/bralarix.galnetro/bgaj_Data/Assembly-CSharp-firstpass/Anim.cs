@@ -1,0 +1,44 @@
+using UnityEngine;
+
+public class Anim
+{
+	public const string Left = "1stPage";
+
+	public const string Right = "2ndPage";
+
+	public const string Open = "Otwieranie";
+
+	public const string Close = "Zamkniecie";
+
+	public Animation animation;
+
+	public bool runing;
+
+	public string startName = string.Empty;
+
+	public string curentName = string.Empty;
+
+	public Anim(Animation animation)
+	{
+		this.animation = animation;
+	}
+
+	public void Change(string name, float delay)
+	{
+		animation.CrossFade(name, delay);
+		startName = name;
+		curentName = name;
+	}
+
+	public void ChangeInMotion(string name)
+	{
+		if (!(name == curentName))
+		{
+			float num = animation[curentName].time / animation[curentName].length;
+			float num2 = 0.25f - Mathf.Abs(num * 0.5f - 0.25f);
+			animation.CrossFade(name, num2);
+			curentName = name;
+			animation[curentName].time = animation[curentName].length * (1f - num);
+		}
+	}
+}

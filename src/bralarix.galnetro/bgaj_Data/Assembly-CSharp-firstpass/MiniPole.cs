@@ -1,0 +1,7 @@
+using UnityEngine;
+public class MiniPole
+{
+	public Transform transform;
+
+	public MiniLadunek slot;
+}

@@ -1,0 +1,11 @@
+public enum LockingAntState
+{
+	LOCK,
+	ANNOYED,
+	WALK_TO_PASS,
+	PASS,
+	WALK_TO_LOCK,
+	WALK_TO_LOCK2,
+	LOCK2,
+	LOCK3
+}

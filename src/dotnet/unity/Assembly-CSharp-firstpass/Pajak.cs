@@ -1,0 +1,5 @@
+public delegate void OnAnimationEnded(string name);
+
+public delegate void OnAttackEnd();
+
+public delegate void OnAttackStart(int spiderId);
