@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Text;
 using System.Threading;
 using System.Runtime.CompilerServices;
+using Violett.Core.Environment;
 
 [AddComponentMenu("Adventure/AdventureScene")]
 public partial class AdventureScene : BaseAdventureItem
@@ -1591,7 +1592,7 @@ public partial class AdventureScene : BaseAdventureItem
         adventureCamera.cameraDisplacement = displacement;
     }
 
-    public void SetObjectActive(GameObject go, bool state, bool recursively)
+    public void SetObjectActive(GameObject go, bool state, bool recursively = false)
     {
         go.SetActive(state);
         if (recursively)
@@ -1642,7 +1643,7 @@ public partial class AdventureScene : BaseAdventureItem
         }
     }
 
-    public void SetObjectCollider(GameObject go, bool state, bool recursively)
+    public void SetObjectCollider(GameObject go, bool state, bool recursively = false)
     {
         if (DebuggerLog.AdventureScene)
         {

@@ -528,6 +528,16 @@ public class CutsceneManager : MonoBehaviour
             }
             return;
         }
+
+        int count = queuedCutscenes.Count;
+        for (int i = 0; i < count; i++)
+        {
+            int queuedId = queuedCutscenes.Dequeue();
+            if (queuedId != id)
+            {
+                queuedCutscenes.Enqueue(queuedId);
+            }
+        }
     }
 
     private float lastCutsceneTime = 0;

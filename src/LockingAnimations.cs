@@ -51,7 +51,7 @@ public class AntMeshAnimations : AnimationHandler
 	
 	public void PlayWalkClip()
 	{
-		if ( Parent.Type == ZegarAnt.AntType.WORKING_ANT )
+		if ( Parent.Type == AntType.WORKING_ANT )
 		{
 			WorkingAntNPC workingAnt = (WorkingAntNPC)Parent; 	
 			if ( workingAnt.CarryingStuff == WorkingAntNPC.AntStuff.CORK )

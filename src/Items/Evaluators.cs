@@ -30,7 +30,7 @@ public class BaseSceneEvaluator {
     }
 
     public int __callItem(int itemId, int evalType, int intParam = 0, string stringParam = null) {
-        BaseAdventureItem item = null;
+        BaseAdventureItem item = AdventureScene.Instance.GetAdventureItem(itemId);
         return item.CustomEvaluate(evalType, intParam, stringParam);
     }
 

@@ -15,10 +15,10 @@ public class RasputinScene : AdventureScene {
 			CutsceneManager.Instance.PlayCutscene(40);
 		}
 		
-		if(npcController.state == NPCController.NPCState.Idle && violettNaMostku) {
+		if(npcController.state == NPCController.State.Idle && violettNaMostku) {
 			PlayMostekSound();
 		} else {
-			if(mostekSound.IsPlaying && mostekSound.FadeState != FadeType.FadeOut) {
+			if(mostekSound.IsPlaying && mostekSound.FadeState != SoundPlayer.FadeType.FadeOut) {
 				mostekTime = mostekSound.audioSource.time + 0.5f;
 				mostekSound.Stop(true);
 			}

@@ -3,6 +3,7 @@ using System;
 
 [Serializable]
 public class AdventureVariable {
+    public const int WALKMESH_NUMBER = AdventureVariables.ActiveWalkMesh;
     public int id = 0;
     public int value;
     public string name = null;

@@ -511,7 +511,7 @@ public class AdventureItem : BaseAdventureItem
 		}
 	}
 	
-	public override void SetVisible(bool state, bool recursively)
+	public override void SetVisible(bool state, bool recursively = true)
 	{
 		for (int i = 0; i < Graphics.Length; i++)
 		{

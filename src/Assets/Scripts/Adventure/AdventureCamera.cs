@@ -595,6 +595,7 @@ public class AdventureCamera : MonoBehaviour
 		
 		zoomTime = 0f;
 		this.zoomSpeed = 0.5f * zoomSpeed;
+		this.isZooming = true;
 	}
 
 	Vector3 ClampedZoomTarget(Vector3 position, float zoom)

@@ -215,7 +215,7 @@ public class AdventureNPC : AdventureItem
         }
     }
 
-    public override void SetRotation(ref Quaternion rot, bool local)
+    public override void SetRotation(ref Quaternion rot, bool local = true)
     {
         if (!npcController)
         {

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System;
 using System.Reflection;
+using Violett.Core;
 
 public class PropertyKeyFrame : IAnimateKeyFrame
 {

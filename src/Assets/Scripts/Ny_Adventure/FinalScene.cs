@@ -591,7 +591,7 @@ public class FinalScene : AdventureScene
             violettCtrl.animation.Rewind(FinalViolettController.WALK_OUT);
             violettCtrl.animation.CrossFade(FinalViolettController.WALK_OUT, 0, PlayMode.StopAll);
             violettCtrl.animation.CrossFadeQueued(FinalViolettController.IDLE1);
-            while (violettCtrl.animation[FinalViolettController.WALK_IN].enabled)
+            while (violettCtrl.animation[FinalViolettController.WALK_OUT].enabled)
             {
                 yield return 0;
             }

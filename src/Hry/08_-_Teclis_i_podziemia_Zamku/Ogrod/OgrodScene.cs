@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using AngryBoyGame;
 
 public class OgrodScene : AdventureScene
 {

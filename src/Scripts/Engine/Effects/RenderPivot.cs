@@ -1,4 +1,5 @@
 using UnityEngine;
+using Violett.Animations;
 
 public class RenderPivot : MonoBehaviour {
 

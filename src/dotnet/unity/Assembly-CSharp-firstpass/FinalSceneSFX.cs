@@ -35,5 +35,9 @@ public enum FinalSceneSFX
 	Violett_Kula,
 	Violett_Poziom,
 	Violett_WyczerpanaBariera,
-	Violett_Zamrozenie
+	Violett_Zamrozenie,
+	ViolettEnchantShield,
+	ViolettDisenchantShield,
+	Tarcza_Wlacza,
+	Tarcza_Wylacza_3
 }

@@ -15,7 +15,9 @@ public enum InputPhase
 	InputFocusOn,
 	InputFocusOff,
 	FocusOn,
-	FocusOff
+	FocusOff,
+	InputStarted = InputBegan, Began = InputBegan, Pressed = InputBegan, Down = InputBegan, ButtonDown = InputBegan, OnTouchDown = InputBegan,
+	InputBegin = InputBegan, InputBegined = InputBegan, InputEntered = InputBegan, Up = InputBegan
 }
 
 public enum GestureType
@@ -77,6 +79,8 @@ public interface IIdleBehaviour
 
 public interface IPlatform
 {
+	GameObject gameObject { get; }
+
 	event GameShutdownEventHandler GameShutdown;
 
 	GamePlatform Platform { get; }

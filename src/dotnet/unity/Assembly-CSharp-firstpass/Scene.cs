@@ -1,17 +1,5 @@
 using UnityEngine;
 
-public enum ForceJumpDirection
-{
-	DIRECTION_AB,
-	DIRECTION_BA
-}
-
-public enum JumpDirection
-{
-	DIRECTION_JUMP_IN,
-	DIRECTION_JUMP_OUT
-}
-
 public delegate void OnButtonBegin(ButtonBase button);
 
 public delegate void OnButtonClick(InputPhase inputPhase, ButtonBase button);

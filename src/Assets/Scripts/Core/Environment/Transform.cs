@@ -10,7 +10,8 @@ namespace Violett.Core.Environment
 		Position = 0x1,
 		Rotation = 0x2,
 		Scale = 0x4,
-		LocalSpace = 8
+		LocalSpace = 8,
+		HasPosition = Position, HasRotation = Rotation, HasScale = Scale, IsLocalSpace = LocalSpace
 	}
 
 	public enum WalkRotationMode : byte

@@ -6,7 +6,7 @@ public class InvokeCutscene : Cutscene
     public int command;
     public int intParam;
     public string stringParam;
-    public InvokeCutscene(GameBinaryReader reader)
+    public InvokeCutscene(GameBinaryReader reader): base(reader)
     {
         int item = reader.ReadInt32();
         if (item >= 0)

@@ -11,19 +11,23 @@ public class ItemSample : Cutscene
     {
         this.clipName = reader.ReadString();
         int item = reader.ReadInt32();
+        this.clipParameters = (ClipParameters)reader.ReadByte();
+        this.time = reader.ReadSingle();
         this.item = AdventureScene.Instance.GetAdventureItem(item);
         if (this.item == null)
         {
             UnityEngine.Debug.LogWarning(string.Format("ItemSample: object with id {0} cannot be found", item));
             this.IsPlaying = false;
-            return;
         }
-        this.clipParameters = (ClipParameters)reader.ReadByte();
-        this.time = reader.ReadSingle();
     }
     
     public override void Start()
     {
+        if (this.item == null)
+        {
+            this.IsPlaying = false;
+            return;
+        }
         this.item.animation[this.clipName].enabled = true;
         this.item.animation[this.clipName].weight = 1.0f;
         if ((this.clipParameters & ClipParameters.NormalizedStart) == ClipParameters.NormalizedStart)

@@ -1,4 +1,5 @@
 using UnityEngine;
+using Violett.Core.Math.Expressions;
 
 public class ReversePolishNotationToken
 {

@@ -13,15 +13,14 @@ public class SceneObjectSample : Cutscene
     {
         this.clipName = reader.ReadString();
         string itemObject = reader.ReadString();
+        this.clipParameters = (ClipParameters)reader.ReadByte();
+        this.time = reader.ReadSingle();
         this.itemObject = GameObject.Find(itemObject);
         if (this.itemObject == null)
         {
             UnityEngine.Debug.LogWarning(string.Format("SceneObcjectSample: object {0} cannot be found", itemObject));
             this.IsPlaying = false;
-            return;
         }
-        this.clipParameters = (ClipParameters)reader.ReadByte();
-        this.time = reader.ReadSingle();
     }
 
     public override void Start()

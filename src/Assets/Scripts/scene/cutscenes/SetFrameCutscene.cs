@@ -33,6 +33,10 @@ public class SetFrameCutscene : Cutscene
     public override void Start()
     {
         this.IsPlaying = false;
+        if (this.sprite == null && this.item != null)
+        {
+            this.sprite = this.item.GetComponentInChildren<Sprite>();
+        }
         if (frameIdx < 0 && this.sprite != null)
         {
             frameIdx = sprite.FindFrame(frameName);

@@ -38,6 +38,7 @@ public class NPCController : MonoBehaviour
         Custom,
         Deffered,
         Idle,
+        ToTarget = NavmeshWalk,
     };
 
     public enum LadderState

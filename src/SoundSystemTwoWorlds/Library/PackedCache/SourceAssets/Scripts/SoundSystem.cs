@@ -383,6 +383,7 @@ using UnityEngine;
         [Serializable]
         public enum SoundPlayFlags
         {
+            None = 0,
             Random = 0x01,
             Repeat = 0x02, // loop playback
             FadeOut = 0x04, // stop sound with fadeout period

@@ -105,7 +105,7 @@ public class MenuLoadGame : MonoBehaviour
 	private void LoadGame( int slot )
 	{
 		//SELECCIONANDO ENTRE DOS TIPOS DE MENU: LOAD O CONTINUE 
-		if( menu.mode == MenuScreen_3.Mode.NewGame) //New Game OR Continue Game
+		if( menu.mode == MenuScreen_3.Mode.Load) //New Game OR Continue Game
 		{
 			if(menu.menuScene.SaveGames[slot].isVirtual)
 			{

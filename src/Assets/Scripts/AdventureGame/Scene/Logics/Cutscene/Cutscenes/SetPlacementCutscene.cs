@@ -1,8 +1,9 @@
 using UnityEngine;
+using Violett.Core.Environment;
 
 public class SetPlacementCutscene : Cutscene {
 	
-	public AdventureItem.BaseAdventureItem item;
+	public BaseAdventureItem item;
 	public TransformFlags flags;
 	
 	public Vector3 position;

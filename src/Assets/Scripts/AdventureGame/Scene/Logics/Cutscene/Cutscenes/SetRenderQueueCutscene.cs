@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class SetRenderQueueCutscene : Cutscene
 {	
-	public AdventureItem.BaseAdventureItem item;
+	public BaseAdventureItem item;
 	public int queueValue;
 	
 	public SetRenderQueueCutscene( GameBinaryReader reader ) : base( reader )

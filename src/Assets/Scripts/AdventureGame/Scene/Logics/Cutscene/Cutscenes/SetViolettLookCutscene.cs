@@ -1,4 +1,5 @@
 using UnityEngine;
+using Violett.Core.Environment;
 
 public class SetViolettLookCutscene : Cutscene
 {

@@ -3,7 +3,7 @@ using UnityEngine;
 public class IdleNPCData
 {
 	public int npcId;
-	public AdventureItem.AdventureNPC npc;
+	public AdventureNPC npc;
 	public bool autoExit;
 	public string schemeName;
 	
@@ -19,7 +19,7 @@ public class IdleNPCData
 	
 	public bool Initialize()
 	{
-		this.npc = AdventureScene.Instance.GetAdventureItem<AdventureItem.AdventureNPC>( npcId );
+		this.npc = AdventureScene.Instance.GetAdventureItem<AdventureNPC>( npcId );
 		isValid = ( this.npc != null );
 		return isValid;
 	}
@@ -85,7 +85,7 @@ public class StartNPCIdleCutscene : SynchronizedCutscene
 	{
 		for( int i = 0; i < npcData.Length; ++i )
 		{
-			if( npcData[i].isValid == false || npcData[i].npc.IdleState != AdventureItem.NPCIdleState.TransitionToIdle )
+			if( npcData[i].isValid == false || npcData[i].npc.IdleState != NPCIdleState.TransitionToIdle )
 			{
 				return false;
 			}

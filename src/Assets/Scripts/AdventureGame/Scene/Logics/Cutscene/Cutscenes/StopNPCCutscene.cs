@@ -4,21 +4,21 @@ public class StopNPCCutscene : Cutscene {
 	
 	public int heroId;
 	public bool sendSignal;
-	public AdventureItem.AdventureNPC npc;
+	public AdventureNPC npc;
 
 	
 	public StopNPCCutscene( GameBinaryReader reader ) : base( reader )
 	{
 		heroId = reader.ReadInt32();
 		sendSignal = reader.ReadBoolean();
-		npc = AdventureScene.Instance.GetAdventureItem<AdventureItem.AdventureNPC>( heroId );
+		npc = AdventureScene.Instance.GetAdventureItem<AdventureNPC>( heroId );
 	}
 	
 	public override void Start ()
 	{
 		if( this.npc == null )
 		{
-			this.npc = AdventureScene.Instance.GetAdventureItem<AdventureItem.AdventureNPC>( heroId );
+			this.npc = AdventureScene.Instance.GetAdventureItem<AdventureNPC>( heroId );
 		}
 		IsPlaying = false;
 		if( this.npc != null )

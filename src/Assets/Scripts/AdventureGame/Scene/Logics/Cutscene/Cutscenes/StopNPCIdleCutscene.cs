@@ -72,7 +72,7 @@ public class StopNPCIdleCutscene : SynchronizedCutscene
 			if( npcData[i].isValid )
 			{
 				++all;
-				if( npcData[i].npc.IdleState == AdventureItem.NPCIdleState.Idle || npcData[i].npc.IdleState == AdventureItem.NPCIdleState.NoIdle )
+				if( npcData[i].npc.IdleState == NPCIdleState.Idle || npcData[i].npc.IdleState == NPCIdleState.NoIdle )
 				{
 					if( DebuggerLog.Cutscenes )
 					{

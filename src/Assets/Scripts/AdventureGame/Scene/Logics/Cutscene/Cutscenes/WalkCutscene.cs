@@ -1,13 +1,14 @@
 using UnityEngine;
+using Violett.Core.Environment;
 
 public class WalkCutscene : SynchronizedCutscene {
 	
-	public AdventureItem.WalkRotationMode rotationMode;
+	public WalkRotationMode rotationMode;
 	public Quaternion rotation;
-	public AdventureItem.BaseAdventureItem rotateToItem;
+	public BaseAdventureItem rotateToItem;
 	public GameObject rotateToGameObject;
 	public GameObject pathObject;
-	public AdventureItem.AdventureNPC npc;
+	public AdventureNPC npc;
 	public float inPlaceRadius;
 	public float targetRadius;
 	
@@ -20,17 +21,17 @@ public class WalkCutscene : SynchronizedCutscene {
 	
 	public WalkCutscene( GameBinaryReader reader ) : base( reader )
 	{
-		this.npc = AdventureScene.Instance.GetAdventureItem<AdventureItem.AdventureNPC>( reader.ReadInt32() );
-		this.rotationMode = (AdventureItem.WalkRotationMode)reader.ReadByte();
+		this.npc = AdventureScene.Instance.GetAdventureItem<AdventureNPC>( reader.ReadInt32() );
+		this.rotationMode = (WalkRotationMode)reader.ReadByte();
 		switch( rotationMode )
 		{
-		case AdventureItem.WalkRotationMode.Quaternion:
+		case WalkRotationMode.Quaternion:
 			rotation = reader.ReadQuaternion();
 			break;
-		case AdventureItem.WalkRotationMode.ToObject:
+		case WalkRotationMode.ToObject:
 			this.rotateToItem = AdventureScene.Instance.GetAdventureItem( reader.ReadInt32() );
 			break;
-		case AdventureItem.WalkRotationMode.ToGameObject:
+		case WalkRotationMode.ToGameObject:
 			string rotateToObjectName = reader.ReadString();
 			this.rotateToGameObject = GameObject.Find( rotateToObjectName );
 			if( this.rotateToGameObject == null )

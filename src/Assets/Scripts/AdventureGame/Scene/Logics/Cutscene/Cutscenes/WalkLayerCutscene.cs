@@ -4,7 +4,7 @@ public class WalkLayerCutscene : Cutscene
 {
 	public string layerName;
 	public bool layerActive;
-	public AdventureItem.BaseAdventureItem sourceItem;
+	public BaseAdventureItem sourceItem;
 	
 	
 	public WalkLayerCutscene( GameBinaryReader reader ) : base( reader )

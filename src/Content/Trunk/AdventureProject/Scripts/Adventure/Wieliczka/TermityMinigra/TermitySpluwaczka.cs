@@ -2,6 +2,8 @@ using UnityEngine;
 
 public class TermitySpluwaczka : AdventureItem
 {
+    // Values of the hose's variable (3008 + myId).
+    public enum AnimationState { ANIM_HOSE_CLOSED, ANIM_HOSE_OPEN }
 
     public bool isActive;
     public int nodeId;

@@ -3,6 +3,8 @@ using System.Collections;
 
 public class TermityZawor : AdventureItem
 {
+    // The hero's custom animation of reaching for the valve.
+    public enum AnimationState { ANIM_TO_VALVE = NPCClip.Violett_Use }
 
     public int ValveState { get { return _state; } }
 
@@ -19,7 +21,7 @@ public class TermityZawor : AdventureItem
 
     public override int OnBeforeEnter(bool play)
     {
-        base.OnInitialize();
+        base.OnBeforeEnter(play);
         _state = State.value;
         Vector3 r = transform.rotation.eulerAngles;
         r.z = angles[_state];

@@ -1,0 +1,45 @@
+using UnityEngine;
+using Xunit;
+
+namespace Violett.Tests
+{
+	public class GameFrameTests : GameTest
+	{
+		static SplashNode Node(string name, float length)
+		{
+			GameObject go = new GameObject(name);
+			AnimationClip clip = AnimationClip.CreatePlaceholder(name, length);
+			clip.AddEvent(new AnimationEvent { time = length, functionName = "OnFinished" });
+			Animation animation = go.AddComponent<Animation>();
+			animation.AddClip(clip, name);
+			animation.clip = clip;
+			return go.AddComponent<SplashNode>();
+		}
+
+		[Fact]
+		public void Splash_plays_its_nodes_in_turn_then_loads_the_menu()
+		{
+			SplashScene splash = null;
+			bool menu = false;
+			EngineHost.RegisterLevel("splash", () =>
+			{
+				splash = new GameObject("Splash").AddComponent<SplashScene>();
+				splash.error = new GameObject("Error");
+				splash.error.SetActive(false);
+				splash.nodes = new[] { Node("Logo", 2f), Node("Studio", 2f) };
+			});
+			EngineHost.RegisterLevel("Menu", () => menu = true);
+			EngineHost.LoadLevel("splash");
+
+			EngineHost.Frames(45);
+			Assert.True(splash.nodes[0].gameObject.activeSelf);
+			Assert.False(splash.nodes[1].gameObject.activeSelf);
+			EngineHost.Frames(60);
+			Assert.False(splash.nodes[0].gameObject.activeSelf);
+			Assert.True(splash.nodes[1].gameObject.activeSelf);
+			Assert.True(EngineHost.RunUntil(() => menu, 120));
+			Assert.Equal("Menu", Application.loadedLevelName);
+			AssertNoExceptions();
+		}
+	}
+}
