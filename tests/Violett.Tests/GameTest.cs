@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Reflection.Emit;
 using UnityEngine;
 using Xunit;
 
@@ -20,6 +21,7 @@ namespace Violett.Tests
 			EngineHost.Reset();
 			if (Directory.Exists(SaveFolder)) Directory.Delete(SaveFolder, true);
 			EngineHost.PersistentDataPath = SaveFolder;
+			Directory.CreateDirectory(SaveFolder);
 			ResetStatics(typeof(AdventureScene).Assembly);
 			EngineHost.ResourcesPath = Path.Combine(AppContext.BaseDirectory, "Resources");
 		}
@@ -27,6 +29,13 @@ namespace Violett.Tests
 		public virtual void Dispose()
 		{
 			EngineHost.Reset();
+		}
+
+		/// <summary>Starts the player anew on the same save folder, as a second run of the program.</summary>
+		protected static void Restart()
+		{
+			EngineHost.Reset();
+			ResetStatics(typeof(AdventureScene).Assembly);
 		}
 
 		/// <summary>Game code keeps singletons and flags in static fields; a new player process starts them anew.</summary>
@@ -38,7 +47,17 @@ namespace Violett.Tests
 					if (!f.IsLiteral && !f.IsInitOnly)
 						f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
 			foreach (Type t in types)
-				if (t.TypeInitializer != null) t.TypeInitializer.Invoke(null, null);
+				if (t.TypeInitializer != null) RunTypeInitializer(t);
+		}
+
+		/// <summary>Runs a static constructor again (reflection's Invoke does not rerun one that has run).</summary>
+		static void RunTypeInitializer(Type t)
+		{
+			DynamicMethod method = new DynamicMethod("cctor", null, Type.EmptyTypes, t, true);
+			ILGenerator il = method.GetILGenerator();
+			il.Emit(OpCodes.Call, t.TypeInitializer);
+			il.Emit(OpCodes.Ret);
+			method.Invoke(null, null);
 		}
 
 		/// <summary>Asserts that game code threw nothing inside the engine's calls.</summary>

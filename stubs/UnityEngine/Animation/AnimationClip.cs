@@ -41,23 +41,33 @@ namespace UnityEngine
 	{
 		public float time;
 		public string functionName = "";
+		public int intParameter;
+		public float floatParameter;
+		public string stringParameter = "";
 
 		// Sends the event as Unity does: a receiver whose method takes an AnimationEvent gets the event,
-		// any other gets no argument (a parameter of another type gets its default value).
+		// one that takes an int, float or string gets that parameter of the event, any other gets no argument.
 		internal void Send(GameObject target)
 		{
 			if (string.IsNullOrEmpty(functionName)) return;
 			foreach (MonoBehaviour b in target.GetComponents<MonoBehaviour>())
 				if (!b.destroyed && EngineHost.HasMessage(b, functionName))
-					EngineHost.CallMessage(b, functionName, TakesEvent(b.GetType()) ? this : null, TakesEvent(b.GetType()));
+				{
+					object arg = Argument(b.GetType());
+					EngineHost.CallMessage(b, functionName, arg, arg != null);
+				}
 		}
 
-		bool TakesEvent(Type type)
+		object Argument(Type type)
 		{
 			for (Type t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
 				foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-					if (m.Name == functionName && m.GetParameters().Length == 1) return m.GetParameters()[0].ParameterType == typeof(AnimationEvent);
-			return false;
+					if (m.Name == functionName && m.GetParameters().Length == 1)
+					{
+						Type p = m.GetParameters()[0].ParameterType;
+						return p == typeof(AnimationEvent) ? this : p == typeof(int) ? intParameter : p == typeof(float) ? floatParameter : p == typeof(string) ? (object)stringParameter : null;
+					}
+			return null;
 		}
 	}
 }

@@ -52,6 +52,7 @@ namespace UnityEngine
 		public static int GetQualityLevel() { return level; }
 		public static void SetQualityLevel(int index) { level = Mathf.Clamp(index, 0, names.Length - 1); }
 		public static void SetQualityLevel(int index, bool applyExpensiveChanges) { SetQualityLevel(index); }
+		internal static void Reset() { level = 3; }
 	}
 
 	public static class SystemInfo

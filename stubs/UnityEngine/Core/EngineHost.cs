@@ -77,6 +77,7 @@ namespace UnityEngine
 			Time.ResetTime();
 			Input.ResetInput();
 			Application.ResetApplication();
+			QualitySettings.Reset();
 			Resources.ClearCache();
 			PlayerPrefs.Reload();
 			RenderingHost.Reset();
@@ -268,9 +269,31 @@ namespace UnityEngine
 		internal static void ComponentAdded(Component c)
 		{
 			MonoBehaviour b = c as MonoBehaviour;
-			if (b == null || c.owner.isAsset) return;
+			if (b == null) return;
+			FillSerializedDefaults(b, 0);
+			if (c.owner.isAsset) return;
 			if (building) pendingAwake.Add(b);
 			else if (c.owner.activeInHierarchy) Wake(b);
+		}
+
+		// Unity's serializer never leaves a script's serialized arrays, lists or [Serializable] objects null.
+		static void FillSerializedDefaults(object target, int depth)
+		{
+			for (Type t = target.GetType(); t != null && t != typeof(object) && !IsEngineType(t); t = t.BaseType)
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				{
+					Type ft = f.FieldType;
+					if (f.IsInitOnly || !((f.IsPublic && !f.IsNotSerialized) || f.IsDefined(typeof(SerializeField), true)) || f.GetValue(target) != null) continue;
+					if (ft.IsArray && ft.GetArrayRank() == 1) f.SetValue(target, Array.CreateInstance(ft.GetElementType(), 0));
+					else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(target, Activator.CreateInstance(ft));
+					else if (depth < 4 && ft.IsClass && ft.IsDefined(typeof(SerializableAttribute), false) && !typeof(Object).IsAssignableFrom(ft) && !typeof(Delegate).IsAssignableFrom(ft)
+						&& ft.Assembly != typeof(object).Assembly && !IsEngineType(ft) && ft.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null)
+					{
+						object value = Activator.CreateInstance(ft, true);
+						FillSerializedDefaults(value, depth + 1);
+						f.SetValue(target, value);
+					}
+				}
 		}
 
 		static void Wake(MonoBehaviour b)

@@ -14,6 +14,8 @@ namespace UnityEngine
 	public static class Resources
 	{
 		static readonly Dictionary<string, Object> cache = new Dictionary<string, Object>();
+		/// <summary>Component members of a prefab given as a path inside the prefab ("" is its root), set once it is built.</summary>
+		static readonly List<Action<GameObject>> prefabLinks = new List<Action<GameObject>>();
 
 		public static Object Load(string path) { return Load(path, typeof(Object)); }
 
@@ -70,8 +72,13 @@ namespace UnityEngine
 			{
 				bool was = EngineHost.creatingAsset;
 				EngineHost.creatingAsset = true;
-				try { return BuildPrefab(json); }
-				finally { EngineHost.creatingAsset = was; }
+				try
+				{
+					GameObject root = BuildPrefab(json);
+					foreach (Action<GameObject> link in prefabLinks) link(root);
+					return root;
+				}
+				finally { EngineHost.creatingAsset = was; prefabLinks.Clear(); }
 			}
 			Type type = EngineHost.FindType(typeName);
 			if (type == null) return null;
@@ -111,6 +118,12 @@ namespace UnityEngine
 				{
 					const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 					FieldInfo f = t.GetField(p.Name, flags);
+					if (f != null && target is Component && typeof(Component).IsAssignableFrom(f.FieldType) && p.Value.Type == JTokenType.String)
+					{
+						string path = (string)p.Value;
+						prefabLinks.Add(root => { Transform t2 = path == "" ? root.transform : root.transform.Find(path); f.SetValue(target, t2 != null ? t2.GetComponent(f.FieldType) : null); });
+						break;
+					}
 					if (f != null) { f.SetValue(target, Convert(p.Value, f.FieldType)); break; }
 					PropertyInfo pi = t.GetProperty(p.Name, flags);
 					if (pi != null && pi.CanWrite) { pi.SetValue(target, Convert(p.Value, pi.PropertyType), null); break; }
