@@ -6,6 +6,11 @@ public class EvaluatorRequirementsCutscene : Cutscene
 	{
         expressionsIds = reader.ReadInt32Array();
 	}
+
+	public override void Start()
+	{
+		IsPlaying = false;
+	}
 	
 	public override bool CheckRequirements() 
 	{

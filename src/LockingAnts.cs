@@ -71,7 +71,7 @@ public class LockingAntNPC : ZegarAnt
 
 	public bool	IsLockState()
 	{
-		return AntState == LockingAntState.WALK_TO_LOCK || AntState == LockingAntState.LOCK2 || AntState == LockingAntState.LOCK3;
+		return AntState == LockingAntState.LOCK || AntState == LockingAntState.WALK_TO_LOCK || AntState == LockingAntState.LOCK2 || AntState == LockingAntState.LOCK3;
 	}
 	
 	public bool	IsPassState()

@@ -100,7 +100,7 @@ public class Swans : AnimationHandler
     }
     public void OnGoAwayClipStarted()
     {
-        AdventureManager.Instance.SetVariable("Labedzie", 3);
+        AdventureManager.Instance.SetVariable("Labedzie_Wyspa", 3);
     }
     public void OnGoAwayClipFinished()
     {

@@ -34,12 +34,46 @@ namespace Violett.Tests
 		/// given ones); extra adds the test's objects inside the build. Runs frames until input is enabled.</summary>
 		public static Level Load<T>(Location location, Action<Level> extra = null, params Cut[] cutscenes) where T : AdventureScene
 		{
-			string level = location == Location.Slimaki ? "slimak" : location.ToString().ToLower();
-			WriteCutscenes("Tests/" + location, cutscenes);
-			EngineHost.RegisterLevel(level, () => Build<T>(location, extra));
-			EngineHost.LoadLevel(level);
+			EngineHost.LoadLevel(Register<T>(location, extra, cutscenes));
 			EngineHost.RunUntil(() => TraceCollider.Instance != null && TraceCollider.Instance.IsEnabled, 120);
 			return Current;
+		}
+
+		/// <summary>Writes the location's cutscene file and registers its level, as Load does, without loading it; returns the level name.</summary>
+		public static string Register<T>(Location location, Action<Level> extra = null, params Cut[] cutscenes) where T : AdventureScene
+		{
+			string level = Loading.GetSceneLocation(location);
+			WriteCutscenes("Tests/" + location, cutscenes);
+			EngineHost.RegisterLevel(level, () => Build<T>(location, extra));
+			return level;
+		}
+
+		/// <summary>Registers the levels "loading" (a camera, the Loading script with its clock and one icon per location)
+		/// and "movie" (a camera and the MovieScene script), as their scenes held them.</summary>
+		public static void RegisterLoadingAndMovie()
+		{
+			EngineHost.RegisterLevel("loading", () =>
+			{
+				Transform cam = LevelCamera("LoadingCamera");
+				Loading loading = Child(cam, "Loading", cam.position).AddComponent<Loading>();
+				loading.clock = Child(cam, "Clock", cam.position);
+				loading.clock.SetActive(false);
+				loading.sceneIcons = new GameObject[(int)Location.Final + 2];
+				for (int i = 0; i < loading.sceneIcons.Length; i++)
+				{
+					loading.sceneIcons[i] = Child(cam, "Icon" + i, cam.position);
+					loading.sceneIcons[i].SetActive(false);
+				}
+			});
+			EngineHost.RegisterLevel("movie", () => Child(LevelCamera("MovieCamera"), "Movie", Vector3.zero).AddComponent<MovieScene>());
+		}
+
+		static Transform LevelCamera(string name)
+		{
+			GameObject go = Child(null, name, new Vector3(0f, 0f, -10f));
+			go.tag = "MainCamera";
+			go.AddComponent<Camera>().orthographic = true;
+			return go.transform;
 		}
 
 		static Level Build<T>(Location location, Action<Level> extra) where T : AdventureScene
@@ -54,6 +88,7 @@ namespace Violett.Tests
 			l.Camera.orthographicSize = 10f;
 			AdventureCamera adventureCamera = cam.AddComponent<AdventureCamera>();
 			adventureCamera.orthoConfig = new AdventureCamera.OrthoConfig { orthoSizeMin = 5f, orthoSizeMax = 15f, orthoXMin = -10f, orthoXMax = 10f, orthoYMin = -10f, orthoYMax = 10f };
+			adventureCamera.cameraPlane = rig.transform;
 
 			l.Scene = Child(l.Root, location + "Scene", Vector3.zero).AddComponent<T>();
 			l.Scene.location = location;
@@ -67,6 +102,9 @@ namespace Violett.Tests
 			Child(l.Root, "CutsceneManager", Vector3.zero).AddComponent<CutsceneManager>();
 			Child(l.Root, "TraceCollider", Vector3.zero).AddComponent<TraceCollider>();
 			l.Scene.gameUI = l.Gui = BuildGui(l.Root);
+			CameraData guiData = new CameraData { camera = l.Gui.cam, layerData = new[] { new LayerData { layerMask = -1 } } };
+			l.Scene.playingCameraData = new[] { guiData, l.Scene.playingCameraData[0] };
+			l.Scene.pauseCameraData = new[] { guiData };
 			GameObject cursor = Child(l.Gui.transform, "Cursor", l.Gui.transform.position);
 			cursor.AddComponent<MeshRenderer>();
 			cursor.AddComponent<Sprite>();
@@ -113,6 +151,72 @@ namespace Violett.Tests
 		/// <summary>Clicks the screen point where the main camera sees a world point.</summary>
 		public static void ClickWorld(Vector3 world) { Click(Camera.main.WorldToScreenPoint(world)); }
 
+		/// <summary>A scene object under the level root with a box collider that takes input (a BroadcastCollider).</summary>
+		public static BroadcastCollider Clickable(string name, Vector3 position, Vector3 size)
+		{
+			return Box(Current.Root, name, position, size).AddComponent<BroadcastCollider>();
+		}
+
+		/// <summary>Gives an object an Animation holding the named clips (1 second each), as Part does.</summary>
+		public static Animation Clips(GameObject go, params string[] clips)
+		{
+			Animation animation = go.AddComponent<Animation>();
+			foreach (string clip in clips) animation.AddClip(AnimationClip.CreatePlaceholder(clip, 1f), clip);
+			return animation;
+		}
+
+		/// <summary>A SoundPlayer with an AudioSource holding a clip of the given length.</summary>
+		public static SoundPlayer Sound(string name, float length)
+		{
+			SoundPlayer player = Part(name, Vector3.zero).AddComponent<SoundPlayer>();
+			player.audioSource = player.gameObject.AddComponent<AudioSource>();
+			player.audioSource.clip = AudioClip.CreatePlaceholder(name, length);
+			return player;
+		}
+
+		/// <summary>Adds the hint book to the gui: its ask button (with the sphere collider the final level resizes) far from
+		/// the screen's middle, no hint pages.</summary>
+		public static GuiHints Hints()
+		{
+			Transform t = Current.Gui.transform;
+			GuiHints hints = Current.Gui.hints = State<GuiHints>(t, "Hints", Current.Gui);
+			hints.askButton = Button(hints.transform, "AskButton");
+			hints.askButton.transform.position = t.position + new Vector3(0f, -100f, 0f);
+			hints.askButton.gameObject.AddComponent<SphereCollider>();
+			hints.hintButtons = new Button[0];
+			hints.hintUseBar = new GameObject[0];
+			hints.levelBarGameobj = Child(hints.transform, "LevelBar", t.position);
+			hints.parent = Child(hints.transform, "HintsParent", t.position).transform;
+			return hints;
+		}
+
+		/// <summary>A scene object under the level root; with clip names it gets a renderer and an Animation holding
+		/// those clips (1 second each).</summary>
+		public static GameObject Part(string name, Vector3 position, params string[] clips)
+		{
+			GameObject go = Child(Current.Root, name, position);
+			if (clips.Length == 0) return go;
+			go.AddComponent<MeshRenderer>();
+			Animation animation = go.AddComponent<Animation>();
+			foreach (string clip in clips) animation.AddClip(AnimationClip.CreatePlaceholder(clip, 1f), clip);
+			return go;
+		}
+
+		/// <summary>Presses the mouse at one screen point, moves it to another over some frames with the button held, releases.</summary>
+		public static void Drag(Vector3 from, Vector3 to, int steps = 10)
+		{
+			Input.SetMousePosition(from);
+			Input.SetMouseButton(0, true);
+			EngineHost.Frame();
+			for (int i = 1; i <= steps; i++)
+			{
+				Input.SetMousePosition(Vector3.Lerp(from, to, (float)i / steps));
+				EngineHost.Frame();
+			}
+			Input.SetMouseButton(0, false);
+			EngineHost.Frame();
+		}
+
 		// ---- cutscene files ----
 
 		/// <summary>Writes Adventure/{file} in the Resources folder: the scene's OnEnter, the globals and the given roots
@@ -156,6 +260,18 @@ namespace Violett.Tests
 				w.Write(false);
 				w.Write("");
 			});
+		}
+
+		/// <summary>An Evaluate cutscene: sets the variable to the value of the evaluator's expression.</summary>
+		public static Cut Evaluate(int id, int variable, int expressionId)
+		{
+			return Node(CutsceneType.Evaluate, id, 0, w => { w.Write(variable); w.Write(expressionId); });
+		}
+
+		/// <summary>An ItemInvokeMethod cutscene: calls the item's public method(string, int) by name.</summary>
+		public static Cut Call(int id, int itemId, string method, int intParam = 0, string stringParam = "")
+		{
+			return Node(CutsceneType.ItemInvokeMethod, id, 0, w => { w.Write(itemId); w.Write(""); w.Write(method); w.Write(stringParam); w.Write(intParam); });
 		}
 
 		/// <summary>A requirement: the evaluator's expressions of these ids must all hold.</summary>
@@ -230,6 +346,7 @@ namespace Violett.Tests
 			SuperGui gui = go.AddComponent<SuperGui>();
 			gui.cam = Child(t, "GuiCamera", t.position + new Vector3(0f, 0f, -10f)).AddComponent<Camera>();
 			gui.cam.orthographic = true;
+			gui.cam.orthographicSize = 30f;
 			gui.InputBlocker = Box(t, "InputBlocker", t.position, Vector3.one).GetComponent<Collider>();
 			gui.tasks = Child(t, "Tasks", t.position).AddComponent<GuiTaskQueue>();
 			gui.tasks.gui = gui;
@@ -241,17 +358,24 @@ namespace Violett.Tests
 
 			GuiInventory inventory = gui.inventory = State<GuiInventory>(t, "Inventory", gui);
 			inventory.tasks = gui.tasks;
+			inventory.Show.position = t.position + new Vector3(0f, -24f, 0f);
+			inventory.Hide.position = t.position + new Vector3(0f, -40f, 0f);
+			inventory.gameObject.AddComponent<BoxCollider>().enabled = false;
 			inventory.button = Button(inventory.transform, "InventoryButton");
 			inventory.arrowMats = new[] { new Material(Shader.Find("Diffuse")), new Material(Shader.Find("Diffuse")) };
-			inventory.SlotsNode = Child(inventory.transform, "Slots", t.position).transform;
+			inventory.SlotsNode = Child(inventory.transform, "Slots", t.position + new Vector3(0f, -100f, 0f)).transform;
 			inventory.mover = Child(inventory.transform, "Mover", t.position).AddComponent<GuiMover>();
 			inventory.mover.gui = gui;
-			inventory.mover.Target = Child(inventory.mover.transform, "Target", t.position).transform;
+			inventory.mover.Target = Child(inventory.transform, "MoverTarget", t.position).transform;
 			inventory.dummy = Slot<GuiDummy>(inventory.transform, "Dummy", gui);
 			for (int i = 0; i < 8; i++)
 			{
 				GuiItem item = Slot<GuiItem>(inventory.SlotsNode, "Slot" + i, gui);
-				item.button = Button(item.transform, "Button");
+				item.gameObject.AddComponent<BoxCollider>().size = new Vector3(10f, 10f, 1f);
+				item.button = item.gameObject.AddComponent<ButtonBase>();
+				item.button.broadCollider = item.gameObject.AddComponent<BroadcastCollider>();
+				item.button.broadCollider.Drag = true;
+				item.button.broadCollider.InsideDrag = false;
 				inventory.slots.Add(item);
 			}
 
@@ -265,6 +389,57 @@ namespace Violett.Tests
 			pause.SetActive(false);
 			gui.pause = pause.AddComponent<PauseUI>();
 			return gui;
+		}
+
+		/// <summary>Fills the gui's pause menu as the scene held it and switches it on: its 17 buttons (3 = pause, 0 = Continue,
+		/// 1 = Save, 2 = Options, 13 = Load ...) each with a "button_show" clip and a click clip played by AnimationPlayers,
+		/// side by side along the top of the gui camera's view. Call inside a level build.</summary>
+		public static PauseUI PauseMenu(Level l)
+		{
+			PauseUI pause = l.Gui.pause;
+			Transform t = pause.transform;
+			pause.cameraUI = l.Gui.cam;
+			pause.rightButtons = Child(t, "RightButtons", t.position);
+			pause.optionsButtons = Child(t, "OptionsButtons", t.position);
+			pause.rayStoper = Box(t, "RayStoper", t.position + new Vector3(0f, 0f, 5f), new Vector3(80f, 60f, 1f)).GetComponent<Collider>();
+			pause.pauseSprite = Child(t, "PauseSprite", t.position).AddComponent<Sprite>();
+			pause.halfFade = Child(t, "HalfFade", t.position);
+			pause.halfFade.AddComponent<MeshRenderer>();
+			GameObject loadSave = Child(t, "LoadSave", t.position);
+			loadSave.SetActive(false);
+			pause.guiLoadSave = loadSave.AddComponent<GuiLoadSave>();
+			pause.guiLoadSave.arrows = new[] { Child(loadSave.transform, "Arrow0", t.position), Child(loadSave.transform, "Arrow1", t.position) };
+			pause.guiLoadSave.titleText = new SpriteText[0];
+			pause.button = new System.Collections.Generic.List<Button>();
+			pause.player = new AnimationPlayer[17];
+			pause.buttonClick = new AnimationPlayer[17];
+			for (int i = 0; i < 17; i++)
+			{
+				Transform parent = i == 0 || i == 1 || i == 2 || i == 12 || i == 13 ? pause.rightButtons.transform : i == 3 || i == 14 ? t : pause.optionsButtons.transform;
+				GameObject go = Box(parent, "PauseButton" + i, t.position + new Vector3(-32f + 4f * i, 25f, -1f), new Vector3(3f, 3f, 1f));
+				Button button = go.AddComponent<Button>();
+				button.broadCollider = go.AddComponent<BroadcastCollider>();
+				button.text = Child(go.transform, "Text", go.transform.position).AddComponent<SpriteText>();
+				button.text.gameObject.AddComponent<MeshRenderer>();
+				button.background = Child(go.transform, "Background", go.transform.position).AddComponent<MeshRenderer>();
+				button.background.gameObject.AddComponent<Sprite>();
+				Animation animation = go.AddComponent<Animation>();
+				foreach (string clip in new[] { "button_show", "lang_change", "lang_change2", "flag_change", "flag_change2" })
+					animation.AddClip(AnimationClip.CreatePlaceholder(clip, 0.2f), clip);
+				pause.player[i] = go.AddComponent<AnimationPlayer>();
+				GameObject click = Child(go.transform, "Click", go.transform.position);
+				click.AddComponent<Animation>().AddClip(AnimationClip.CreatePlaceholder("click", 0.2f), "click");
+				click.animation.clip = click.animation.GetClip("click");
+				pause.buttonClick[i] = click.AddComponent<AnimationPlayer>();
+				pause.button.Add(button);
+			}
+			pause.musicSlider = pause.button[5];
+			pause.sfxSlider = pause.button[11];
+			pause.kulki = new GameObject[0];
+			pause.kulkiSfx = new GameObject[0];
+			pause.hintCheckbox = Child(pause.optionsButtons.transform, "HintCheckbox", t.position);
+			pause.gameObject.SetActive(true);
+			return pause;
 		}
 
 		static GuiAmuletPower Power(Transform parent, string name)

@@ -23,7 +23,7 @@ namespace UnityEngine
 		static readonly List<GameObject> scene = new List<GameObject>();
 		static readonly List<KeyValuePair<Object, float>> pendingDestroy = new List<KeyValuePair<Object, float>>();
 		static readonly List<MonoBehaviour> pendingAwake = new List<MonoBehaviour>();
-		static readonly Dictionary<string, Action> levels = new Dictionary<string, Action>();
+		static readonly Dictionary<string, Action> levels = new Dictionary<string, Action>(StringComparer.OrdinalIgnoreCase);
 		static readonly List<string> levelOrder = new List<string>();
 		static readonly Dictionary<string, MethodInfo> methodCache = new Dictionary<string, MethodInfo>();
 		static string pendingLevel;
@@ -54,7 +54,7 @@ namespace UnityEngine
 		}
 
 		internal static bool HasLevel(string name) { return name != null && levels.ContainsKey(name); }
-		internal static int LevelIndex(string name) { return levelOrder.IndexOf(name); }
+		internal static int LevelIndex(string name) { return levelOrder.FindIndex(l => string.Equals(l, name, StringComparison.OrdinalIgnoreCase)); }
 		internal static string LevelName(int index) { return index >= 0 && index < levelOrder.Count ? levelOrder[index] : null; }
 
 		/// <summary>Forgets every object, level, input and time, as at the start of the program.</summary>
@@ -171,7 +171,7 @@ namespace UnityEngine
 				foreach (GameObject g in SceneObjects())
 					if (g.activeInHierarchy && g.name == parts[0] && (!rooted || g.transform.parent == null))
 					{
-						Transform t = g.transform.Find(parts[1]);
+						Transform t = parts.Length > 1 ? g.transform.Find(parts[1]) : g.transform;
 						if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
 					}
 				return null;
@@ -622,7 +622,7 @@ namespace UnityEngine
 				foreach (GameObject go in SceneObjects().ToArray())
 					if (!go.destroyed && go.transform.parent == null && !go.keepOnLoad) DestroyNow(go);
 				pendingAwake.Clear();
-				Application.SetLoadedLevel(name);
+				Application.SetLoadedLevel(LevelName(LevelIndex(name)));
 				Time.LevelLoaded();
 				building = true;
 				try { levels[name](); }

@@ -585,7 +585,7 @@ public class AdventureCamera : MonoBehaviour
 		this.zoomStart = gameObject.transform.localPosition.z;
 		this.zoomEnd = zoomValue;
 		
-		this.isZooming = true;
+		this.isZooming = ZAxisMovePossible;
 	}
 	
 	public void SetZoomOut(float zoomSpeed)
@@ -595,7 +595,7 @@ public class AdventureCamera : MonoBehaviour
 		
 		zoomTime = 0f;
 		this.zoomSpeed = 0.5f * zoomSpeed;
-		this.isZooming = true;
+		this.isZooming = ZAxisMovePossible;
 	}
 
 	Vector3 ClampedZoomTarget(Vector3 position, float zoom)

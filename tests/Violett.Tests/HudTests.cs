@@ -1,0 +1,226 @@
+using UnityEngine;
+using Xunit;
+
+namespace Violett.Tests
+{
+	/// <summary>The in-game HUD: pause menu, inventory bar, amulet, hints, talk cloud (jobs 7, 13-16).</summary>
+	public class HudTests : GameTest
+	{
+		const int Spinacz = 203, Kartka = 202, Temp1 = 30143;
+
+		static Cut Give(int id, int item, int expression) { return Levels.Node(CutsceneType.InventorySet, id, 0, w => { w.Write(item); w.Write("kartka"); w.Write(expression); }); }
+		static Cut Take(int id, int item, int count) { return Levels.Node(CutsceneType.InventoryRemove, id, 0, w => { w.Write(count); w.Write(item); }); }
+		static Cut Utility(int id, params Cut[] cuts) { return Levels.Root(id, "Test" + id, -1, AdventureCutsceneMode.Utility, null, cuts); }
+
+		static void Play(int cutscene)
+		{
+			RootCutscene root = AdventureScene.Instance.PlayCutscene(cutscene);
+			Assert.True(EngineHost.RunUntil(() => !root.IsPlaying && !SuperGuiBusy, 600));
+		}
+
+		static bool SuperGuiBusy { get { return Levels.Current.Gui.tasks.IsThereAnyTask; } }
+
+		static Vector3 GuiScreen(Component c) { return Levels.Current.Gui.cam.WorldToScreenPoint(c.transform.position); }
+
+		/// <summary>Presses the mouse at a screen point, drags it through the given points a frame each, releases at the last.</summary>
+		static void Drag(Vector3 from, params Vector3[] through)
+		{
+			Input.SetMousePosition(from);
+			Input.SetMouseButton(0, true);
+			EngineHost.Frame();
+			foreach (Vector3 p in through)
+			{
+				Input.SetMousePosition(p);
+				EngineHost.Frames(5);
+			}
+			Input.SetMouseButton(0, false);
+			EngineHost.Frame();
+		}
+
+		// ---- job 7: pause menu ----
+
+		static PauseUI LoadWithPause()
+		{
+			Levels.Load<PoczatekScene>(Location.Poczatek, l => Levels.PauseMenu(l));
+			return Levels.Current.Gui.pause;
+		}
+
+		static void ClickGui(Component c)
+		{
+			Levels.Click(GuiScreen(c));
+			EngineHost.Frames(30);
+		}
+
+		[Fact]
+		public void Escape_pauses_the_game_on_the_pause_cameras_and_Continue_resumes_it()
+		{
+			PauseUI pause = LoadWithPause();
+			Level l = Levels.Current;
+			Input.SetKey(KeyCode.Escape, true);
+			EngineHost.Frame();
+			Input.SetKey(KeyCode.Escape, false);
+			EngineHost.Frames(30);
+			Assert.True(pause.IsPaused);
+			Assert.Equal(0f, Time.timeScale);
+			Assert.Same(l.Scene.pauseCameraData, TraceCollider.Instance.cameras);
+			Assert.True(pause.rightButtons.activeSelf);
+			ClickGui(pause.button[0]);
+			Assert.False(pause.IsPaused);
+			Assert.Equal(1f, Time.timeScale);
+			Assert.Same(l.Scene.playingCameraData, TraceCollider.Instance.cameras);
+			AssertNoExceptions();
+		}
+
+		[Fact]
+		public void The_pause_button_opens_the_menu_whose_Options_button_shows_the_options()
+		{
+			PauseUI pause = LoadWithPause();
+			ClickGui(pause.button[3]);
+			Assert.True(pause.IsPaused);
+			ClickGui(pause.button[2]);
+			Assert.True(pause.optionsButtons.activeSelf);
+			Assert.False(pause.rightButtons.activeSelf);
+			AssertNoExceptions();
+		}
+
+		// ---- job 13: inventory ----
+
+		[Fact]
+		public void An_item_given_by_a_cutscene_shows_on_the_bar_and_dragged_onto_a_scene_item_plays_its_use_cutscene()
+		{
+			Levels.Load<PoczatekScene>(Location.Poczatek, l => { Levels.Item<AdventureItem>(Spinacz, new Vector3(5f, 1f, 5f), new Vector3(2f, 2f, 2f)); l.Gui.backPack.button.transform.localPosition = new Vector3(-35f, -20f, 0f); },
+				Utility(1, Give(2, Kartka, 3)),
+				Levels.Root(3, "Spinacz_Use", Spinacz, AdventureCutsceneMode.OnUse, null, Levels.Node(CutsceneType.Evaluate, 4, 0, w => { w.Write(Temp1); w.Write(3); }), Take(5, -1, 4)));
+			Play(1);
+			GuiInventory bar = Levels.Current.Gui.inventory;
+			GuiItem item = bar.GetInventoryItem(Kartka);
+			Assert.Equal(10, item.count);
+			Levels.Click(GuiScreen(Levels.Current.Gui.backPack.button));
+			EngineHost.RunUntil(() => !SuperGuiBusy && !bar.isMoving && !bar.mover.isMoving, 300);
+			Assert.True(bar.visible);
+			Vector3 start = GuiScreen(item);
+			Drag(start, start + new Vector3(0f, 200f, 0f), Camera.main.WorldToScreenPoint(new Vector3(5f, 2f, 5f)));
+			EngineHost.RunUntil(() => !CutsceneManager.Instance.IsPlaying && !SuperGuiBusy, 600);
+			Assert.Equal(10, AdventureManager.Instance.GetVariable(Temp1));
+			Assert.Equal(6, item.count);
+			Assert.Same(item, bar.GetInventoryItem(Kartka));
+			AssertSavedAndLoaded(() => AdventureManager.Instance.GetUIItemCount(Kartka), 6);
+			AssertNoExceptions();
+		}
+
+		/// <summary>Saves the game, spoils the state and loads it back: the value read must be the saved one.</summary>
+		static void AssertSavedAndLoaded(System.Func<int> value, int expected)
+		{
+			Assert.True(AdventureManager.Instance.SaveGame(3));
+			AdventureManager.Instance.RemoveInventory(Kartka, 100);
+			AdventureManager.Instance.FloraPower = 0;
+			AdventureManager.Instance.LoadGame(3);
+			AdventureManager.Instance.ContinueLoad();
+			AdventureManager.Instance.FinalizeLoading();
+			Assert.Equal(expected, value());
+		}
+
+		[Theory]
+		[InlineData(3, 4, 6)]
+		[InlineData(3, 10, -1)]
+		[InlineData(5, 1, -1)]
+		[InlineData(5, 3, -1)]
+		public void Removing_from_the_inventory_lowers_the_count_and_takes_the_item_off_the_bar_at_zero(int giveExpression, int take, int left)
+		{
+			Levels.Load<PoczatekScene>(Location.Poczatek, null, Utility(1, Give(2, Kartka, giveExpression), Take(3, Kartka, take)));
+			Play(1);
+			Assert.Equal(left, AdventureManager.Instance.GetUIItemCount(Kartka));
+			GuiItem item = Levels.Current.Gui.inventory.GetInventoryItem(Kartka);
+			if (left < 0) Assert.Null(item); else Assert.Equal(left, item.count);
+			AssertNoExceptions();
+		}
+
+		// ---- job 14: powers and amulet ----
+
+		static Cut Power(CutsceneType type, int id, AdventureManager.PowerType power, int value) { return Levels.Node(type, id, 0, w => { w.Write((int)power); w.Write(value); }); }
+
+		[Theory]
+		[InlineData(2, 59, 59, AchievementType.WladcaMocyZiemii)]
+		[InlineData(2, 33, 33, AchievementType.CzeladnikMocyZiemii)]
+		[InlineData(1, 70, 66, AchievementType.CzeladnikMocyZiemii)]
+		public void Power_cutscenes_set_the_amulet_and_the_power_and_unlock_its_achievements(int state, int increment, int power, AchievementType achievement)
+		{
+			Level l = Levels.Load<PoczatekScene>(Location.Poczatek, null,
+				Utility(1, Power(CutsceneType.EnablePower, 2, AdventureManager.PowerType.Flora, state), Power(CutsceneType.IncrementPower, 3, AdventureManager.PowerType.Flora, increment)));
+			Assert.False(Platform.Current.GetAchievements()[(int)achievement - 1].achieved);
+			Play(1);
+			Assert.Equal(state, l.Gui.amulet.Flora.state);
+			Assert.Equal(state, AdventureManager.Instance.GetVariable(30011));
+			Assert.Equal(power, AdventureManager.Instance.FloraPower);
+			Assert.True(Platform.Current.GetAchievements()[(int)achievement - 1].achieved);
+			Assert.False(Platform.Current.GetAchievements()[(int)AchievementType.WladcaMocyWody - 1].achieved);
+			AssertSavedAndLoaded(() => AdventureManager.Instance.FloraPower, power);
+			AssertNoExceptions();
+		}
+
+		// ---- job 16: talk ----
+
+		[Fact]
+		public void A_talk_cutscene_shows_the_cloud_over_the_speaker_and_ends_with_the_talk()
+		{
+			AdventureTalk talk = null;
+			Level l = Levels.Load<PoczatekScene>(Location.Poczatek, lv =>
+			{
+				talk = new GameObject("Talk").AddComponent<AdventureTalk>();
+				talk.transform.parent = lv.Gui.transform;
+				talk.socket = lv.Hero.gameObject;
+				talk.cloudScale = 0.1f;
+				talk.talkLength = 1f;
+				GameObject text = new GameObject("TalkText");
+				text.transform.parent = talk.transform;
+				text.AddComponent<Animation>().AddClip(AnimationClip.CreatePlaceholder("talk", 1f), "talk");
+				talk.talkAnimation = text.animation;
+				lv.Scene.talks = new[] { talk };
+			}, Utility(1, Levels.Node(CutsceneType.Talk, 2, CutsceneFlags.Blocker, w => { w.Write(0); w.Write(true); w.Write(""); })));
+			RootCutscene root = AdventureScene.Instance.PlayCutscene(1);
+			EngineHost.Frames(20);
+			Assert.True(root.IsPlaying && talk.IsPlaying);
+			Assert.True(l.Gui.talkCloud.gameObject.activeSelf);
+			Vector3 cloud = l.Gui.cam.WorldToScreenPoint(talk.transform.position), hero = Camera.main.WorldToScreenPoint(l.Hero.transform.position);
+			Assert.InRange(Vector2.Distance(cloud, hero), 0f, 200f);
+			Assert.True(EngineHost.RunUntil(() => !root.IsPlaying, 300));
+			Assert.False(talk.IsPlaying);
+			Assert.False(l.Gui.talkCloud.gameObject.activeSelf);
+			AssertNoExceptions();
+		}
+
+		// ---- job 15: hints ----
+
+		static GuiUseHint HelpHint(Level l)
+		{
+			GameObject go = new GameObject("HelpHint");
+			go.transform.parent = l.Gui.transform;
+			go.AddComponent<MeshRenderer>();
+			go.AddComponent<Sprite>();
+			go.SetActive(false);
+			l.Gui.hintManager.helpHints = new[] { go.AddComponent<GuiUseHint>() };
+			l.Scene.firstHintDisplayInterval = 5f;
+			return l.Gui.hintManager.helpHints[0];
+		}
+
+		[Theory]
+		[InlineData(true, true)]
+		[InlineData(false, false)]
+		public void An_idle_player_gets_a_help_hint_over_an_item_on_screen_unless_a_hint_cutscene_forbids_it(bool allow, bool shown)
+		{
+			GuiUseHint hint = null;
+			AdventureItem item = null;
+			Levels.Load<PoczatekScene>(Location.Poczatek, l => { hint = HelpHint(l); item = Levels.Item<AdventureItem>(Spinacz, new Vector3(5f, 1f, 5f), new Vector3(2f, 2f, 2f)); },
+				Utility(1, Levels.Node(CutsceneType.SetHint, 2, 0, w => { w.Write(Spinacz); w.Write((int)HintCutsceneFlags.AllowHelpHint); w.Write(allow); })));
+			Play(1);
+			Assert.Equal(shown, EngineHost.RunUntil(() => hint.gameObject.activeSelf, 300));
+			if (shown)
+			{
+				Assert.Same(item, hint.item);
+				Vector3 screen = Levels.Current.Gui.cam.WorldToScreenPoint(hint.transform.position);
+				Assert.InRange(Vector2.Distance(screen, Camera.main.WorldToScreenPoint(item.transform.position)), 0f, 20f);
+			}
+			AssertNoExceptions();
+		}
+	}
+}
