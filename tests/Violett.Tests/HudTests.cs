@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -56,6 +57,7 @@ namespace Violett.Tests
 		{
 			PauseUI pause = LoadWithPause();
 			Level l = Levels.Current;
+			SoundPlayer sfx = SoundSystem.Instance.PlayAudioClip(SoundSystem.SoundPlayFlags.Sfx | SoundSystem.SoundPlayFlags.Repeat, "nope");
 			Input.SetKey(KeyCode.Escape, true);
 			EngineHost.Frame();
 			Input.SetKey(KeyCode.Escape, false);
@@ -64,9 +66,12 @@ namespace Violett.Tests
 			Assert.Equal(0f, Time.timeScale);
 			Assert.Same(l.Scene.pauseCameraData, TraceCollider.Instance.cameras);
 			Assert.True(pause.rightButtons.activeSelf);
+			Assert.False(sfx.audioSource.isPlaying);
+			Assert.True(SoundSystem.Instance.MusicPlayer.audioSource.isPlaying);
 			ClickGui(pause.button[0]);
 			Assert.False(pause.IsPaused);
 			Assert.Equal(1f, Time.timeScale);
+			Assert.True(sfx.audioSource.isPlaying);
 			Assert.Same(l.Scene.playingCameraData, TraceCollider.Instance.cameras);
 			AssertNoExceptions();
 		}
@@ -220,6 +225,135 @@ namespace Violett.Tests
 				Vector3 screen = Levels.Current.Gui.cam.WorldToScreenPoint(hint.transform.position);
 				Assert.InRange(Vector2.Distance(screen, Camera.main.WorldToScreenPoint(item.transform.position)), 0f, 20f);
 			}
+			AssertNoExceptions();
+		}
+
+		/// <summary>The level's four hint popups (PoczatekTempItem_01-04, named in their order) sharing the under collider that closes them.</summary>
+		static HintPopup[] HintPopups()
+		{
+			BroadcastCollider under = Levels.Clickable("HintUnder", Vector3.zero, new Vector3(200f, 200f, 1f));
+			HintPopup[] popups = new HintPopup[4];
+			for (int i = 0; i < 4; i++)
+			{
+				popups[i] = Levels.Item<HintPopup>(226 + i, new Vector3(-8f + 2f * i, 1f, -8f), Vector3.one);
+				popups[i].name = "Hint" + (4 - i) % 4;
+				popups[i].underCollider = under;
+				popups[i].gameObject.AddComponent<MeshRenderer>();
+			}
+			return popups.OrderBy(p => p.name).ToArray();
+		}
+
+		static void SetVariables(int unlocked, int uses)
+		{
+			AdventureManager.Instance.SetVariable(30033, 1);
+			AdventureManager.Instance.SetVariable(30034, uses);
+			AdventureManager.Instance.SetVariable("Poczatek_Hints", unlocked);
+		}
+
+		// Unlocked pages are bits from the first page down: 8 = "1000", the first page; 12 = "1100", the first two.
+		[Theory]
+		[InlineData(0, 10, 0, 8, 9)]
+		[InlineData(8, 10, 1, 12, 9)]
+		[InlineData(8, 0, 1, 8, 0)]
+		public void The_hint_book_spends_a_hint_use_and_unlocks_the_next_hint_of_the_level(int unlocked, int uses, int page, int unlockedAfter, int usesAfter)
+		{
+			GuiHints book = null;
+			HintPopup[] popups = null;
+			Levels.Load<PoczatekScene>(Location.Poczatek, l => { book = Levels.Hints(4); popups = HintPopups(); SetVariables(unlocked, uses); });
+			book.askButton.transform.localPosition = new Vector3(20f, -20f, -1f);
+			Assert.Equal(unlocked > 0, book.hintButtons[0].IsButtonEnabled);
+			ClickGui(book.askButton);
+			Assert.Equal(unlockedAfter, AdventureManager.Instance.GetVariable("Poczatek_Hints"));
+			Assert.Equal(usesAfter, AdventureManager.Instance.GetVariable(30034));
+			Assert.Equal(uses > 0, book.hintButtons[page].IsButtonEnabled);
+			Assert.Equal(uses > 0, popups[page].renderer.enabled);
+			Assert.False(popups[(page + 1) % 4].renderer.enabled);
+			Levels.Click(new Vector3(100f, 400f, 0f));
+			Assert.False(popups[page].renderer.enabled);
+			Assert.Equal(0, AdventureManager.Instance.GetVariable(AdventureVariables.IsPowerTutorial));
+			ClickGui(book.hintButtons[0]);
+			Assert.True(popups[0].renderer.enabled);
+			Assert.Equal(usesAfter, AdventureManager.Instance.GetVariable(30034));
+			AssertNoExceptions();
+		}
+
+		/// <summary>The mobile twin of the hint book: the counter (ask button) and four hint pages with their backgrounds, ten hint uses.</summary>
+		static GuiHintsMobile MobileBook(Level l)
+		{
+			GuiHintsMobile book = Levels.Part("HintsMobile", l.Gui.transform.position).AddComponent<GuiHintsMobile>();
+			book.gui = l.Gui;
+			book.Show = book.Hide = book.parent = book.levelBar = book.transform;
+			book.levelBarGameobj = Levels.Part("LevelBar", book.transform.position);
+			book.askButton = MobileButton(book, "AskButton", 20f);
+			book.hintButtons = Enumerable.Range(1, 4).Select(i => MobileButton(book, "hint_" + i + "_button", -25f + 5f * i)).ToArray();
+			book.hintUseBar = Enumerable.Range(0, 10).Select(i => Levels.Part("HintUse" + i, book.transform.position, "use")).ToArray();
+			return book;
+		}
+
+		static ButtonMobile MobileButton(GuiHintsMobile book, string name, float x)
+		{
+			GameObject go = Levels.Clickable(name, book.transform.position + new Vector3(x, -20f, -1f), new Vector3(3f, 3f, 1f)).gameObject;
+			ButtonMobile button = go.AddComponent<ButtonMobile>();
+			button.broadCollider = go.GetComponent<BroadcastCollider>();
+			button.background = Levels.Part(name + "Background", go.transform.position, "idle").renderer;
+			return button;
+		}
+
+		// With the new hints the first tap on the counter opens the pages and the second asks.
+		[Theory]
+		[InlineData(false, 1)]
+		[InlineData(true, 2)]
+		public void The_mobile_hint_book_spends_a_hint_use_and_unlocks_the_first_hint_on_a_tap_of_its_counter(bool newHints, int taps)
+		{
+			GuiHintsMobile book = null;
+			HintPopup[] popups = null;
+			ViolettPlayerPrefs.NewHints = newHints;
+			Levels.Load<PoczatekScene>(Location.Poczatek, l => { book = MobileBook(l); popups = HintPopups(); SetVariables(0, 10); });
+			for (int i = 0; i < taps; i++)
+			{
+				Assert.Equal(0, AdventureManager.Instance.GetVariable("Poczatek_Hints"));
+				ClickGui(book.askButton);
+			}
+			Assert.Equal(8, AdventureManager.Instance.GetVariable("Poczatek_Hints"));
+			Assert.Equal(9, AdventureManager.Instance.GetVariable(30034));
+			Assert.True(book.hintButtons[0].IsButtonEnabled && popups[0].renderer.enabled);
+			Assert.False(book.hintButtons[1].IsButtonEnabled);
+			AssertNoExceptions();
+		}
+
+		static GuiInputHint InputHint(Level l, string name)
+		{
+			GameObject go = Levels.Part(name, l.Gui.transform.position, "hint");
+			go.animation.clip = go.animation.GetClip("hint");
+			return go.AddComponent<GuiInputHint>();
+		}
+
+		[Theory]
+		[InlineData(AdvenutreItemInputHintType.Swipe)]
+		[InlineData(AdvenutreItemInputHintType.Drag)]
+		public void A_failed_swipe_on_an_item_shows_its_input_hint_until_the_hint_animation_ends(AdvenutreItemInputHintType type)
+		{
+			GuiInputHint drag = null, swipe = null;
+			AdventureItem item = null;
+			Levels.Load<PoczatekScene>(Location.Poczatek, l =>
+			{
+				drag = l.Gui.hintManager.dragHint = InputHint(l, "DragHint");
+				swipe = l.Gui.hintManager.swipeHint = InputHint(l, "SwipeHint");
+				item = Levels.Item<AdventureItem>(Spinacz, new Vector3(5f, 1f, 5f), new Vector3(2f, 2f, 2f));
+				item.gestureType = GestureType.Swipe;
+				item.inputHint = type;
+				item.allowViolettHmmCutscene = false;
+				item.swipeDetector = item.gameObject.AddComponent<SwipeDetector>();
+				item.swipeDetector.canFailSwipe = true;
+				item.swipeDetector.swipeData = new System.Collections.Generic.List<SwipeDetector.SwipeData> { new SwipeDetector.SwipeData() };
+			});
+			GuiInputHint shown = type == AdvenutreItemInputHintType.Swipe ? swipe : drag, other = shown == swipe ? drag : swipe;
+			Levels.ClickWorld(item.transform.position + Vector3.up);
+			Assert.True(shown.gameObject.activeSelf);
+			Assert.False(other.gameObject.activeSelf);
+			Assert.True(EngineHost.RunUntil(() => shown.state == GuiInputHint.InputHintState.Visible, 60));
+			Assert.True(EngineHost.RunUntil(() => !shown.gameObject.activeSelf, 300));
+			Assert.Equal(GuiInputHint.InputHintState.Hidden, shown.state);
 			AssertNoExceptions();
 		}
 	}

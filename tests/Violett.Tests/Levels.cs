@@ -175,17 +175,26 @@ namespace Violett.Tests
 		}
 
 		/// <summary>Adds the hint book to the gui: its ask button (with the sphere collider the final level resizes) far from
-		/// the screen's middle, no hint pages.</summary>
-		public static GuiHints Hints()
+		/// the screen's middle; with pages, that many hint page buttons side by side low on the screen and ten hint uses.</summary>
+		public static GuiHints Hints(int pages = 0)
 		{
 			Transform t = Current.Gui.transform;
 			GuiHints hints = Current.Gui.hints = State<GuiHints>(t, "Hints", Current.Gui);
 			hints.askButton = Button(hints.transform, "AskButton");
 			hints.askButton.transform.position = t.position + new Vector3(0f, -100f, 0f);
 			hints.askButton.gameObject.AddComponent<SphereCollider>();
-			hints.hintButtons = new Button[0];
-			hints.hintUseBar = new GameObject[0];
+			hints.hintButtons = new Button[pages];
+			for (int i = 0; i < pages; i++)
+			{
+				GameObject go = Box(hints.transform, "hint_" + (i + 1) + "_button", t.position + new Vector3(-20f + 5f * i, -20f, -1f), new Vector3(3f, 3f, 1f));
+				hints.hintButtons[i] = go.AddComponent<Button>();
+				hints.hintButtons[i].broadCollider = go.AddComponent<BroadcastCollider>();
+				hints.hintButtons[i].background = Child(go.transform, "Background", go.transform.position).AddComponent<MeshRenderer>();
+			}
+			hints.hintUseBar = new GameObject[pages > 0 ? 10 : 0];
+			for (int i = 0; i < hints.hintUseBar.Length; i++) (hints.hintUseBar[i] = Child(hints.transform, "HintUse" + i, t.position)).AddComponent<MeshRenderer>();
 			hints.levelBarGameobj = Child(hints.transform, "LevelBar", t.position);
+			hints.levelBar = hints.levelBarGameobj.transform;
 			hints.parent = Child(hints.transform, "HintsParent", t.position).transform;
 			return hints;
 		}
@@ -215,6 +224,19 @@ namespace Violett.Tests
 			}
 			Input.SetMouseButton(0, false);
 			EngineHost.Frame();
+		}
+
+		/// <summary>A curve path under the level root through the given points, a waypoint (speed 10) at each.</summary>
+		public static CurvePaths CurvePath(string name, params Vector3[] points)
+		{
+			CurvePaths path = Part(name, points[0]).AddComponent<CurvePaths>();
+			for (int i = 0; i < points.Length; i++)
+			{
+				WayPoint wp = Part(name + i, points[i]).AddComponent<WayPoint>();
+				wp.speed = 10f;
+				path.waypoints.Add(wp);
+			}
+			return path;
 		}
 
 		// ---- cutscene files ----
@@ -280,6 +302,12 @@ namespace Violett.Tests
 			return Node(CutsceneType.Requirements, id, 0, w => w.Write(expressionIds));
 		}
 
+		/// <summary>A Wait cutscene: plays until the evaluator's expressions of these ids all hold.</summary>
+		public static Cut WaitFor(int id, CutsceneFlags flags, params int[] expressionIds)
+		{
+			return Node(CutsceneType.Wait, id, flags, w => { w.Write(new int[0]); w.Write(expressionIds.Length); foreach (int e in expressionIds) w.Write(e); });
+		}
+
 		static void Children(GameBinaryWriter w, Cut[] requirements, Cut[] cutscenes)
 		{
 			requirements = requirements ?? new Cut[0];
@@ -318,6 +346,7 @@ namespace Violett.Tests
 				clip.AddEvent(new AnimationEvent { time = 0.5f, functionName = "OnFinished", intParameter = i });
 				animation.AddClip(clip, names[i]);
 			}
+			go.AddComponent<AnimationPlayer>();
 			return go.AddComponent<Fade>();
 		}
 
@@ -410,6 +439,7 @@ namespace Violett.Tests
 			pause.guiLoadSave = loadSave.AddComponent<GuiLoadSave>();
 			pause.guiLoadSave.arrows = new[] { Child(loadSave.transform, "Arrow0", t.position), Child(loadSave.transform, "Arrow1", t.position) };
 			pause.guiLoadSave.titleText = new SpriteText[0];
+			SlotList(pause.guiLoadSave);
 			pause.button = new System.Collections.Generic.List<Button>();
 			pause.player = new AnimationPlayer[17];
 			pause.buttonClick = new AnimationPlayer[17];
@@ -440,6 +470,57 @@ namespace Violett.Tests
 			pause.hintCheckbox = Child(pause.optionsButtons.transform, "HintCheckbox", t.position);
 			pause.gameObject.SetActive(true);
 			return pause;
+		}
+
+		/// <summary>Fills the pause menu's slot list: the sliding Sloty with one slot (the list clones the others), its
+		/// selection, separators, slider and the Yes/No question, each with the clips their scripts play.</summary>
+		static void SlotList(GuiLoadSave list)
+		{
+			Transform t = list.transform;
+			list.Sloty = Child(t, "Sloty", t.position);
+			list.selection = Child(t, "Selection", t.position).transform;
+			list.selection.gameObject.AddComponent<MeshRenderer>();
+			list.separator1 = Child(list.Sloty.transform, "Separator1", t.position);
+			list.separator2 = Child(list.Sloty.transform, "Separator2", t.position);
+			list.slotSliderParent = Button(t, "SlotSlider");
+			list.slotSliderParent.transform.position = t.position + new Vector3(0f, 0f, 8f);
+			GameObject slot = Box(list.Sloty.transform, "SLOT_0", t.position, new Vector3(16f, 4f, 1f));
+			slot.GetComponent<BoxCollider>().center = new Vector3(-10f, 0f, 0f);
+			slot.AddComponent<ButtonBase>().broadCollider = slot.AddComponent<BroadcastCollider>();
+			slot.GetComponent<BroadcastCollider>().Drag = true;
+			slot.GetComponent<BroadcastCollider>().InsideDrag = false;
+			Clips(slot, "slot_focus");
+			GameObject content = Child(slot.transform, "Content", t.position);
+			content.AddComponent<MeshRenderer>();
+			GuiSlotData data = slot.AddComponent<GuiSlotData>();
+			data.slotSprite = content.AddComponent<Sprite>();
+			data.locationText = Text(content.transform, "Location");
+			data.dateText = Text(content.transform, "Date");
+			list.slotData = new[] { data };
+			GuiLoadGame question = list.loadGame = Child(t, "LoadGame", t.position).AddComponent<GuiLoadGame>();
+			question.menu = list;
+			question.upSprite = Child(question.transform, "Up", t.position);
+			question.downSprite = Child(question.transform, "Down", t.position);
+			question.dataText = Text(question.transform, "Question");
+			question.buttonYes = YesNo(question.transform, "Yes");
+			question.buttonNo = YesNo(question.transform, "No");
+		}
+
+		static SpriteText Text(Transform parent, string name)
+		{
+			GameObject go = Child(parent, name, parent.position);
+			go.AddComponent<MeshRenderer>();
+			return go.AddComponent<SpriteText>();
+		}
+
+		static Button YesNo(Transform parent, string name)
+		{
+			GameObject go = Box(parent, name, parent.position + new Vector3(0f, -2f, -1f), new Vector3(3f, 2f, 1f));
+			Button button = go.AddComponent<Button>();
+			button.broadCollider = go.AddComponent<BroadcastCollider>();
+			Clips(go, "yesno_click");
+			go.AddComponent<AnimationPlayer>();
+			return button;
 		}
 
 		static GuiAmuletPower Power(Transform parent, string name)

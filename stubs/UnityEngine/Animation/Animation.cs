@@ -69,15 +69,15 @@ namespace UnityEngine
 		public void Blend(string animation) { Blend(animation, 1f, 0.3f); }
 		public void Blend(string animation, float targetWeight) { Blend(animation, targetWeight, 0.3f); }
 
-		// Adds the state to the mix with the given weight without rewinding it; weight 0 takes it out.
+		// Adds the state to the mix with the given weight without rewinding it; as in Unity, a state blended to
+		// weight 0 stays enabled and its time runs on.
 		public void Blend(string animation, float targetWeight, float fadeLength)
 		{
 			autoPlayChecked = true;
 			AnimationState s = Find(animation);
 			if (s == null) return;
 			s.weight = targetWeight;
-			if (targetWeight > 0f) { if (!s.enabled) s.Resume(); }
-			else s.enabled = false;
+			if (!s.enabled) s.Resume();
 		}
 
 		public AnimationState CrossFadeQueued(string animation) { return CrossFadeQueued(animation, 0.3f); }

@@ -38,7 +38,106 @@ namespace Violett.Tests
 				moles.boxShadow[i] = Levels.Part("BoxShadow" + i, Vector3.zero);
 				moles.boxSpawn[i] = Levels.Part("BoxSpawn" + i, new Vector3(-6f + 3f * i, 1f, -6f)).transform;
 				moles.boxTarget[i] = Levels.Part("BoxTarget" + i, new Vector3(-6f + 3f * i, 1f, -8f)).transform;
+				moles.box[i].AddComponent<MaterialRenderQueue>();
 			}
+			BuildMoles(moles);
+			BuildBooks(scene.minigraKsiegi);
+			BibliotekaCukierek candy = Levels.Item<BibliotekaCukierek>(CandyItem, new Vector3(8f, 1f, 8f), Vector3.one);
+			candy.startPosition = Levels.Part("CandyStart", new Vector3(8f, 1f, 8f)).transform;
+			candy.candy = Levels.Part("Candy", candy.transform.position, "Hide", "Show", "Idle");
+			candy.pathMover = candy.gameObject.AddComponent<CurvePathMover>();
+			candy.pathMover.looker = candy.gameObject.AddComponent<CurvePathLooker>();
+			candy.path = new CurvePaths[3];
+			for (int i = 0; i < 3; i++)
+			{
+				candy.path[i] = Levels.Part("CandyPath" + i, Vector3.zero).AddComponent<CurvePaths>();
+				foreach (Vector3 at in new[] { Vector3.zero, CandyEnd(i) })
+				{
+					WayPoint point = Levels.Part("CandyPoint", at).AddComponent<WayPoint>();
+					point.speed = 100f;
+					candy.path[i].waypoints.Add(point);
+				}
+			}
+		}
+
+		const int CandyItem = 1249, MoleItem = 1203, Pac = 58, OnUse = 55, TakeBox = 61;
+		static Vector3 MoleAt(int i) { return new Vector3(-6f + 3f * i, 1f, 0f); }
+		static Vector3 CandyEnd(int i) { return new Vector3(-4f + 3f * i, 1f, 8f); }
+
+		// The three moles: an NPC each (its collider, sound, particles and idle) and its agent, whose clips the cutscenes and
+		// its own box-carrying clips play, with the events the moles' animations send.
+		static void BuildMoles(MoleManager moles)
+		{
+			moles.molAgent = new MolusikAgent[3];
+			moles.molNPC = new MolusikNPC[3];
+			for (int i = 0; i < 3; i++)
+			{
+				MolusikNPC npc = moles.molNPC[i] = Levels.Item<MolusikNPC>(MoleItem + i, MoleAt(i), Vector3.one);
+				npc.manager = moles;
+				npc.moldId = i;
+				npc.molSfx = Levels.Sound("MolSfx" + i, 1f);
+				npc.particle = npc.gameObject.AddComponent<ParticleSystem>();
+				npc.gameObject.AddComponent<NPCIdleController>();
+				MolusikAgent agent = moles.molAgent[i] = Levels.Part("MolAgent" + i, MoleAt(i), "mol_run", "mol_dinner", "mol_take_box", "mol_box_put_" + i).AddComponent<MolusikAgent>();
+				agent.animation.GetClip("mol_take_box").AddEvent(new AnimationEvent { time = 0.5f, functionName = "TakeBox" });
+				agent.animation.GetClip("mol_box_put_" + i).AddEvent(new AnimationEvent { time = 0.5f, functionName = "PutBox" });
+				agent.animation.GetClip("mol_box_put_" + i).AddEvent(new AnimationEvent { time = 1f, functionName = "PlayAgain" });
+				agent.mol = Levels.Part("Mol" + i, MoleAt(i), "Lot", "ZabieranieKlocka", "LatanieZKlockiem", "UkladanieKlockow", "Run", "Siedzenie", "JedzenieWLocie", "Wychylanie", "Hide").animation;
+				agent.npc = npc;
+				agent.boxVarId = i;
+				agent.boxObject = moles.box[i];
+				agent.boxShadow = moles.boxShadow[i];
+				agent.boxSocket = Levels.Part("BoxSocket" + i, MoleAt(i));
+			}
+		}
+
+		// The three books (lower, right, upper): two page colliders each, swiped sideways; three pages with their flip
+		// clips, and a weather for each page; the moth's page and the candy that fall from them.
+		static void BuildBooks(BibliotekaKsiegi ksiegi)
+		{
+			KsiegaItem[] books = new KsiegaItem[3];
+			for (int b = 0; b < 3; b++)
+			{
+				Vector3 at = new Vector3(-6f + 6f * b, 1f, -3f);
+				KsiegaItem book = books[b] = Levels.Part("Ksiega" + b, at).AddComponent<KsiegaItem>();
+				book.ItemId = 1210 + b;
+				book.Id = book.ItemId.ToString();
+				book.ksiegaId = b;
+				book.main = ksiegi;
+				book.gestureType = GestureType.Swipe;
+				book.Colliders = new[] { Levels.Clickable("KsiegaLeft" + b, at + Vector3.left, new Vector3(2f, 1f, 2f)), Levels.Clickable("KsiegaRight" + b, at + Vector3.right, new Vector3(2f, 1f, 2f)) };
+				string swipe = book.ItemId == 1210 ? "KsiegaDolna_SwipeDirection" : book.ItemId == 1211 ? "KsiegaPrawa_SwipeDirection" : "KsiegaGorna_SwipeDirection";
+				book.angleData = new System.Collections.Generic.List<AdventureItem.AngleData> {
+					new AdventureItem.AngleData { length = 1f, variable = swipe, varValue = 0, minAngle = 45f, maxAngle = 135f },
+					new AdventureItem.AngleData { length = 1f, variable = swipe, varValue = 1, minAngle = 225f, maxAngle = 315f } };
+				KsiegaData data = book.ksiega = book.gameObject.AddComponent<KsiegaData>();
+				data.main = ksiegi;
+				BibliotekaPogoda weather = data.animacja = book.gameObject.AddComponent<BibliotekaPogoda>();
+				weather.ksiegaData = data;
+				weather.ksiegi = ksiegi;
+				weather.weather = new BibliotekaPogoda.Weather[3];
+				data.model = new KsiegaModel[3];
+				for (int p = 0; p < 3; p++)
+				{
+					GameObject page = Levels.Part("Page" + b + p, at, "Start", "Flip", "End");
+					page.renderer.material = new Material(Shader.Find("Diffuse"));
+					data.model[p] = new KsiegaModel { kartka = page, ksiegaData = data, animationClips = new[] { page.animation.GetClip("Start"), page.animation.GetClip("Flip"), page.animation.GetClip("End") } };
+					GameObject sky = Levels.Part("Weather" + b + p, at, "Start", "Idle", "End");
+					weather.weather[p] = new BibliotekaPogoda.Weather { parent = sky, main = weather, dropObj = new GameObject[0], animationClip = new[] { sky.animation.GetClip("Start"), sky.animation.GetClip("Idle"), sky.animation.GetClip("End") } };
+				}
+			}
+			ksiegi.ksiega_dolna = books[0];
+			ksiegi.ksiega_prawa = books[1];
+			ksiegi.ksiega_gorna = books[2];
+			ksiegi.kartkaMol = Levels.Part("KartkaMol", Vector3.zero, "Kartka_spada", "Kartka_spada_dalej");
+			ksiegi.kartkaMol.AddComponent<MaterialRenderQueue>();
+			ksiegi.kartkaMol.SetActive(false);
+			ksiegi.kartkaFall = new Material(Shader.Find("Diffuse"));
+			ksiegi.kartkaNormal = ksiegi.kartkaMol.renderer.material;
+			ksiegi.kartkaCollider = Levels.Part("KartkaCollider", Vector3.zero);
+			ksiegi.kartkaCollider.SetActive(false);
+			ksiegi.cukierek = Levels.Part("Cukierek", Vector3.zero, "Cukierek_3");
+			ksiegi.cukierek.SetActive(false);
 		}
 
 		[Fact]
@@ -61,6 +160,85 @@ namespace Violett.Tests
 			Assert.Equal(7, AdventureManager.Instance.GetVariable(Marker));
 			Assert.True(EngineHost.RunUntil(() => scene.minigraSymbole.yellowSymbols[0].activeSelf, 100));
 			Assert.False(scene.minigraSymbole.yellowSymbols[3].activeSelf);
+			AssertNoExceptions();
+		}
+
+		[Fact]
+		public void Swiping_the_lower_book_flips_its_page_drops_the_moths_page_and_plays_the_pages_weather()
+		{
+			BibliotekaScene scene = null;
+			Levels.Load<BibliotekaScene>(Location.Biblioteka, l => { Build(l); scene = (BibliotekaScene)l.Scene; },
+				Levels.Root(21, "KsiegaDolna_FlipLeft", 1210, AdventureCutsceneMode.Utility, null, Levels.Call(22, 1210, "OnFlip", 0)));
+			KsiegaData book = scene.minigraKsiegi.ksiega_dolna.ksiega;
+			Vector3 right = new Vector3(-5f, 1f, -3f);
+			Levels.Drag(Camera.main.WorldToScreenPoint(right), Camera.main.WorldToScreenPoint(right + Vector3.right * 2f));
+			Assert.Equal(KsiegaData.KsiegaState.Flipping, book.State);
+			Assert.Equal(1, AdventureManager.Instance.GetVariable(1243));
+			Assert.True(scene.minigraKsiegi.kartkaMol.activeSelf);
+
+			Assert.True(EngineHost.RunUntil(() => AdventureManager.Instance.GetVariable("KsiegaDolna_PageId") == 1, 100));
+			Assert.True(EngineHost.RunUntil(() => book.animacja.weather[1].parent.activeSelf, 100));
+			Assert.Equal(1, book.animacja.curr_index);
+			Assert.True(EngineHost.RunUntil(() => book.State == KsiegaData.KsiegaState.None, 300));
+			Assert.True(EngineHost.RunUntil(() => !book.animacja.weather[1].parent.activeSelf, 100));
+			AssertNoExceptions();
+		}
+
+		[Fact]
+		public void A_hiding_mole_clicked_goes_to_dinner_and_one_that_takes_a_box_carries_it_to_the_first_free_place()
+		{
+			MoleManager moles = null;
+			Levels.Load<BibliotekaScene>(Location.Biblioteka, l => { Build(l); moles = ((BibliotekaScene)l.Scene).moleManager; AdventureManager.Instance.SetVariable(MoleItem, (int)MolusikNPC.MolState.ChowaSie); },
+				Levels.Root(Pac, "Mol_1_Pac", MoleItem, AdventureCutsceneMode.Utility, null, Levels.Evaluate(Pac + 100, Marker, 10)),
+				Levels.Root(OnUse, "Mol_1OnUse", MoleItem, AdventureCutsceneMode.Utility, null, Levels.Call(OnUse + 100, MoleItem, "TakeBox")),
+				Levels.Root(TakeBox, "Mol_1_TakeBox", MoleItem, AdventureCutsceneMode.Utility, null,
+					Levels.Node(CutsceneType.AnimationSceneObject, TakeBox + 100, 0, w => { w.Write("MolAgent0"); w.Write((int)Violett.Sound.SequencePlayMode.Play); w.Write(1); w.Write("mol_take_box"); w.Write(0); })));
+			Assert.Equal(moles.boxSpawn[0].position, moles.box[0].transform.position);
+			Assert.True(moles.boxShadow[0].activeSelf);
+
+			MolusikNPC mole = moles.molNPC[0];
+			Assert.True(EngineHost.RunUntil(() => mole.collider.enabled, 400));
+			Levels.ClickWorld(MoleAt(0));
+			Assert.Equal((int)MolusikNPC.MolState.JeObiad, AdventureManager.Instance.GetVariable(MoleItem));
+			Assert.True(EngineHost.RunUntil(() => AdventureManager.Instance.GetVariable(Marker) == 7, 30));
+
+			AdventureScene.Instance.PlayCutscene(OnUse);
+			EngineHost.Frames(2);
+			Assert.Equal(1, AdventureManager.Instance.GetVariable(30226));
+			Assert.Equal(0, AdventureManager.Instance.GetVariable(1239));
+			Assert.True(EngineHost.RunUntil(() => !moles.boxShadow[0].activeSelf, 100));
+			Assert.Equal(moles.molAgent[0].boxSocket.transform, moles.box[0].transform.parent);
+			Assert.True(EngineHost.RunUntil(() => Vector3.Distance(moles.box[0].transform.position, moles.boxTarget[0].position) < 0.05f, 300));
+			Assert.Null(moles.box[0].transform.parent);
+			Assert.Equal((int)MolusikNPC.MolState.BawiSie, AdventureManager.Instance.GetVariable(MoleItem));
+			AssertNoExceptions();
+		}
+
+		[Theory]
+		[InlineData(9, false)]	// the box still lies where it fell
+		[InlineData(2, true)]	// the mole has put it in the third place
+		public void The_moles_boxes_lie_where_their_variables_say(int place, bool placed)
+		{
+			MoleManager moles = null;
+			Levels.Load<BibliotekaScene>(Location.Biblioteka, l => { Build(l); moles = ((BibliotekaScene)l.Scene).moleManager; AdventureManager.Instance.SetVariable(1240, place); });
+			Assert.Equal((placed ? moles.boxTarget[2] : moles.boxSpawn[1]).position, moles.box[1].transform.position);
+			Assert.Equal(!placed, moles.boxShadow[1].activeSelf);
+			Assert.Equal(placed ? AdventureItemHintIcon.Walk : AdventureItemHintIcon.Hand, moles.box[1].GetComponent<BroadcastCollider>().cursor);
+		}
+
+		[Fact]
+		public void The_levitating_candy_flies_its_path_and_hides()
+		{
+			Levels.Load<BibliotekaScene>(Location.Biblioteka, Build,
+				Levels.Root(52, "Talk_Cukierek3", CandyItem, AdventureCutsceneMode.Utility, null, Levels.Call(152, CandyItem, "FlyStart", 2)));
+			BibliotekaCukierek candy = Object.FindObjectOfType<BibliotekaCukierek>();
+			Assert.False(candy.candy.activeSelf);
+			AdventureManager.Instance.SetVariable(CandyItem, 1);
+			AdventureScene.Instance.PlayCutscene(52);
+			EngineHost.Frame();
+			Assert.True(candy.candy.activeSelf);
+			Assert.True(EngineHost.RunUntil(() => AdventureManager.Instance.GetVariable(CandyItem) == 0, 300));
+			Assert.True(Vector3.Distance(CandyEnd(2), candy.transform.position) < 0.01f);
 			AssertNoExceptions();
 		}
 

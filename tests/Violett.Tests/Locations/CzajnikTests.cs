@@ -5,7 +5,7 @@ namespace Violett.Tests
 {
 	public class CzajnikTests : GameTest
 	{
-		const int Mucha = 403, Zaparzacz = 404, Butelka = 405, Kropla = 407, Oko = 410, Marker = 30144;
+		const int Mucha = 403, Zaparzacz = 404, Butelka = 405, Schody = 406, Kropla = 407, Oko = 410, Marker = 30144;
 
 		static AnimationClip Clip(GameObject go, string name) { return go.animation.GetClip(name); }
 
@@ -127,6 +127,104 @@ namespace Violett.Tests
 			Assert.True(GameObject.Find("Cien").activeSelf);
 			Assert.Equal(NPCController.State.Idle, level.Controller.state);
 			Assert.Equal(1, AdventureManager.Instance.GetVariable(Marker));
+			AssertNoExceptions();
+		}
+
+		// The stairs: the climb from the hero's place, the shadow going off on the first step, the steam on the second and the
+		// fall at the top, then the fall path down to the floor.
+		static CzajnikSchody Stairs(Level l)
+		{
+			CzajnikSchody schody = Levels.Item<CzajnikSchody>(Schody, new Vector3(0f, 1f, -8f), Vector3.one);
+			schody.ctrl = l.Controller;
+			schody.stepSapce = 0.2f;
+			schody.particle = new[] { Levels.Part("Para0", Vector3.zero).AddComponent<ParticleSystem>(), Levels.Part("Para1", Vector3.zero).AddComponent<ParticleSystem>() };
+			foreach (ParticleSystem para in schody.particle) para.enableEmission = false;
+			SoundPlayer sfx = schody.gameObject.AddComponent<SoundPlayer>();
+			sfx.audioSource = schody.gameObject.AddComponent<AudioSource>();
+			sfx.audioSource.clip = AudioClip.CreatePlaceholder("upadek", 0.5f);
+			schody.curveUp = Levels.CurvePath("StairsUp", Vector3.zero, new Vector3(0f, 0f, -2f), new Vector3(0f, 1f, -4f), new Vector3(0f, 2f, -6f));
+			schody.curveUp.waypoints[1].gameObject.AddComponent<CzajnikShadowOffOperation>().cien = Levels.Part("StairsShadow", Vector3.zero);
+			schody.curveUp.waypoints[2].gameObject.AddComponent<CzajnikSteamAtackOperation>().schody = schody;
+			schody.curveUp.waypoints[3].gameObject.AddComponent<CzajnikSteamAtackOperation2>().schody = schody;
+			schody.curve = Levels.CurvePath("StairsFall", new Vector3(0f, 2f, -6f), new Vector3(3f, 0f, -6f));
+			return schody;
+		}
+
+		// The steam blows the hero off the top of the stairs unless the catcher lets the bottle be and the fly sits in it.
+		[Theory]
+		[InlineData(0, 0, true)]
+		[InlineData(1, 1, true)]
+		[InlineData(0, 1, false)]
+		public void Climbing_the_stairs_the_steam_blows_the_hero_down_unless_the_fly_is_caught(int holding, int flyInBottle, bool steam)
+		{
+			CzajnikSchody schody = null;
+			Level level = Levels.Load<CzajnikScene>(Location.Czajnik, l => { Build(l); schody = Stairs(l); },
+				Levels.Root(80, "Schody", -1, AdventureCutsceneMode.Utility, null, Levels.Call(81, Schody, "StairsGoUp")));
+			AdventureManager.Instance.SetVariable(30151, holding);
+			AdventureManager.Instance.SetVariable(30150, flyInBottle);
+			AdventureScene.Instance.PlayCutscene(80);
+			EngineHost.Frame();
+			Assert.Equal(NPCController.State.Deffered, level.Controller.state);
+			Assert.Equal(steam, EngineHost.RunUntil(() => schody.particle[0].enableEmission, 200));
+			Assert.False(schody.curveUp.waypoints[1].GetComponent<CzajnikShadowOffOperation>().cien.activeSelf);
+			Assert.False(schody.particle[1].enableEmission);
+			if (steam)
+			{
+				Assert.True(EngineHost.RunUntil(() => level.Controller.state == NPCController.State.Idle, 300));
+				Assert.True(Vector3.Distance(level.Hero.transform.position, new Vector3(3f, 0f, -6f)) < 0.1f);
+				Assert.False(schody.particle[0].enableEmission);
+			}
+			else
+			{
+				Assert.True(Vector3.Distance(level.Hero.transform.position, new Vector3(0f, 2f, -6f)) < 0.1f);
+				Assert.Equal(NPCController.State.Deffered, level.Controller.state);
+			}
+			AssertNoExceptions();
+		}
+
+		// Pressing the bottle with the spoon near the hero plays the grab; pulling down swings the bottle; letting go drops the spoon.
+		[Fact]
+		public void Holding_the_bottle_and_pulling_down_swings_it_and_letting_go_drops_the_spoon()
+		{
+			Levels.Load<CzajnikScene>(Location.Czajnik, l =>
+			{
+				Build(l);
+				CzajnikButla b = GameObject.Find("Item" + Butelka).GetComponent<CzajnikButla>();
+				b.gestureType = GestureType.Pinch;
+				b.GetComponent<BroadcastCollider>().Drag = true;
+				b.GetComponent<BroadcastCollider>().InsideDrag = false;
+				b.state = CzajnikButla.h.dropedSpoon;
+				b.maxSpoonDist = 6f;
+				b.violettStr = 0.02f;
+				b.velocity = 1f;
+			},
+				Levels.Root(28, "Lycha", -1, AdventureCutsceneMode.Utility, null, Levels.Call(281, Butelka, "ChangeState", 1)),
+				Levels.Root(29, "Puszcza", -1, AdventureCutsceneMode.Utility, null, Levels.Evaluate(291, Marker, 12)),
+				Levels.Root(30, "Upuszcza", -1, AdventureCutsceneMode.Utility, null, Levels.Call(301, Butelka, "ChangeState", 0)));
+			CzajnikScene scene = (CzajnikScene)AdventureScene.Instance;
+			CzajnikButla butla = AdventureScene.Instance.GetAdventureItem<CzajnikButla>(Butelka);
+			Vector3 at = Camera.main.WorldToScreenPoint(butla.transform.position);
+			Input.SetMousePosition(at);
+			Input.SetMouseButton(0, true);
+			EngineHost.Frames(25);
+			Assert.True(scene.macamLyche);
+			Assert.Equal(CzajnikButla.h.grabedSpoon, butla.state);
+			float highest = 0f;
+			for (int i = 1; i <= 10; i++)
+			{
+				Input.SetMousePosition(at - new Vector3(0f, 20f * i, 0f));
+				EngineHost.Frame();
+				highest = Mathf.Max(highest, butla.time);
+			}
+			EngineHost.Frames(10);
+			highest = Mathf.Max(highest, butla.time);
+			Assert.True(highest > 0.35f);
+			Assert.Equal(butla.animation["Swing"].length * butla.time, butla.animation["Swing"].time, 3);
+			Input.SetMouseButton(0, false);
+			EngineHost.Frames(3);
+			Assert.Equal(1, AdventureManager.Instance.GetVariable(Marker));
+			Assert.True(EngineHost.RunUntil(() => butla.state == CzajnikButla.h.dropingSpoon, 60));
+			Assert.False(scene.macamLyche);
 			AssertNoExceptions();
 		}
 

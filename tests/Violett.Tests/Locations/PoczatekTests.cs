@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
@@ -6,7 +7,7 @@ namespace Violett.Tests
 	public class PoczatekTests : GameTest
 	{
 		const int Manager = 201, Spinacz = 203, Cage = 218, Fairy = 219, Temp = 30143, Marker = 30144;
-		static readonly Vector3 SpinaczAt = new Vector3(0f, 1f, 0f);
+		static readonly Vector3 SpinaczAt = new Vector3(0f, 1f, 0f), CageAt = new Vector3(0f, 1f, -5f);
 		static readonly Vector3[] Sockets = { new Vector3(-4f, 1f, 3f), new Vector3(-2f, 1f, 3f), new Vector3(2f, 1f, 3f), new Vector3(4f, 1f, 3f) };
 
 		// The manager, the cage, the fairy, the tutorial and the paper clip as the Poczatek scene holds them.
@@ -74,6 +75,74 @@ namespace Violett.Tests
 			PoczatekManager manager = null;
 			Levels.Load<PoczatekScene>(Location.Poczatek, l => manager = Build(l), cutscenes);
 			return manager;
+		}
+
+		// The cage rocks on swipes: a collider to swipe it left (CageSwipe 0) or right (1) along the screen, its looping
+		// swing, the girl's QTE clip, the camera rig's hand zoom and the fairy's own animation.
+		static void Rocking(Level l, PoczatekManager m)
+		{
+			ViolettCage cage = m.violett;
+			cage.gestureType = GestureType.Swipe;
+			cage.vUp = Vector3.forward;
+			cage.vForward = new Vector3(1f, 0f, 1f);
+			cage.angleData = new List<AdventureItem.AngleData>
+			{
+				new AdventureItem.AngleData { variable = "CageSwipe", varValue = 1, minAngle = 45f, maxAngle = 135f },
+				new AdventureItem.AngleData { variable = "CageSwipe", varValue = 0, minAngle = 225f, maxAngle = 315f }
+			};
+			Levels.Clickable("CageCollider", CageAt, new Vector3(4f, 1f, 4f)).transform.parent = cage.transform;
+			cage.animation["swipe"].wrapMode = WrapMode.Loop;
+			cage.violett.animation.AddClip(AnimationClip.CreatePlaceholder("PlanszaPoczatek-LapanieWrozkiQTE", 1f), "PlanszaPoczatek-LapanieWrozkiQTE");
+			Levels.Clips(l.Camera.gameObject);
+			Levels.Clips(l.Camera.transform.parent.gameObject, "kamera_zoom_hand");
+			Levels.Clips(m.fairy.gameObject);
+		}
+
+		static void SwipeCage(bool right)
+		{
+			Levels.Drag(Camera.main.WorldToScreenPoint(CageAt), Camera.main.WorldToScreenPoint(CageAt + new Vector3(right ? 3f : -3f, 0f, 0f)), 4);
+		}
+
+		[Fact]
+		public void After_the_intro_the_finger_shows_the_swipe_and_swipes_in_time_rock_the_cage_until_the_hands_meet()
+		{
+			PoczatekManager manager = null;
+			Levels.Load<PoczatekScene>(Location.Poczatek, l => { manager = Build(l); Rocking(l, manager); },
+				Levels.Root(30, "Intro", -1, AdventureCutsceneMode.Utility, null, Levels.Call(31, Manager, "IntroWatched", 0)),
+				Levels.Root(38, "LapanieWrozki", -1, AdventureCutsceneMode.Utility, null, Levels.Call(39, Cage, "ConnectWithFairy"), Levels.Evaluate(40, 30136, 5)),
+				Levels.Root(42, "Telekineza", -1, AdventureCutsceneMode.Utility, null, Levels.Evaluate(43, Marker, 4)));
+			ViolettCage cage = manager.violett;
+			GameObject finger = manager.tutorial.finger;
+			AdventureScene.Instance.PlayCutscene(30);
+			EngineHost.Frames(3);
+			// the tutorial finger shows the swipe over the clip and holds the cutscenes back until it hides
+			Assert.True(finger.activeSelf);
+			Assert.False(AdventureScene.Instance.AllowCutscene);
+			Vector3 screen = AdventureScene.Instance.gameUI.cam.WorldToScreenPoint(finger.transform.position);
+			Assert.True(Vector2.Distance(screen, Camera.main.WorldToScreenPoint(SpinaczAt)) < 1f);
+			Assert.True(EngineHost.RunUntil(() => !finger.activeSelf, 300));
+			Assert.True(AdventureScene.Instance.AllowCutscene);
+
+			// swipes right while the cage swings right and left while it swings left build up the swing
+			for (int i = 0; i < 8 && AdventureManager.Instance.GetVariable(30136) == 0; i++)
+			{
+				bool right = i % 2 == 0;
+				EngineHost.RunUntil(() => right ? cage.CageNormalizedTime >= 0.5f && cage.CageNormalizedTime < 0.7f : cage.CageNormalizedTime < 0.2f, 120);
+				SwipeCage(right);
+				Assert.Equal(right ? 1 : 0, AdventureManager.Instance.GetVariable(30139));
+				if (i == 2) Assert.True(cage.fairy.IsHandOn);
+				EngineHost.Frames(5);
+			}
+			Assert.Equal(1, AdventureManager.Instance.GetVariable(30136));
+			Assert.True(cage.violett.animation.IsPlaying("PlanszaPoczatek-LapanieWrozkiQTE"));
+			Assert.False(cage.fairy.IsHandOn);
+			Assert.Equal(GestureType.Swipe, manager.spinaczItem.gestureType);
+			// with the telekinesis a swipe on the cage plays its own cutscene
+			EngineHost.RunUntil(() => AdventureScene.Instance.CanPlayCutscene, 120);
+			SwipeCage(true);
+			EngineHost.Frames(2);
+			Assert.Equal(4, AdventureManager.Instance.GetVariable(Marker));
+			AssertNoExceptions();
 		}
 
 		[Fact]

@@ -6,6 +6,7 @@ namespace Violett.Tests
 {
 	public class TermityTests : GameTest
 	{
+		const int Drabina2 = 3019, Straznik = 3015, DrabinyManager = 3041, StraznikRotuje = 30369;
 		const int Zawor0 = 3002, Spluwaczka0 = 3008, ZaworyMinigra = 3014, Glejt = 3017, ViolettLayer = 30025, WaterSeen = 30358;
 
 		// Cutscene 20 (the valves touched out of the minigame) starts it: ZaworyMinigra.InGameMode(1) and 3014 = 1 (expression 19);
@@ -15,7 +16,12 @@ namespace Violett.Tests
 			Levels.Root(20, "Zawory_Start", ZaworyMinigra, AdventureCutsceneMode.Utility, null,
 				Levels.Call(21, ZaworyMinigra, "InGameMode", 1), Levels.Evaluate(22, ZaworyMinigra, 19)),
 			Levels.Root(77, "Woda_0", Spluwaczka0, AdventureCutsceneMode.Utility, null, Levels.Evaluate(78, WaterSeen, 19)),
+			Levels.Root(66, "Drabina_2_Click", Drabina2, AdventureCutsceneMode.OnClick, null, Levels.Call(67, DrabinyManager, "RecalculateLayers", 1)),
+			Levels.Root(40, "Straznik_Obrot", Straznik, AdventureCutsceneMode.Utility, null, Levels.Call(41, Straznik, "Rotate", 0)),
+			Levels.Root(42, "Straznik_Rozmowa", Straznik, AdventureCutsceneMode.Utility, null, Levels.Call(43, Straznik, "Rotate", 4)),
 		};
+
+		static TermityStraznik guard;
 
 		static TermityZawor valve;
 
@@ -59,6 +65,22 @@ namespace Violett.Tests
 			hose.waterSound = Levels.Sound("WaterSound", 1f);
 			zawory.valve = new[] { valve };
 			zawory.psikawka = new[] { hose };
+
+			// Ladders: ladder n (variable 3017 + n) joins layer n - 1 with the one above; navmesh layers "Layer1".."Layer7" are 1..7.
+			TermityDrabinyManager ladders = Levels.Item<TermityDrabinyManager>(DrabinyManager, new Vector3(0f, -5f, 0f), Vector3.one);
+			ladders.violett = l.Hero;
+			ladders.ladder = new TermityDrabinyManager.LadderIds[5];
+			for (int i = 0; i < 5; i++) ladders.ladder[i] = new TermityDrabinyManager.LadderIds { id = new[] { i + 1 } };
+			for (int i = 1; i < 8; i++) NavMesh.SetLayerName(i, "Layer" + i);
+			Levels.Item<TermityDrabina>(Drabina2, new Vector3(-6f, 1f, -6f), new Vector3(2f, 2f, 2f)).ladderId = 1;
+
+			guard = Levels.Item<TermityStraznik>(Straznik, new Vector3(0f, 1f, -8f), Vector3.one);
+			Levels.Clips(guard.gameObject, "Walk", "Idle1")["Walk"].wrapMode = WrapMode.Loop;
+			guard.normalRot = Levels.Part("NormalRot", Vector3.zero).transform;
+			guard.reverseRot = Levels.Part("ReverseRot", Vector3.zero).transform;
+			guard.reverseRot.rotation = Quaternion.Euler(0f, 180f, 0f);
+			guard.talk_prawo = guard.talk_lewo = guard.talk_normal = Levels.Part("TalkRot", Vector3.zero).transform;
+			guard.talk_normal.rotation = Quaternion.Euler(0f, 90f, 0f);
 		}
 
 		static TermityRury.PipeLine Line(params int[] nodes) { return new TermityRury.PipeLine { nodes = nodes }; }
@@ -87,6 +109,36 @@ namespace Violett.Tests
 			Assert.Equal(1, AdventureManager.Instance.GetVariable(Zawor0));
 			Assert.Equal((int)TermitySpluwaczka.AnimationState.ANIM_HOSE_OPEN, AdventureManager.Instance.GetVariable(Spluwaczka0));
 			Assert.Equal(1, AdventureManager.Instance.GetVariable(WaterSeen));
+			AssertNoExceptions();
+		}
+
+		// A click on the second ladder lets its manager open the navmesh layers the ladders standing down reach from layer 2.
+		[Theory]
+		[InlineData(1, 1 << 1 | 1 << 2 | 1 << 3)]
+		[InlineData(0, 1 << 1 | 1 << 2)]
+		public void A_click_on_a_ladder_opens_the_layers_it_joins(int ladder2State, int expectedLayers)
+		{
+			Levels.Load<TermityScene>(Location.Termity, Build, Cutscenes);
+			AdventureManager.Instance.SetVariable(Drabina2, ladder2State);
+			Levels.ClickWorld(new Vector3(-6f, 2f, -6f));
+			Assert.Equal(expectedLayers, Levels.Current.Controller.GetWalkMask() & 0x7e);
+			AssertNoExceptions();
+		}
+
+		// The guard turns from his normal way to the reversed one (cutscene 40), or to the talk and then idles (42).
+		[Theory]
+		[InlineData(40, 180f, "Walk")]
+		[InlineData(42, 90f, "Idle1")]
+		public void The_guard_turns_when_a_cutscene_tells_him(int cutscene, float angle, string clip)
+		{
+			Levels.Load<TermityScene>(Location.Termity, Build, Cutscenes);
+			Assert.Equal(0f, guard.transform.eulerAngles.y, 1);
+			AdventureManager.Instance.SetVariable(StraznikRotuje, 1);
+			CutsceneManager.Instance.PlayCutscene(cutscene);
+			Assert.True(EngineHost.RunUntil(() => AdventureManager.Instance.GetVariable(StraznikRotuje) == 0, 300));
+			Assert.Equal(angle, guard.transform.eulerAngles.y, 1);
+			EngineHost.Frame();
+			Assert.True(guard.animation.IsPlaying(clip));
 			AssertNoExceptions();
 		}
 

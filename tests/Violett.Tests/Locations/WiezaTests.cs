@@ -5,16 +5,25 @@ namespace Violett.Tests
 {
 	public class WiezaTests : GameTest
 	{
-		const int Wieza = 3800, Wajcha1 = 3802, Winda = 3808, WindaTarget = 30422, HasWaterPower = 30009;
+		const int Wieza = 3800, Wajcha1 = 3802, Winda = 3808, WindaTarget = 30422, HasWaterPower = 30009, Temp = 30428;
 
-		// Lever 1's OnClick sets it on (expression 2: 1) and tells the elevator; the elevator's stop 1 (cutscene 4 + 1)
-		// records where it stands (expression 2: 1); 20 gives Violett the water power (the scene's HasPower).
+		// Lever 1's OnClick sets it on (expression 2: 1) and tells the elevator, then its elevator cutscene holds the root
+		// until the wait it is synced to sees the elevator at stop 1 (expression 71), and sets Temp (expression 2: 1);
+		// the elevator's stop 1 (cutscene 4 + 1) records where it stands (expression 2: 1); 20 gives Violett the water
+		// power (the scene's HasPower); 6 syncs an elevator cutscene to a wait that is over at once (65: at stop 0).
 		static readonly Cut[] Cutscenes =
 		{
-			Levels.Root(1, "Wajcha_1", Wajcha1, AdventureCutsceneMode.OnClick, null, Levels.Evaluate(10, Wajcha1, 2), Levels.Call(11, Winda, "WajchaChanged", 1)),
+			Levels.Root(1, "Wajcha_1", Wajcha1, AdventureCutsceneMode.OnClick, null, Levels.Evaluate(10, Wajcha1, 2), Levels.Call(11, Winda, "WajchaChanged", 1),
+				Levels.WaitFor(12, 0, 71), Elevator(13, 12), Levels.Evaluate(14, Temp, 2)),
+			Levels.Root(6, "Winda_stoi", -1, AdventureCutsceneMode.Utility, null, Levels.WaitFor(60, 0, 65), Elevator(61, 60), Levels.Evaluate(62, Temp, 2)),
 			Levels.Root(5, "Winda_Stop_1", -1, AdventureCutsceneMode.Utility, null, Levels.Evaluate(50, Winda, 2)),
 			Levels.Root(20, "Moc_wody", -1, AdventureCutsceneMode.Utility, null, Levels.Call(21, Wieza, "HasPower", 1)),
 		};
+
+		static Cut Elevator(int id, int syncId)
+		{
+			return Levels.Node(CutsceneType.WiezaElevator, id, CutsceneFlags.Blocker, w => { w.Write(syncId); w.Write(-1); w.Write(-1); w.Write(-1); w.Write("Item" + Winda); });
+		}
 
 		static GameObject[] Parts(string name, int count, params string[] clips)
 		{
@@ -54,6 +63,16 @@ namespace Violett.Tests
 				fire.fireColliders = new Collider[] { Levels.Part("Fire", new Vector3(3f, 1f, -3f)).AddComponent<SphereCollider>() };
 				fire.shieldParticle = new[] { Levels.Part("Shield", Vector3.zero).AddComponent<ParticleSystem>() };
 				Levels.Item<AdventureItem>(Wajcha1, new Vector3(-8f, 1f, 8f), new Vector3(2f, 2f, 2f));
+
+				// a ball whose animation moves its mesh (a child) to another render queue half way
+				GameObject kulka = Levels.Part("Kulka", new Vector3(-3f, 1f, -3f));
+				AnimationClip clip = AnimationClip.CreatePlaceholder("kulka_wpada", 1f);
+				clip.AddEvent(new AnimationEvent { time = 0.5f, functionName = "ChangeRenderQueue", intParameter = 10 });
+				kulka.AddComponent<Animation>().AddClip(clip, "kulka_wpada");
+				GameObject mesh = Levels.Part("KulkaMesh", kulka.transform.position);
+				mesh.transform.parent = kulka.transform;
+				mesh.AddComponent<MeshRenderer>().material = new Material(Shader.Find("Diffuse"));
+				kulka.AddComponent<WiezaKulkaEvent>().renderQeueue = mesh.AddComponent<MaterialRenderQueue>();
 			}, Cutscenes);
 			return (WiezaScene)Levels.Current.Scene;
 		}
@@ -78,9 +97,27 @@ namespace Violett.Tests
 			Assert.True(EngineHost.RunUntil(() => scene.winda.CurrState == WiezaWinda.ElevatorState.MovingUp, 120));
 			Assert.Equal(1, AdventureManager.Instance.GetVariable(WindaTarget));
 			Assert.True(scene.winda.windaSound.IsPlaying);
+			Assert.Equal(0, AdventureManager.Instance.GetVariable(Temp));
 			Assert.True(EngineHost.RunUntil(() => AdventureManager.Instance.GetVariable(Winda) == 1, 1200));
 			Assert.Equal(WiezaWinda.ElevatorState.Waiting, scene.winda.CurrState);
 			Assert.Equal(4f + scene.winda.yOffset, scene.winda.elevatorBone.position.y, 2);
+			Assert.True(EngineHost.RunUntil(() => AdventureManager.Instance.GetVariable(Temp) == 1, 5));
+			AssertNoExceptions();
+		}
+
+		[Fact]
+		public void An_elevator_cutscene_whose_sync_is_over_lets_its_root_go_and_the_balls_animation_moves_its_render_queue()
+		{
+			Load();
+			CutsceneManager.Instance.PlayCutscene(6);
+			Assert.True(EngineHost.RunUntil(() => AdventureManager.Instance.GetVariable(Temp) == 1, 5));
+
+			GameObject kulka = GameObject.Find("Kulka");
+			Material material = kulka.transform.GetChild(0).renderer.material;
+			Assert.Equal(3000, material.renderQueue);
+			kulka.animation.Play("kulka_wpada");
+			EngineHost.Frames(30);
+			Assert.Equal(3010, material.renderQueue);
 			AssertNoExceptions();
 		}
 

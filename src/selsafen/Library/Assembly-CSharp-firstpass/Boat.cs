@@ -212,6 +212,8 @@ public class Boat : AttachedToObject
 			{
 				UpdateIdleOrRowing();
 			}
+			else if(State==AttachedToState.GoesIn) UpdateGoesIn();
+			else if(State==AttachedToState.GoesOut) UpdateGoesOut();
 		}
 	}
 

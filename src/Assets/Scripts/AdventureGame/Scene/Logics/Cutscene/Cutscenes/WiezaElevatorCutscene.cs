@@ -17,7 +17,7 @@ public class WiezaElevatorCutscene : SynchronizedCutscene {
 	{
 		base.Start();
 		
-		if( this.elevator != null )
+		if( this.elevator != null && this.IsPlaying )
 		{
 			this.IsPlaying = true;
 		}
