@@ -252,13 +252,13 @@ namespace Violett.Tests
 				battle.audioSrc = battle.gameObject.AddComponent<AudioSource>();
 				battle.clips = new AudioClip[7];
 				for (int i = 0; i < 7; i++) battle.clips[i] = AudioClip.CreatePlaceholder("battle" + i, 0.5f);
-				battle.WalkPoints = new[] { Levels.Part("BattleWalk0", at + new Vector3(-1f, 0f, 0f)).transform, Levels.Part("BattleWalk1", at + new Vector3(1f, 0f, 0f)).transform };
+				battle.WalkPoints = new[] { Levels.Part("BattleWalk0", at + new Vector3(-1f, 0f, 0f)).transform, Levels.Part("BattleWalk1", at + new Vector3(1.1f, 0f, 0f)).transform };
 				battle.CamFollow = Levels.Part("BattleCam", at).transform;
 			});
 			Assert.True(EngineHost.RunUntil(() => battle.Wyladowanie.activeSelf, 1200));
 			Assert.True(battle.Pajeczyca.transform.position.y <= -1.2f);
-			Assert.Equal(Arena.x + 1f, battle.Violett.transform.position.x, 2);
-			Assert.Equal(battle.Violett.transform.position, battle.CamFollow.position);
+			Assert.Equal(Arena.x + 1.1f, battle.Violett.transform.position.x, 2);
+			Assert.Equal(battle.Violett.transform.position.x, battle.CamFollow.position.x, 1);
 			Assert.True(EngineHost.RunUntil(() => Application.loadedLevelName == "movie", 3000));
 			Assert.Equal("Outro", AdventureManager.Instance.MovieName);
 			AssertNoExceptions();

@@ -6,7 +6,7 @@ namespace Violett.Tests
 {
 	public class LazienkaTests : GameTest
 	{
-		const int Umywalka = 1007, Kot = 1010, Mysz = 1011, Builder = 1015, Exit = 1002;
+		const int Rekin = 1001, Exit = 1002, Szczotka = 1005, Kran = 1006, Umywalka = 1007, Kot = 1010, Mysz = 1011, Tratwa = 1013, Builder = 1015, Drabina = 1017, Marker = 30144;
 		static readonly Vector3 Ogon = new Vector3(2f, 1f, 0f);
 
 		static T WithSound<T>(T component) where T : Component
@@ -119,6 +119,123 @@ namespace Violett.Tests
 			Assert.True(EngineHost.RunUntil(() => Camera.main == level.Camera, 300));
 			Assert.True(exit.world[0].activeSelf);
 			Assert.Equal("kapanie", exit.umywalka.player.audioSource.clip.name);
+			AssertNoExceptions();
+		}
+
+		// The beaver swimming between its nodes: the 6th is where it waits for a match, the rest node is where it drops it.
+		[Fact]
+		public void A_match_in_the_water_draws_the_beaver_which_snatches_it_and_drops_it_at_its_rest()
+		{
+			LazienkaBober bober = null;
+			Level level = Levels.Load<LazienkaScene>(Location.Lazienka, l =>
+			{
+				Build(l);
+				bober = WithSound(Levels.Part("Bober", Vector3.zero, "Plywanie", "LapanieZapalek").AddComponent<LazienkaBober>());
+				bober.ItemId = Rekin;
+				bober.scene = (LazienkaScene)l.Scene;
+				bober.nodes = new Transform[6];
+				for (int i = 0; i < 5; i++) bober.nodes[i] = Levels.Part("BoberNode" + i, new Vector3(i - 1f, 0f, 1f)).transform;
+				bober.nodes[5] = Levels.Part("BoberAtak", new Vector3(0f, 0f, 0.2f)).transform;
+				bober.nodeRest = Levels.Part("BoberRest", new Vector3(0f, 0f, 0.6f)).transform;
+				bober.particleparent = Levels.Part("BoberSplash", Vector3.zero);
+				bober.particles = new[] { bober.particleparent.AddComponent<ParticleSystem>(), Levels.Part("BoberSplash2", Vector3.zero).AddComponent<ParticleSystem>() };
+				bober.jaw_zapalka_slot = Levels.Part("Jaw", Vector3.zero).transform;
+				bober.jaw_zapalka_slot.parent = bober.transform;
+				bober.water_tafla = Levels.Part("Tafla", Vector3.zero).transform;
+				bober.parent = Levels.Part("BoberParent", new Vector3(-5f, 0f, -5f)).transform;
+			},
+				Levels.Root(98, "Bober_Schowany", -1, AdventureCutsceneMode.Utility, null, Levels.Call(99, Rekin, "SetCylce", 0)));
+			LazienkaScene scene = (LazienkaScene)level.Scene;
+			GameObject match = Levels.Part("Zapalka0", new Vector3(0f, 0f, 0.4f));
+			scene.zapalki.Add(match);
+			Assert.True(EngineHost.RunUntil(() => scene.zapalki.Count == 0, 300));
+			Assert.Equal(LazienkaBober.LazienkaBobrState.eating, bober.state);
+			Assert.Equal(bober.jaw_zapalka_slot, match.transform.parent);
+			Assert.True(bober.animation.IsPlaying("LapanieZapalek"));
+			Assert.True(EngineHost.RunUntil(() => bober.state == LazienkaBober.LazienkaBobrState.swiming, 300));
+			Assert.Null(match.transform.parent);
+			Assert.True(Vector3.Distance(bober.transform.position, bober.nodeRest.position) <= 0.2f);
+			Play(98);
+			Assert.Equal(LazienkaBober.LazienkaBobrState.none, bober.state);
+			Assert.Equal(bober.parent.position, bober.transform.position);
+			AssertNoExceptions();
+		}
+
+		// The tap takes the brush into the hero's hand (1) or back into its slot (0).
+		[Theory]
+		[InlineData(1)]
+		[InlineData(0)]
+		public void The_tap_moves_the_brush_into_the_hand_or_back_into_its_slot(int toHand)
+		{
+			LazienkaKurek kurek = null;
+			Levels.Load<LazienkaScene>(Location.Lazienka, l =>
+			{
+				Build(l);
+				kurek = Levels.Item<LazienkaKurek>(Kran, new Vector3(-6f, 1f, -2f), Vector3.one);
+				kurek.szczotka = Levels.Part("Szczotka", new Vector3(-5f, 1f, -1f)).transform;
+				kurek.ViolettHand = Levels.Part("ViolettHand", new Vector3(0f, 1f, 0f)).transform;
+				kurek.ViolettHand.parent = l.Hero.transform;
+				kurek.KurekSlot = Levels.Part("KurekSlot", new Vector3(-6f, 1f, -2f)).transform;
+			},
+				Levels.Root(60, "Szczotka", -1, AdventureCutsceneMode.Utility, null, Levels.Call(61, Kran, "ChangeParent", toHand)));
+			Play(60);
+			Transform target = toHand == 1 ? kurek.ViolettHand : kurek.KurekSlot;
+			Assert.Equal(target, kurek.szczotka.parent);
+			Assert.True(EngineHost.RunUntil(() => Vector3.Distance(kurek.szczotka.position, target.position) < 0.02f, 120));
+			AssertNoExceptions();
+		}
+
+		// The raft trip: the hero sits on the raft while it sails, climbs from it onto the soap ladder along the raft's curve,
+		// later climbs down the ladder onto the raft for the way back and jumps off onto the coast.
+		[Fact]
+		public void The_hero_rides_the_raft_climbs_off_along_its_curve_and_comes_back_over_the_ladder_to_the_coast()
+		{
+			LazienkaTratwa tratwa = null;
+			LazienkaDrabina drabina = null;
+			Level level = Levels.Load<LazienkaScene>(Location.Lazienka, l =>
+			{
+				Build(l);
+				l.Hero.gameObject.AddComponent<CurvePathMover>().looker = l.Hero.gameObject.AddComponent<CurvePathLooker>();
+				tratwa = Levels.Item<LazienkaTratwa>(Tratwa, new Vector3(3f, 0.5f, 0f), Vector3.one);
+				tratwa.violett = l.Controller;
+				tratwa.sequence = Levels.Part("SwimSequence", Vector3.zero, "SwimSeqence", "SwimSeqenceBack");
+				tratwa.sequence.animation.clip = tratwa.sequence.animation.GetClip("SwimSeqence");
+				tratwa.parent = Levels.Part("TratwaSeat", new Vector3(3f, 0.5f, 0f)).transform;
+				tratwa.parent.parent = tratwa.sequence.transform;
+				tratwa.curve = Levels.CurvePath("TratwaCurve", Vector3.zero, Vector3.zero, new Vector3(3.5f, 0.5f, 1f), new Vector3(4f, 1f, 1.5f), new Vector3(4f, 2f, 2f), new Vector3(4f, 2f, 3f));
+				drabina = Levels.Item<LazienkaDrabina>(Drabina, new Vector3(4f, 1f, 4f), Vector3.one);
+				drabina.violett = l.Controller;
+				drabina.sequence = tratwa.sequence;
+				drabina.parent = tratwa.parent;
+				drabina.curve = Levels.CurvePath("DrabinaCurve", Vector3.zero, new Vector3(4f, 1.5f, 2.5f), new Vector3(4f, 1f, 2f), new Vector3(4f, 0.5f, 1.5f), new Vector3(3.5f, 0.5f, 1f), Vector3.zero);
+				drabina.curve2 = Levels.CurvePath("CoastCurve", Vector3.zero, new Vector3(1f, 0.5f, 0.5f), new Vector3(-1f, 0f, 0f));
+			},
+				Levels.Root(50, "NaTratwe", -1, AdventureCutsceneMode.Utility, null, Levels.Call(51, Tratwa, "MoveViolettOnRaft")),
+				Levels.Root(52, "ZTratwy", -1, AdventureCutsceneMode.Utility, null, Levels.Call(53, Tratwa, "MoveViolettOnLader")),
+				Levels.Root(47, "NaDrabinie", -1, AdventureCutsceneMode.Utility, null, Levels.Evaluate(471, Marker, 4)),
+				Levels.Root(54, "ZDrabiny", -1, AdventureCutsceneMode.Utility, null, Levels.Call(55, Drabina, "MoveViolettOnLader")),
+				Levels.Root(45, "Powrot", -1, AdventureCutsceneMode.Utility, null, Levels.Call(451, Drabina, "JumpOnCoast")),
+				Levels.Root(46, "NaBrzegu", -1, AdventureCutsceneMode.Utility, null, Levels.Evaluate(461, Marker, 10)));
+			Transform hero = level.Hero.transform;
+			Play(50);
+			Assert.Equal(tratwa.parent, hero.parent);
+			Assert.Equal(tratwa.parent.position, hero.position);
+			Assert.True(tratwa.sequence.animation.IsPlaying("SwimSeqence"));
+			Assert.Equal(NPCController.State.Deffered, level.Controller.state);
+
+			Play(52);
+			Assert.Null(hero.parent);
+			Assert.True(EngineHost.RunUntil(() => AdventureManager.Instance.GetVariable(Marker) == 7, 300));
+			Assert.True(Vector3.Distance(hero.position, new Vector3(4f, 2f, 3f)) < 0.05f);
+			Assert.Equal(NPCController.State.Idle, level.Controller.state);
+
+			Play(54);
+			Assert.True(EngineHost.RunUntil(() => tratwa.sequence.animation.IsPlaying("SwimSeqenceBack"), 300));
+			Assert.Equal(drabina.parent, hero.parent);
+			Assert.True(EngineHost.RunUntil(() => AdventureManager.Instance.GetVariable(Marker) == 3, 300));
+			Assert.Null(hero.parent);
+			Assert.True(Vector3.Distance(hero.position, new Vector3(-1f, 0f, 0f)) < 0.05f);
+			Assert.Equal(NPCController.State.Idle, level.Controller.state);
 			AssertNoExceptions();
 		}
 

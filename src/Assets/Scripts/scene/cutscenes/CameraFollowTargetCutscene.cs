@@ -1,15 +1,12 @@
 using UnityEngine;
 
-public class CameraFollowTargetCutscene : Cutscene
+public class CameraFollowTargetCutscene : CameraTargetCutscene
 {
-    public string targetPath;
     public float followSpeed;
     public bool now;
-    public Transform target;
 
     public CameraFollowTargetCutscene(GameBinaryReader reader): base(reader)
     {
-        this.targetPath = reader.ReadString();
         this.followSpeed = reader.ReadSingle();
         this.now = reader.ReadBoolean();
     }
@@ -18,19 +15,8 @@ public class CameraFollowTargetCutscene : Cutscene
     {
         this.IsPlaying = false;
 
-        if (string.IsNullOrEmpty(this.targetPath))
+        if (!FindTarget())
         {
-            this.target = AdventureScene.Instance.CurrentHero != null ? AdventureScene.Instance.CurrentHero.transform : null;
-        }
-        else if (this.target == null)
-        {
-            GameObject go = GameObject.Find(this.targetPath);
-            this.target = go != null ? go.transform : null;
-        }
-
-        if (this.target == null)
-        {
-            UnityEngine.Debug.LogWarning(string.Format("CameraFollowTargetCutscene::target \"{0}\" not found", this.targetPath));
             return;
         }
 

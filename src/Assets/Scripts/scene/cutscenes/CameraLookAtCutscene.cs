@@ -1,17 +1,14 @@
 using UnityEngine;
 
-public class CameraLookAtCutscene : Cutscene
+public class CameraLookAtCutscene : CameraTargetCutscene
 {
-    public string targetPath;
     public float zoom;
     public float lookSpeed;
     public bool absolute;
     public bool wait;
-    public Transform target;
 
     public CameraLookAtCutscene(GameBinaryReader reader): base(reader)
     {
-        this.targetPath = reader.ReadString();
         this.zoom = reader.ReadSingle();
         this.lookSpeed = reader.ReadSingle();
         this.absolute = reader.ReadBoolean();
@@ -22,19 +19,8 @@ public class CameraLookAtCutscene : Cutscene
     {
         base.Start();
 
-        if (string.IsNullOrEmpty(this.targetPath))
+        if (!FindTarget())
         {
-            this.target = AdventureScene.Instance.CurrentHero != null ? AdventureScene.Instance.CurrentHero.transform : null;
-        }
-        else if (this.target == null)
-        {
-            GameObject go = GameObject.Find(this.targetPath);
-            this.target = go != null ? go.transform : null;
-        }
-
-        if (this.target == null)
-        {
-            UnityEngine.Debug.LogWarning(string.Format("CameraLookAtCutscene::target \"{0}\" not found", this.targetPath));
             this.IsPlaying = false;
             return;
         }
