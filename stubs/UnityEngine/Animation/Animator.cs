@@ -32,7 +32,6 @@ namespace UnityEngine
 		public float speed { get { return playbackSpeed; } set { playbackSpeed = value; } }
 		public bool stabilizeFeet { get { return feet; } set { feet = value; } }
 		public Vector3 deltaPosition { get { return moved; } }
-		public Quaternion deltaRotation { get { return turned; } }
 
 		public Quaternion rootRotation
 		{
@@ -66,11 +65,9 @@ namespace UnityEngine
 		public float GetFloat(int id) { float v; return parameters.TryGetValue(id, out v) ? v : 0f; }
 		public void SetInteger(string name, int value) { parameters[StringToHash(name)] = value; }
 		public void SetInteger(int id, int value) { parameters[id] = value; }
-		public int GetInteger(string name) { return (int)GetFloat(name); }
 		public int GetInteger(int id) { return (int)GetFloat(id); }
 		public void SetBool(string name, bool value) { parameters[StringToHash(name)] = value ? 1f : 0f; }
 		public void SetBool(int id, bool value) { parameters[id] = value ? 1f : 0f; }
-		public bool GetBool(string name) { return GetFloat(name) != 0f; }
 		public bool GetBool(int id) { return GetFloat(id) != 0f; }
 
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo(current, stateTime); }

@@ -7,10 +7,8 @@ namespace UnityEngine
 	public static class Application
 	{
 		public static string loadedLevelName { get; private set; }
-		public static int loadedLevel { get { return EngineHost.LevelIndex(loadedLevelName); } }
 		public static bool isLoadingLevel { get { return EngineHost.loadingLevel; } }
 		public static bool isPlaying { get { return true; } }
-		public static bool isEditor { get { return false; } }
 		public static SystemLanguage systemLanguage = SystemLanguage.English;
 
 		public static string persistentDataPath

@@ -40,9 +40,6 @@ namespace UnityEngine
 		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
 		public Camera camera { get { return GetComponent<Camera>(); } }
 		public Light light { get { return GetComponent<Light>(); } }
-		public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
-		public ParticleEmitter particleEmitter { get { return GetComponent<ParticleEmitter>(); } }
-		public GUIText guiText { get { return GetComponent<GUIText>(); } }
 
 		public bool activeSelf { get { return activeSelfState; } }
 
@@ -65,11 +62,6 @@ namespace UnityEngine
 			bool was = activeInHierarchy;
 			activeSelfState = value;
 			EngineHost.ActiveChanged(this, was);
-		}
-
-		public void SetActiveRecursively(bool state)
-		{
-			foreach (Transform t in tr.GetComponentsInChildren<Transform>(true)) t.owner.SetActive(state);
 		}
 
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
@@ -162,8 +154,6 @@ namespace UnityEngine
 		public void SampleAnimation(AnimationClip clip, float time) { clip.SampleAnimation(this, time); }
 
 		public static GameObject Find(string name) { return EngineHost.FindGameObject(name); }
-
-		public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
 
 		public static GameObject FindGameObjectWithTag(string tag)
 		{

@@ -38,7 +38,6 @@ namespace UnityEngine
 		public static float GetAxis(string axisName) { float v; return axes.TryGetValue(axisName, out v) ? v : 0f; }
 		public static int touchCount { get { return touchState.Length; } }
 		public static Touch[] touches { get { return (Touch[])touchState.Clone(); } }
-		public static Touch GetTouch(int index) { return touchState[index]; }
 
 		internal static void BeginFrame()
 		{

@@ -11,8 +11,6 @@ namespace UnityEngine
 		internal readonly List<Coroutine> coroutines = new List<Coroutine>();
 		internal readonly List<EngineHost.InvokeCall> invokes = new List<EngineHost.InvokeCall>();
 
-		public bool useGUILayout = true;
-
 		public Coroutine StartCoroutine(IEnumerator routine) { return EngineHost.StartCoroutine(this, routine, null); }
 
 		public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
@@ -23,8 +21,6 @@ namespace UnityEngine
 			if (routine == null) throw new ArgumentException("Coroutine '" + methodName + "' couldn't be started!");
 			return EngineHost.StartCoroutine(this, routine, methodName);
 		}
-
-		public Coroutine StartCoroutine_Auto(IEnumerator routine) { return StartCoroutine(routine); }
 
 		public void StopCoroutine(string methodName) { EngineHost.StopCoroutines(this, c => c.methodName == methodName); }
 		public void StopCoroutine(IEnumerator routine) { EngineHost.StopCoroutines(this, c => c.routine == routine); }
@@ -38,6 +34,5 @@ namespace UnityEngine
 		public bool IsInvoking() { return invokes.Count > 0; }
 		public bool IsInvoking(string methodName) { return invokes.Exists(i => i.method == methodName); }
 
-		public static void print(object message) { Debug.Log(message); }
 	}
 }

@@ -27,7 +27,6 @@ namespace UnityEngine
 		public static void AddArea(Bounds area, int layer) { areas.Add(new Area { box = area, layer = layer }); }
 
 		/// <summary>Host: removes every walkable area.</summary>
-		public static void ClearAreas() { areas.Clear(); }
 
 		/// <summary>Host: gives a navigation layer a name (Unity's built-in: Default 0, Not Walkable 1, Jump 2).</summary>
 		public static void SetLayerName(int layer, string name) { layerNames[name] = layer; }

@@ -74,7 +74,6 @@ namespace UnityEngine
 		public GameObject gameObject { get { return other != null ? other.gameObject : null; } }
 		public Transform transform { get { return other != null ? other.transform : null; } }
 		public Rigidbody rigidbody { get { return other != null ? other.attachedRigidbody : null; } }
-		public Vector3 relativeVelocity { get { return relative; } }
 		public ContactPoint[] contacts { get { return points; } }
 	}
 
@@ -85,7 +84,5 @@ namespace UnityEngine
 
 		public Vector3 point { get { return p; } }
 		public Vector3 normal { get { return n; } }
-		public Collider thisCollider { get { return self; } }
-		public Collider otherCollider { get { return other; } }
 	}
 }

@@ -10,8 +10,6 @@ namespace UnityEngine
 
 		public bool enabled { get { return isEnabled; } set { isEnabled = value; } }
 
-		public bool isVisible { get { return isEnabled && gameObject.activeInHierarchy; } }
-
 		public Material sharedMaterial
 		{
 			get { return shared.Length > 0 ? shared[0] : null; }
