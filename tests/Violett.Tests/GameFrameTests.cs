@@ -16,11 +16,11 @@ namespace Violett.Tests
 			return go.AddComponent<SplashNode>();
 		}
 
-		[Fact]
-		public void Splash_plays_its_nodes_in_turn_then_loads_the_menu()
+		SplashScene splash;
+		bool menu;
+
+		void LoadSplash()
 		{
-			SplashScene splash = null;
-			bool menu = false;
 			EngineHost.RegisterLevel("splash", () =>
 			{
 				splash = new GameObject("Splash").AddComponent<SplashScene>();
@@ -30,6 +30,12 @@ namespace Violett.Tests
 			});
 			EngineHost.RegisterLevel("Menu", () => menu = true);
 			EngineHost.LoadLevel("splash");
+		}
+
+		[Fact]
+		public void Splash_plays_its_nodes_in_turn_then_loads_the_menu()
+		{
+			LoadSplash();
 
 			EngineHost.Frames(45);
 			Assert.True(splash.nodes[0].gameObject.activeSelf);
@@ -40,6 +46,20 @@ namespace Violett.Tests
 			Assert.True(EngineHost.RunUntil(() => menu, 120));
 			Assert.Equal("Menu", Application.loadedLevelName);
 			AssertNoExceptions();
+		}
+	
+		[Fact]
+		public void With_the_platform_not_available_the_splash_shows_the_error_and_a_key_quits()
+		{
+			LoadSplash();
+			typeof(PCPlatform).GetField("_status", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(Platform.Current, PlatformStatus.NotAvailable);
+			EngineHost.Frames(200);
+			Assert.True(splash.error.activeSelf);
+			Assert.False(menu);
+			Assert.False(EngineHost.QuitRequested);
+			Input.SetKey(KeyCode.Space, true);
+			EngineHost.Frame();
+			Assert.True(EngineHost.QuitRequested);
 		}
 	}
 }
