@@ -406,6 +406,7 @@ public partial class AdventureScene : BaseAdventureItem
             {
                 bloom.enabled = false;
             }
+            ApplyLowestQuality();
         }
         if (QualitySettings.GetQualityLevel() < 2)
         {

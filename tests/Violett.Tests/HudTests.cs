@@ -88,6 +88,49 @@ namespace Violett.Tests
 			AssertNoExceptions();
 		}
 
+		// ---- job 6: the pause menu's options ----
+
+		/// <summary>The camera effect the lowest quality switches off (found by its name).</summary>
+		class Bloom : MonoBehaviour { }
+
+		static void DragGui(Component c, float dx) { Drag(GuiScreen(c), Levels.Current.Gui.cam.WorldToScreenPoint(c.transform.position + new Vector3(dx, 0f, 0f))); }
+
+		// music 3/10, sfx 8/10, the next language, hints off, touch; the lowest quality kept in the prefs reaches the level at its start
+		[Theory]
+		[InlineData(true)]
+		[InlineData(false)]
+		public void Pause_options_are_kept_on_Apply_reach_the_sound_and_Back_reverts_them(bool apply)
+		{
+			ViolettPlayerPrefs.LowestQuality = true;
+			GameObject lowEnd = null;
+			PauseUI pause = Levels.Load<PoczatekScene>(Location.Poczatek, l => { Levels.PauseMenu(l); l.Scene.gameObject.AddComponent<Bloom>(); l.Scene.objectsToDisable.Add(lowEnd = Levels.Part("LowEnd", Vector3.zero)); }).Gui.pause;
+			Assert.Equal(0, QualitySettings.GetQualityLevel());
+			Assert.False(Levels.Current.Scene.GetComponent<Bloom>().enabled || lowEnd.activeSelf);
+			ClickGui(pause.button[3]);
+			ClickGui(pause.button[2]);
+			DragGui(pause.musicSlider, -0.65f);
+			DragGui(pause.sfxSlider, 0.85f);
+			Assert.Equal(0.3f, SoundSystem.Instance.MusicVolume, 3);
+			Assert.Equal(0.8f, SoundSystem.Instance.SfxVolume, 3);
+			Levels.Click(GuiScreen(pause.button[8]) + new Vector3(10f, 0f, 0f));
+			ClickGui(pause.button[10]);
+			ClickGui(pause.button[15]);
+			Assert.False(pause.hintCheckbox.activeSelf);
+			ClickGui(pause.button[apply ? 6 : 7]);
+			Assert.True(EngineHost.RunUntil(() => pause.rightButtons.activeSelf, 120));
+			Assert.Equal(apply ? 0.3f : 1f, SoundSystem.Instance.MusicVolume, 3);
+			Assert.Equal(apply ? 0.8f : 1f, SoundSystem.Instance.SfxVolume, 3);
+			Assert.Equal(apply ? Localization.LanguageID.German : Localization.LanguageID.English, Localization.Instance.languages.ToList().IndexOf(Localization.current));
+			AssertNoExceptions();
+
+			Restart();
+			Assert.Equal(apply ? 0.3f : 1f, ViolettPlayerPrefs.MusicVolume, 3);
+			Assert.Equal(apply ? 0.8f : 1f, ViolettPlayerPrefs.SfxVolume, 3);
+			Assert.Equal(apply ? Localization.LanguageID.German : Localization.LanguageID.English, ViolettPlayerPrefs.LanguageID);
+			Assert.Equal(apply, ViolettPlayerPrefs.NoSwipe && !ViolettPlayerPrefs.AllowHelpHints);
+			Assert.Equal(!apply, !ViolettPlayerPrefs.NoSwipe && ViolettPlayerPrefs.AllowHelpHints);
+		}
+
 		// ---- job 13: inventory ----
 
 		[Fact]

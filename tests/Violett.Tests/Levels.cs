@@ -157,6 +157,25 @@ namespace Violett.Tests
 			return Box(Current.Root, name, position, size).AddComponent<BroadcastCollider>();
 		}
 
+		/// <summary>Inside a level build: a flat walkable area on the ground on a navigation layer, its walk collider
+		/// added to the first walk surface.</summary>
+		public static void WalkArea(string name, Vector3 center, Vector3 size, int layer)
+		{
+			NavMesh.AddArea(new Bounds(center, new Vector3(size.x, 0f, size.z)), layer);
+			AdventureScene.WalkSurface surface = Current.Scene.surfaces[0];
+			Array.Resize(ref surface.WalkColliders, surface.WalkColliders.Length + 1);
+			surface.WalkColliders[surface.WalkColliders.Length - 1] = Clickable(name, center + new Vector3(0f, -0.5f, 0f), new Vector3(size.x, 1f, size.z));
+		}
+
+		/// <summary>A trigger box under the level root on the Ignore Raycast layer, with the given component.</summary>
+		public static T Trigger<T>(string name, Vector3 position, Vector3 size) where T : Component
+		{
+			GameObject go = Box(Current.Root, name, position, size);
+			go.GetComponent<BoxCollider>().isTrigger = true;
+			go.layer = 2;
+			return go.AddComponent<T>();
+		}
+
 		/// <summary>Gives an object an Animation holding the named clips (1 second each), as Part does.</summary>
 		public static Animation Clips(GameObject go, params string[] clips)
 		{
@@ -465,6 +484,7 @@ namespace Violett.Tests
 			}
 			pause.musicSlider = pause.button[5];
 			pause.sfxSlider = pause.button[11];
+			foreach (ButtonBase slider in new[] { pause.musicSlider, pause.sfxSlider }) { slider.broadCollider.Drag = true; slider.broadCollider.InsideDrag = false; }
 			pause.kulki = new GameObject[0];
 			pause.kulkiSfx = new GameObject[0];
 			pause.hintCheckbox = Child(pause.optionsButtons.transform, "HintCheckbox", t.position);

@@ -206,6 +206,23 @@ namespace Violett.Tests
 			AssertNoExceptions();
 		}
 
+		[Fact]
+		public void The_outro_movie_after_the_won_final_leads_to_The_End_and_the_credits_then_the_main_menu()
+		{
+			Levels.RegisterLoadingAndMovie();
+			MenuScenes.Register();
+			AdventureManager.Instance.SetLocation(Location.Final, Location.Movie, Location.Menu);
+			AdventureManager.Instance.MovieName = "Outro";
+			EngineHost.LoadLevel("movie");
+			Assert.True(EngineHost.RunUntil(() => MenuScenes.Menu != null && MenuScenes.Menu.IsInputEnabled(), 600));
+			ViolettMenuScene menu = MenuScenes.Menu;
+			Assert.Equal(Screens.TheEnd, menu.CurrentScreen);
+			Assert.True(EngineHost.RunUntil(() => menu.CurrentScreen == Screens.Credits, 300));
+			Assert.True(MenuScenes.Screen<MenuScreen_4>().animNapisy[0].IsPlaying);
+			Assert.True(EngineHost.RunUntil(() => menu.CurrentScreen == Screens.Main && Main.gameObject.activeSelf, 900));
+			AssertNoExceptions();
+		}
+
 		[Theory]
 		[InlineData(nameof(ViolettPlayerPrefs.LanguageForced))]
 		[InlineData(nameof(ViolettPlayerPrefs.AllowHelpHints))]

@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -57,6 +58,60 @@ namespace Violett.Tests
 			Assert.True(EngineHost.RunUntil(() => level.Controller.state == NPCController.State.Idle, 600));
 			Assert.InRange(level.Hero.transform.position.x, -8.5f, -7.5f);
 			Assert.Equal(7, AdventureManager.Instance.GetVariable(Temp1));
+			AssertNoExceptions();
+		}
+
+		// A ledge on navigation layer 3 ("Ledge", x 10..14) joins the floor (layer 0); the hero walks layer 0 only until a
+		// WalkLayer cutscene enables the ledge; a click on it beyond the hero's reach of the floor leaves him where he is.
+		// The hero keeps the mask of the layer he stands on in ViolettLayer.
+		[Theory]
+		[InlineData(true, 12f, 12f, 8)]
+		[InlineData(false, 12f, 0f, 1)]
+		[InlineData(false, 10.6f, 10f, 1)]
+		public void Clicking_another_walk_layer_walks_the_hero_there_only_when_a_WalkLayer_cutscene_enabled_it(bool active, float clickX, float x, int layerValue)
+		{
+			Level level = Levels.Load<PoczatekScene>(Location.Poczatek, l =>
+			{
+				l.Hero.layerVariableName = "ViolettLayer";
+				NavMesh.SetLayerName(3, "Ledge");
+				Levels.WalkArea("Ledge", new Vector3(12f, 0f, 0f), new Vector3(4f, 0f, 4f), 3);
+			},
+				Levels.Root(10, "Layer", -1, AdventureCutsceneMode.Utility, null, Levels.Node(CutsceneType.WalkLayer, 11, 0, w => { w.Write(Levels.HeroId); w.Write("Ledge"); w.Write(active); })));
+			RootCutscene root = AdventureScene.Instance.PlayCutscene(10);
+			Assert.True(EngineHost.RunUntil(() => !root.IsPlaying, 60));
+			Levels.ClickWorld(new Vector3(clickX, 0f, 0f));
+			Assert.True(EngineHost.RunUntil(() => level.Controller.state == NPCController.State.Idle, 900));
+			Assert.InRange(level.Hero.transform.position.x, x - 0.5f, x + 0.5f);
+			Assert.Equal(layerValue, level.Hero.LayerVariableValue);
+			AssertNoExceptions();
+		}
+
+		// Spinacz's OnClick walks the hero along the path WalkTarget towards x = -8, through a door (its receivers at x = -2
+		// then -3 set PoczatekTempVariable_03), to the path's navmesh trigger at x = -5 that stops him; then sets Marker.
+		[Fact]
+		public void An_items_walk_passes_a_door_and_stops_at_its_paths_navmesh_trigger()
+		{
+			Level level = Levels.Load<PoczatekScene>(Location.Poczatek, l =>
+			{
+				l.Hero.tag = "Player";
+				l.Hero.gameObject.AddComponent<CapsuleCollider>();
+				l.Hero.gameObject.AddComponent<Rigidbody>().isKinematic = true;
+				Levels.Item<AdventureItem>(Spinacz, new Vector3(5f, 1f, 5f), new Vector3(2f, 2f, 2f));
+				ViolettNavmeshPath path = Levels.Part("WalkTarget", Vector3.zero).AddComponent<ViolettNavmeshPath>();
+				path.nodes.Add(Levels.Part("Node", new Vector3(-8f, 0f, 0f)));
+				path.triggers = new[] { Levels.Trigger<ViolettNavmeshTrigger>("Stop", new Vector3(-5f, 0f, 0f), new Vector3(1f, 4f, 20f)) };
+				Door door = Levels.Part("Door", Vector3.zero).AddComponent<Door>();
+				door.receivers = new[] { -2f, -3f }.Select(dx => Levels.Trigger<DoorTriggerReceiver>("Receiver", new Vector3(dx, 0f, 0f), new Vector3(0.5f, 4f, 20f))).ToArray();
+				foreach (DoorTriggerReceiver r in door.receivers) r.door = door;
+				door.triggers = new[] { new TriggerList { tag = "Player", entities = door.receivers, ItemName = "PoczatekTempVariable_03", value = 5, mode = AdventureCutsceneMode.OnEnterArea } };
+			},
+				Levels.Root(1, "Spinacz_Click", Spinacz, AdventureCutsceneMode.OnClick, null,
+					Levels.Node(CutsceneType.Walk, 2, CutsceneFlags.Blocker, w => { Sync(w); w.Write(Levels.HeroId); w.Write((byte)0); w.Write(0.1f); w.Write(0.1f); w.Write("WalkTarget"); w.Write(""); w.Write(false); }),
+					Set(3, Marker, 5)));
+			Levels.ClickWorld(new Vector3(5f, 2f, 5f));
+			Assert.True(EngineHost.RunUntil(() => AdventureManager.Instance.GetVariable(Marker) == 1, 900));
+			Assert.InRange(level.Hero.transform.position.x, -5.5f, -3.5f);
+			Assert.Equal(5, AdventureManager.Instance.GetVariable("PoczatekTempVariable_03"));
 			AssertNoExceptions();
 		}
 
