@@ -75,6 +75,7 @@ namespace UnityEngine
 			QuitRequested = false;
 			OpenedUrls.Clear();
 			Time.ResetTime();
+			Random.seed = 0;
 			Input.ResetInput();
 			Application.ResetApplication();
 			QualitySettings.Reset();
