@@ -282,6 +282,9 @@ namespace Violett.Tests
 				popups[i].name = "Hint" + (4 - i) % 4;
 				popups[i].underCollider = under;
 				popups[i].gameObject.AddComponent<MeshRenderer>();
+				Animation show = popups[i].elemAnim = popups[i].gameObject.AddComponent<Animation>();
+				show.AddClip(show.clip = AnimationClip.CreatePlaceholder("show", 60f), "show");
+				show.playAutomatically = false;
 			}
 			return popups.OrderBy(p => p.name).ToArray();
 		}
@@ -310,6 +313,7 @@ namespace Violett.Tests
 			Assert.Equal(usesAfter, AdventureManager.Instance.GetVariable(30034));
 			Assert.Equal(uses > 0, book.hintButtons[page].IsButtonEnabled);
 			Assert.Equal(uses > 0, popups[page].renderer.enabled);
+			Assert.Equal(uses > 0, popups[page].elemAnim.IsPlaying("show"));
 			Assert.False(popups[(page + 1) % 4].renderer.enabled);
 			Levels.Click(new Vector3(100f, 400f, 0f));
 			Assert.False(popups[page].renderer.enabled);

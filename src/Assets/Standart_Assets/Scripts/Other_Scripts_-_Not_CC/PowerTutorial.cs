@@ -40,15 +40,15 @@ public class PowerTutorial : AdventureItem
 		return base.OnBeforeEnter(play);
 	}
 	
+	public virtual void PowerShow()
+	{
+		PowerShow(null, 0);
+	}
+	
 	/// <summary>
 	/// Shows the popup (called by name from a cutscene, with its string and int parameters).
 	/// </summary>
 	public virtual void PowerShow(string s, int p)
-	{
-		PowerShow();
-	}
-	
-	public virtual void PowerShow()
 	{
 		SetShown(true);
 		AdventureManager.Instance.SetVariable(AdventureVariables.IsPowerTutorial, 1);
