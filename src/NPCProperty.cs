@@ -1,6 +1,6 @@
 using UnityEngine;
 
-// The surface properties of an NPC where it stands (scale, zoom, shade, normal), read by PropertiesAgent.
+// The surface properties of an NPC where it stands (scale, zoom, shade, normal): filled by PropertiesAgent, applied by AdventureNPC.
 [System.Serializable]
 public class NPCProperty : DefaultProperty
 {

@@ -8,7 +8,6 @@ public class FlyingPage : GuiState
 {
 	public Renderer page;
 	public float showTime = 4f;
-	public int pageId = -1;
 	
 	private bool status = false;
 	private float hideTime = -1f;
@@ -25,7 +24,6 @@ public class FlyingPage : GuiState
 	{
 		if (visible)
 		{
-			this.pageId = pageId;
 			ViolettPlayerPrefs.SetBestiaryPageAvailable(pageId);
 			if (page != null && Localization.current != null)
 			{

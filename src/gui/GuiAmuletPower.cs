@@ -21,7 +21,6 @@ public class GuiAmuletPower : MonoBehaviour
 	public int state = 0;
 	public float power = 0f;
 	public float targetPower = 0f;
-	public bool outOfPower = false;
 	
 	public void SetState(int state)
 	{
@@ -37,7 +36,6 @@ public class GuiAmuletPower : MonoBehaviour
 	
 	public void SetPower(float value, bool now)
 	{
-		outOfPower = false;
 		targetPower = Mathf.Clamp01(value);
 		if (now)
 		{
@@ -65,7 +63,6 @@ public class GuiAmuletPower : MonoBehaviour
 	/// </summary>
 	public void OutOfPower()
 	{
-		outOfPower = true;
 		targetPower = 0f;
 		power = 0f;
 		UpdateBar();

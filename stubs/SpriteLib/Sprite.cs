@@ -9,13 +9,6 @@ public class Sprite : MonoBehaviour
 	public string[] frames = new string[0];
 
 	public int frameIdx = 0;
-	public Vector3 pivot = Vector3.zero;
-	public bool meshCloned;
-
-	public string frameName
-	{
-		get { return frameIdx >= 0 && frameIdx < frames.Length ? frames[frameIdx] : null; }
-	}
 
 	void Awake()
 	{
@@ -45,19 +38,15 @@ public class Sprite : MonoBehaviour
 		return true;
 	}
 
+	// Changes the frame and sets the sprite's pivot (nothing is drawn: the pivot is not kept).
 	public bool ChangeFrame2(int index, Vector3 pivot, bool updateSize)
 	{
-		if (!ChangeFrame(index, updateSize, false))
-		{
-			return false;
-		}
-		this.pivot = pivot;
-		return true;
+		return ChangeFrame(index, updateSize, false);
 	}
 
-	// Gives the sprite a mesh of its own, so that its frame changes do not touch other sprites.
+	// Gives the sprite a mesh of its own, so that its frame changes do not touch other sprites; here no
+	// mesh is shared, so there is nothing to do.
 	public void CloneMesh(bool keepUV)
 	{
-		meshCloned = true;
 	}
 }

@@ -193,13 +193,14 @@ namespace Violett.Tests
 		[InlineData(1, 70, 66, AchievementType.CzeladnikMocyZiemii)]
 		public void Power_cutscenes_set_the_amulet_and_the_power_and_unlock_its_achievements(int state, int increment, int power, AchievementType achievement)
 		{
-			Level l = Levels.Load<PoczatekScene>(Location.Poczatek, null,
-				Utility(1, Power(CutsceneType.EnablePower, 2, AdventureManager.PowerType.Flora, state), Power(CutsceneType.IncrementPower, 3, AdventureManager.PowerType.Flora, increment)));
+			Level l = Levels.Load<PoczatekScene>(Location.Poczatek, lv => Levels.Item<PowerTutorial>(226, Vector3.zero, Vector3.one),
+				Utility(1, Power(CutsceneType.EnablePower, 2, AdventureManager.PowerType.Flora, state), Power(CutsceneType.IncrementPower, 3, AdventureManager.PowerType.Flora, increment), Levels.Call(4, 226, "PowerShow")));
 			Assert.False(Platform.Current.GetAchievements()[(int)achievement - 1].achieved);
 			Play(1);
 			Assert.Equal(state, l.Gui.amulet.Flora.state);
 			Assert.Equal(state, AdventureManager.Instance.GetVariable(30011));
 			Assert.Equal(power, AdventureManager.Instance.FloraPower);
+			Assert.Equal(1, AdventureManager.Instance.GetVariable(AdventureVariables.IsPowerTutorial));
 			Assert.True(Platform.Current.GetAchievements()[(int)achievement - 1].achieved);
 			Assert.False(Platform.Current.GetAchievements()[(int)AchievementType.WladcaMocyWody - 1].achieved);
 			AssertSavedAndLoaded(() => AdventureManager.Instance.FloraPower, power);

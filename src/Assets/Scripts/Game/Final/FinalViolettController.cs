@@ -37,7 +37,6 @@ public class FinalViolettController : MonoBehaviour {
 	private FinalScene scene;
 	private FinalViolettFireball currentFireball;
 	private bool shieldActive = false;
-	private float growth;
 	
 	public void OnInitialize( FinalScene scene ) {
 		this.scene = scene;
@@ -104,7 +103,6 @@ public class FinalViolettController : MonoBehaviour {
 	
 	public void StartGrowPlant() {
 		state = State.GrowPlant;
-		growth = 0;
 		PlayClip( GROWTH );
 		SetSpellActive( true );
 	}
@@ -119,9 +117,8 @@ public class FinalViolettController : MonoBehaviour {
 	
 	// normalized growth of the plant Violett grows or sees withering
 	public void UpdateGrowth( float normalizedTime ) {
-		growth = normalizedTime;
 		if( state == State.GrowPlant && HasClip( GROWTH ) ) {
-			animation[ GROWTH ].normalizedTime = Mathf.Min( growth, 0.6f );
+			animation[ GROWTH ].normalizedTime = Mathf.Min( normalizedTime, 0.6f );
 		}
 	}
 	

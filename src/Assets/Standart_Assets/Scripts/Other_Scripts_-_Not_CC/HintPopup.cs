@@ -23,7 +23,7 @@ public class HintPopup : PowerTutorial
 	{
 	}
 	
-	public override void PowerShow (string s, int p)
+	public override void PowerShow (string s = null, int p = 0)
 	{
 		base.PowerShow (s, p);
 		if(elemAnim != null)

@@ -40,15 +40,11 @@ public class PowerTutorial : AdventureItem
 		return base.OnBeforeEnter(play);
 	}
 	
-	public virtual void PowerShow()
-	{
-		PowerShow(null, 0);
-	}
-	
 	/// <summary>
-	/// Shows the popup (called by name from a cutscene, with its string and int parameters).
+	/// Shows the popup (called by the hint book, and by name from a cutscene with its string and int parameters:
+	/// one method, so that the cutscene finds it by its name).
 	/// </summary>
-	public virtual void PowerShow(string s, int p)
+	public virtual void PowerShow(string s = null, int p = 0)
 	{
 		SetShown(true);
 		AdventureManager.Instance.SetVariable(AdventureVariables.IsPowerTutorial, 1);
