@@ -81,16 +81,6 @@ namespace Violett.Tests
 			controller.grasshopperBoat.JumpBridge = bridge;
 			controller.smallBoat.TransformForViolett = Levels.Part("LodkaSiedzi", new Vector3(5f, 0f, 3f)).transform;
 
-			// The hero's jumps: onto the boat (a jump, then a turn), off it (standing up, then a jump), the force jump (its start, then flight).
-			RuntimeAnimatorController animator = new RuntimeAnimatorController { states = new List<AnimatorControllerState>(l.Controller.GetComponent<Animator>().runtimeAnimatorController.states) };
-			animator.states.InsertRange(1, new[]
-			{
-				Jump("JumpA", "jump", (int)CustomAnimationType.WYSPA_ZUK_PUNKT_A_JUMP, "Turn"), Jump("Turn", "turn", -1, "Idle"),
-				Jump("Stand", "stand", (int)CustomAnimationType.WYSPA_ZUK_PUNKT_B_JUMP, "JumpB"), Jump("JumpB", "jump", -1, "Idle"),
-				Jump("JumpStart", "jump_start", (int)CustomAnimationType.PUNKT_B_JUMP_START, "JumpIdle"), new AnimatorControllerState { name = "JumpIdle", tag = "jump_idle", loop = true },
-			});
-			l.Controller.GetComponent<Animator>().runtimeAnimatorController = animator;
-
 			WeatherChanger weather = scene.Weather = Levels.Part("Weather", Vector3.zero).AddComponent<WeatherChanger>();
 			weather.Scene = scene;
 			weather.AmbientMaterial = new Material(Shader.Find("Diffuse"));
@@ -108,13 +98,6 @@ namespace Violett.Tests
 			weather.RainParticleEmitterDeszczowa = Levels.Part("Deszcz", Vector3.zero).AddComponent<ParticleEmitter>();
 			weather.RainParticleEmitterBurzowa = Levels.Part("Burza", Vector3.zero).AddComponent<ParticleEmitter>();
 			weather.FlaresParticleEmitterPromien = Levels.Part("Promien", Vector3.zero).AddComponent<ParticleEmitter>();
-		}
-
-		static AnimatorControllerState Jump(string name, string tag, int custom, string next)
-		{
-			AnimatorControllerState state = new AnimatorControllerState { name = name, tag = tag, length = 0.5f, next = next };
-			if (custom >= 0) state.conditions.Add(new AnimatorControllerCondition { parameter = "CustomAnimation", threshold = custom });
-			return state;
 		}
 
 		// A boat whose in and out paths run from its seat to the shore 2 units further along z, over two parts.
