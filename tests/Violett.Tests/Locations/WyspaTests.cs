@@ -55,7 +55,7 @@ namespace Violett.Tests
 			scene.Swans.MeshAnimations1 = Swan(); scene.Swans.MeshAnimations2 = Swan(); scene.Swans.MeshAnimations3 = Swan();
 			scene.Swans.SwansAttack = Levels.Sound("SwansAttack", 1f);
 
-			// Violett starts on the grasshopper boat; the small boat and the elevator wait.
+			// Violett's controller with the grasshopper boat, the small boat and the elevator; the rides start from the level's cutscenes.
 			WyspaController controller = scene.MyController = l.Hero.gameObject.AddComponent<WyspaController>();
 			l.Hero.gameObject.AddComponent<CurvePathMover>().enabled = false;
 			controller.Scene = scene;
