@@ -91,7 +91,7 @@ namespace Violett.Tests
 			}
 		}
 
-		// The three books (lower, right, upper): two page colliders each, swiped sideways; three pages with their flip
+		// The three books (lower, right, upper): two page colliders each, swiped sideways; six pages with their flip
 		// clips, and a weather for each page; the moth's page and the candy that fall from them.
 		static void BuildBooks(BibliotekaKsiegi ksiegi)
 		{
@@ -115,9 +115,9 @@ namespace Violett.Tests
 				BibliotekaPogoda weather = data.animacja = book.gameObject.AddComponent<BibliotekaPogoda>();
 				weather.ksiegaData = data;
 				weather.ksiegi = ksiegi;
-				weather.weather = new BibliotekaPogoda.Weather[3];
-				data.model = new KsiegaModel[3];
-				for (int p = 0; p < 3; p++)
+				weather.weather = new BibliotekaPogoda.Weather[6];
+				data.model = new KsiegaModel[6];
+				for (int p = 0; p < 6; p++)
 				{
 					GameObject page = Levels.Part("Page" + b + p, at, "Start", "Flip", "End");
 					page.renderer.material = new Material(Shader.Find("Diffuse"));
@@ -181,6 +181,31 @@ namespace Violett.Tests
 			Assert.Equal(1, book.animacja.curr_index);
 			Assert.True(EngineHost.RunUntil(() => book.State == KsiegaData.KsiegaState.None, 300));
 			Assert.True(EngineHost.RunUntil(() => !book.animacja.weather[1].parent.activeSelf, 100));
+			AssertNoExceptions();
+		}
+
+		// Flip cutscenes 20 + 2 * book (back) and 21 + 2 * book (forward), books: 0 lower, 1 right, 2 upper. The upper book
+		// on page 3 or 5 with the right one on 5 or 4 starts the rainbow bridge (13, once: 30208); the lower on 1 or 4 with
+		// the right on 4 or 1 the ice bridge (12, once: 30209).
+		[Theory]
+		[InlineData(new[] { 22, 25, 25, 25 }, 30208)]	// right 5, upper 3
+		[InlineData(new[] { 24, 22, 22 }, 30208)]	// upper 5, right 4
+		[InlineData(new[] { 21, 22, 22 }, 30209)]	// lower 1, right 4
+		[InlineData(new[] { 20, 20, 23 }, 30209)]	// lower 4, right 1
+		public void Pairs_of_book_pages_start_the_rainbow_and_ice_bridges(int[] flips, int bridge)
+		{
+			Cut[] cuts = new Cut[8];
+			for (int i = 0; i < 6; i++) cuts[i] = Levels.Root(20 + i, "Flip" + i, 1210 + i / 2, AdventureCutsceneMode.Utility, null, Levels.Call(120 + i, 1210 + i / 2, "OnFlip", 1 - i % 2));
+			cuts[6] = Levels.Root(12, "IceBridge", -1, AdventureCutsceneMode.Utility, null, Levels.Evaluate(112, 30209, 10));
+			cuts[7] = Levels.Root(13, "RainbowBridge", -1, AdventureCutsceneMode.Utility, null, Levels.Evaluate(113, 30208, 10));
+			Levels.Load<BibliotekaScene>(Location.Biblioteka, Build, cuts);
+			foreach (int flip in flips)
+			{
+				AdventureScene.Instance.PlayCutscene(flip);
+				EngineHost.Frames(50);
+			}
+			Assert.Equal(7, AdventureManager.Instance.GetVariable(bridge));
+			Assert.Equal(0, AdventureManager.Instance.GetVariable(30208 + 30209 - bridge));
 			AssertNoExceptions();
 		}
 

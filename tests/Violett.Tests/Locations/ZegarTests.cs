@@ -173,6 +173,27 @@ namespace Violett.Tests
 		}
 
 		[Fact]
+		public void The_worm_touched_hides_at_once_faster_and_the_cuckoo_catching_it_holds_it_in_its_beak()
+		{
+			Levels.Load<ZegarScene>(Location.Zegar, l => { BuildClock(l); AdventureManager.Instance.SetVariable(1629, 7); },
+				Levels.Root(70, "Robak_Catch", 1601, AdventureCutsceneMode.Utility, null, Levels.Call(71, 1601, "OnTryToCatch")));
+			ZegarScene scene = (ZegarScene)AdventureScene.Instance;
+			Assert.True(EngineHost.RunUntil(() => AdventureManager.Instance.GetVariable("RobakDziura") == 2, 300));
+			EngineHost.Frames(10);
+			AdventureScene.Instance.PlayCutscene(70);
+			EngineHost.Frame();
+			Assert.True(scene.Worm.animation.IsPlaying("Hide"));
+			Assert.Equal(1.3f, scene.Worm.animation["Hide"].speed, 3);
+			Assert.True(EngineHost.RunUntil(() => AdventureManager.Instance.GetVariable("RobakDziura") == 0, 30));
+
+			scene.Cuckoo.Worm = scene.Worm;
+			scene.Cuckoo.SendMessage("TakeWormAndFlyToNest");
+			Assert.True(scene.Cuckoo.WormAtBeak.activeSelf);
+			Assert.True(EngineHost.RunUntil(() => AdventureManager.Instance.GetVariable("RobakDziura") != 0, 150));
+			AssertNoExceptions();
+		}
+
+		[Fact]
 		public void The_working_ant_leaves_its_hole_takes_the_first_stalk_and_brings_it_home()
 		{
 			Levels.Load<ZegarScene>(Location.Zegar, BuildClock);
