@@ -192,6 +192,14 @@ namespace UnityEngine
 			return found;
 		}
 
+		// An array of the found type itself, as Unity returns (callers cast it to that type's array).
+		internal static Object[] ToArray(Type type, List<Object> objects)
+		{
+			Array typed = Array.CreateInstance(type, objects.Count);
+			for (int i = 0; i < objects.Count; i++) typed.SetValue(objects[i], i);
+			return (Object[])typed;
+		}
+
 		internal static IEnumerable<T> ActiveComponents<T>() where T : Component
 		{
 			List<T> found = new List<T>();

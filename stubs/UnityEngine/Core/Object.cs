@@ -62,10 +62,7 @@ namespace UnityEngine
 
 		public static Object[] FindObjectsOfType(Type type)
 		{
-			List<Object> found = EngineHost.FindAll(type, false);
-			Array typed = Array.CreateInstance(type, found.Count);
-			for (int i = 0; i < found.Count; i++) typed.SetValue(found[i], i);
-			return (Object[])typed;
+			return EngineHost.ToArray(type, EngineHost.FindAll(type, false));
 		}
 
 		public static T[] FindObjectsOfType<T>() where T : Object { return EngineHost.FindAll(typeof(T), false).ConvertAll(o => (T)o).ToArray(); }

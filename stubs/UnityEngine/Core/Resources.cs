@@ -39,9 +39,7 @@ namespace UnityEngine
 		{
 			List<Object> all = EngineHost.FindAll(type, true);
 			all.AddRange(cache.Values.Where(o => o && type.IsInstanceOfType(o) && !all.Contains(o)));
-			Array typed = Array.CreateInstance(type, all.Count);
-			for (int i = 0; i < all.Count; i++) typed.SetValue(all[i], i);
-			return (Object[])typed;
+			return EngineHost.ToArray(type, all);
 		}
 
 		public static void UnloadAsset(Object assetToUnload)

@@ -4,15 +4,16 @@ using UnityEngine;
 // Violett's side of the final fight: the commands of FinalScene's input (ViolettInputCommand)
 // move her between the levels, grow the plant of her level, raise her force shield and
 // charge and throw fireballs at Her Spiderness.
+// Her clips are the ones the battle cutscene plays on her.
 public class FinalViolettController : MonoBehaviour {
-	public static readonly string WALK_IN = "PlanszaFinal-WejscieDoRory";
-	public static readonly string WALK_OUT = "PlanszaFinal-WyjscieZRury";
-	public static readonly string WALK = "PlanszaFinal-Run";
-	public static readonly string GROWTH = "PlanszaFinal-Growth";
-	public static readonly string HIT = "PlanszaFinal-Hit";
-	public static readonly string IDLE1 = "PlanszaFinal-Idle1";
-	public static readonly string IDLE2 = "PlanszaFinal-Idle2";
-	public static readonly string STRONG_CAST = "PlanszaFinal-StrongCast";
+	public static readonly string WALK_IN = FinalBattleCutscene.WALK_IN;
+	public static readonly string WALK_OUT = FinalBattleCutscene.WALK_OUT;
+	public static readonly string WALK = FinalBattleCutscene.WALK;
+	public static readonly string GROWTH = FinalBattleCutscene.GROWTH;
+	public static readonly string HIT = FinalBattleCutscene.HIT;
+	public static readonly string IDLE1 = FinalBattleCutscene.IDLE1;
+	public static readonly string IDLE2 = FinalBattleCutscene.IDLE2;
+	public static readonly string STRONG_CAST = FinalBattleCutscene.STRONG_CAST;
 	
 	public enum State {
 		Idle,
