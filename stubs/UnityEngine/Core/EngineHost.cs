@@ -25,7 +25,7 @@ namespace UnityEngine
 		static readonly List<MonoBehaviour> pendingAwake = new List<MonoBehaviour>();
 		static readonly Dictionary<string, Action> levels = new Dictionary<string, Action>(StringComparer.OrdinalIgnoreCase);
 		static readonly List<string> levelOrder = new List<string>();
-		static readonly Dictionary<string, MethodInfo> methodCache = new Dictionary<string, MethodInfo>();
+		static readonly Dictionary<(Type, string, bool), MethodInfo> methodCache = new Dictionary<(Type, string, bool), MethodInfo>();
 		static string pendingLevel;
 		static AsyncOperation pendingLevelOperation;
 		static float fixedAccumulator;
@@ -227,7 +227,7 @@ namespace UnityEngine
 
 		static MethodInfo FindMethod(Type type, string name, bool hasArg)
 		{
-			string key = type.AssemblyQualifiedName + ":" + name + ":" + hasArg;
+			var key = (type, name, hasArg);
 			MethodInfo m;
 			if (methodCache.TryGetValue(key, out m)) return m;
 			for (Type t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
