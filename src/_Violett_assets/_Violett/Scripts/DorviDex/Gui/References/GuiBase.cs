@@ -40,11 +40,8 @@ public class GuiBase : MonoBehaviour {
     if(gui!=null && gui.instant)
       return JumpTo(target);
     Vector3 pos=Vector3.Lerp(transform.position,target.position,Mathf.Clamp01(speed*Time.deltaTime));
-    if(Vector3.Distance(pos,target.position)<SNAP_DISTANCE) {
-      transform.position=target.position;
-      SetMoving(false);
-      return true;
-    }
+    if(Vector3.Distance(pos,target.position)<SNAP_DISTANCE)
+      return JumpTo(target);
     transform.position=pos;
     SetMoving(true);
     return false;
