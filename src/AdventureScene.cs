@@ -1332,6 +1332,13 @@ public partial class AdventureScene : BaseAdventureItem
 
     public void StopCurrentTalk()
     {
+        for (int i = 0; i < talks.Length; i++)
+        {
+            if (talks[i].IsPlaying)
+            {
+                talks[i].StopTalk();
+            }
+        }
     }
 
     public void SetAreaActive(int areaId, bool state)

@@ -247,7 +247,7 @@ namespace Violett.Tests
 			{ "displacement", new[] { N(CutsceneType.SetCameraDisplacement, 21, w => w.Write(new Vector3(0f, 0f, 1f))) } },
 			{ "sound", new[] { N(CutsceneType.Sound, 21, w => { Sync(w); w.Write("tick"); w.Write(true); w.Write((int)SoundSystem.SoundPlayFlags.Sfx); }, B) } },
 			{ "stop sound", new[] { N(CutsceneType.Sound, 21, w => { Sync(w); w.Write("tick"); w.Write(false); w.Write(0); }), N(CutsceneType.StopSound, 22, w => w.Write("tick")) } },
-			{ "music", new[] { N(CutsceneType.SetMusic, 21, w => w.Write("theme")) } },
+			{ "music", new[] { N(CutsceneType.SetMusic, 21, w => w.Write("2-17")) } },
 		};
 
 		[Theory]
@@ -268,7 +268,7 @@ namespace Violett.Tests
 				case "displacement": Assert.Equal(new Vector3(0f, 0f, 1f), camera.cameraDisplacement); break;
 				case "sound": Assert.True(Elapsed >= 1f); break;
 				case "stop sound": Assert.True(Elapsed < 0.5f); Assert.DoesNotContain(EngineHost.Log, m => m.Contains("not currently playing")); break;
-				case "music": Assert.Contains(EngineHost.Log, m => m.Contains("SetMusicCutscene")); break;
+				case "music": Assert.True(SoundSystem.Instance.MusicPlayer.IsPlayingClip("2-17") && SoundSystem.Instance.MusicPlayer.audioSource.loop); break;
 			}
 			AssertNoExceptions();
 		}

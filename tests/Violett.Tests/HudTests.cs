@@ -225,7 +225,8 @@ namespace Violett.Tests
 				text.AddComponent<Animation>().AddClip(AnimationClip.CreatePlaceholder("talk", 1f), "talk");
 				talk.talkAnimation = text.animation;
 				lv.Scene.talks = new[] { talk };
-			}, Utility(1, Levels.Node(CutsceneType.Talk, 2, CutsceneFlags.Blocker, w => { w.Write(0); w.Write(true); w.Write(""); })));
+			}, Utility(1, Levels.Node(CutsceneType.Talk, 2, CutsceneFlags.Blocker, w => { w.Write(0); w.Write(true); w.Write(""); })),
+				Utility(3, Levels.Node(CutsceneType.SetBreak, 4, CutsceneFlags.Default, w => w.Write(true)), Levels.Node(CutsceneType.Talk, 5, CutsceneFlags.Blocker, w => { w.Write(0); w.Write(true); w.Write(""); })));
 			RootCutscene root = AdventureScene.Instance.PlayCutscene(1);
 			EngineHost.Frames(20);
 			Assert.True(root.IsPlaying && talk.IsPlaying);
@@ -235,6 +236,14 @@ namespace Violett.Tests
 			Assert.True(EngineHost.RunUntil(() => !root.IsPlaying, 300));
 			Assert.False(talk.IsPlaying);
 			Assert.False(l.Gui.talkCloud.gameObject.activeSelf);
+
+			// a click on the floor breaks a breakable talk and its cloud goes
+			talk.talkLength = 1000f;
+			root = AdventureScene.Instance.PlayCutscene(3);
+			EngineHost.Frames(20);
+			Levels.ClickWorld(new Vector3(-8f, 0f, 0f));
+			Assert.False(root.IsPlaying);
+			Assert.True(EngineHost.RunUntil(() => !talk.IsPlaying && !l.Gui.talkCloud.gameObject.activeSelf, 100));
 			AssertNoExceptions();
 		}
 

@@ -9,7 +9,7 @@ namespace Violett.Tests
 		const int ViolettStan = 30308, Muchy = 30320, FlyFallen = 30291, GameOver = 30292;
 		const int Wyspa = 2400, Diva = 2401, Labedzie = 2434, Pogoda = 30303, LabedzieStan = 30310;
 
-		// 50: Diva gets the wind melody and sings it; 51: she gets the summer one and sings the next.
+		// 50: Diva gets the wind melody and sings it; 60: she gets the summer one and sings the next.
 		static readonly Cut[] Cutscenes =
 		{
 			Levels.Root(50, "Diva_Wiatr", Wyspa, AdventureCutsceneMode.Utility, null,
@@ -166,7 +166,7 @@ namespace Violett.Tests
 
 			CutsceneManager.Instance.PlayCutscene(60);
 			Assert.True(EngineHost.RunUntil(() => !CutsceneManager.Instance.IsPlaying, 300));
-			Assert.Equal((int)WyspaPogoda.Sloneczna, AdventureManager.Instance.GetVariable(Pogoda));
+			Assert.Equal((int)WyspaPogoda.Pochmurna, AdventureManager.Instance.GetVariable(Pogoda));	// the dark melody, which she knows from the start
 			Assert.Equal(1, AdventureManager.Instance.GetVariable((int)AdventureGameVariables.DIVA_MUSIC_SUMMER));
 			AssertNoExceptions();
 		}

@@ -196,7 +196,7 @@ namespace Violett.Tests
 		[Fact]
 		public void The_working_ant_leaves_its_hole_takes_the_first_stalk_and_brings_it_home()
 		{
-			Levels.Load<ZegarScene>(Location.Zegar, BuildClock);
+			Levels.Load<ZegarScene>(Location.Zegar, l => { BuildClock(l); AdventureManager.Instance.SetVariable((int)ZegarekVariables.V_3_LOCK_MISJA, (int)ZegarekVariablesEnum._3_KOMUNIKAT_LOCK_4_ODBLOKUJ_DZIUPLE); });
 			WorkingAntNPC ant = ((ZegarScene)AdventureScene.Instance).WorkingAnt;
 			Assert.False(ant.TuptSound.IsPlaying);
 			Assert.True(EngineHost.RunUntil(() => ant.TuptSound.IsPlaying, 100));

@@ -11,6 +11,6 @@ public class SetMusicCutscene : Cutscene
     public override void Start()
     {
         this.IsPlaying = false;
-        UnityEngine.Debug.LogWarning("SetMusicCutscene needs implementation");
+        SoundSystem.Instance.SetMusic(SoundSystem.SoundPlayFlags.Repeat | SoundSystem.SoundPlayFlags.Music, this.musicName);
     }
 }
