@@ -53,20 +53,11 @@ public class DebugConsole : MonoBehaviour
 
 public abstract class WatchVarBase
 {
-	public string Name { get; private set; }
-
-	protected WatchVarBase(string name)
-	{
-		Name = name;
-	}
 }
 
 public class WatchVar<T> : WatchVarBase
 {
-	public T Value;
-
-	public WatchVar(string name, T value) : base(name)
+	public WatchVar(string name, T value)
 	{
-		Value = value;
 	}
 }

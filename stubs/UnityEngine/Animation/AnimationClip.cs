@@ -18,17 +18,8 @@ namespace UnityEngine
 			eventList.Insert(i < 0 ? eventList.Count : i, evt);
 		}
 
-		// Nothing is animated: the call is only recorded.
-		public void SampleAnimation(GameObject go, float time)
-		{
-			LastSampledObject = go;
-			LastSampledTime = time;
-		}
-
-		/// <summary>Host-side, not Unity API: the object and time of the last SampleAnimation call.</summary>
-		public GameObject LastSampledObject { get; private set; }
-		/// <summary>Host-side, not Unity API: see LastSampledObject.</summary>
-		public float LastSampledTime { get; private set; }
+		// Nothing is animated.
+		public void SampleAnimation(GameObject go, float time) { }
 
 		/// <summary>Host-side, not Unity API: makes a clip of the given name and length in seconds.</summary>
 		public static AnimationClip CreatePlaceholder(string name, float length, WrapMode wrapMode = WrapMode.Default)

@@ -28,7 +28,6 @@ namespace UnityEngine
 		}
 
 		public Avatar avatar { get { return avatarAsset; } set { avatarAsset = value; } }
-		public bool applyRootMotion { get { return rootMotion; } set { rootMotion = value; } }
 		public float speed { get { return playbackSpeed; } set { playbackSpeed = value; } }
 		public bool stabilizeFeet { get { return feet; } set { feet = value; } }
 		public Vector3 deltaPosition { get { return moved; } }
@@ -65,10 +64,8 @@ namespace UnityEngine
 		public float GetFloat(int id) { float v; return parameters.TryGetValue(id, out v) ? v : 0f; }
 		public void SetInteger(string name, int value) { parameters[StringToHash(name)] = value; }
 		public void SetInteger(int id, int value) { parameters[id] = value; }
-		public int GetInteger(int id) { return (int)GetFloat(id); }
 		public void SetBool(string name, bool value) { parameters[StringToHash(name)] = value ? 1f : 0f; }
 		public void SetBool(int id, bool value) { parameters[id] = value ? 1f : 0f; }
-		public bool GetBool(int id) { return GetFloat(id) != 0f; }
 
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo(current, stateTime); }
 		public AnimatorStateInfo GetNextAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo(next, 0f); }
@@ -77,7 +74,7 @@ namespace UnityEngine
 		// One step of the plain state machine: a pending transition completes (it shows as "next" for one
 		// frame), the current state's time runs, the first other state whose conditions hold (and that may be
 		// entered from the current one) becomes next, else an ended non-looping state goes to its next state.
-		// Then root motion: OnAnimatorMove if a script has it, else applyRootMotion moves the transform.
+		// Then root motion: OnAnimatorMove if a script has it, else (rootMotion set) it moves the transform.
 		internal override void EngineLateUpdate(float deltaTime)
 		{
 			moved = Vector3.zero;
@@ -132,7 +129,6 @@ namespace UnityEngine
 		}
 
 		internal static int NameHash(string stateName) { return StringToHash(LayerName + stateName); }
-		internal static bool IsLayerName(string path, string stateName) { return path == LayerName + stateName; }
 	}
 
 	public struct AnimatorStateInfo
@@ -151,13 +147,10 @@ namespace UnityEngine
 		}
 
 		public int nameHash { get { return stateName == null ? 0 : Animator.NameHash(stateName); } }
-		public int tagHash { get { return stateTag == null ? 0 : Animator.StringToHash(stateTag); } }
 		public float normalizedTime { get { return stateLength > 0f ? time / stateLength : 0f; } }
 		public float length { get { return stateLength; } }
 		public bool loop { get { return looping; } }
 
-		// Either the state's name or its path in the layer ("Base Layer.Name").
-		public bool IsName(string name) { return stateName != null && (name == stateName || Animator.IsLayerName(name, stateName)); }
 		public bool IsTag(string tag) { return stateTag != null && tag == stateTag; }
 	}
 

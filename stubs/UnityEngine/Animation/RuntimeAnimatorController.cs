@@ -16,9 +16,9 @@ namespace UnityEngine
 	[Serializable]
 	public class AnimatorControllerState
 	{
-		/// <summary>The state's name (GetCurrentAnimatorStateInfo(0).IsName, nameHash).</summary>
+		/// <summary>The state's name (GetCurrentAnimatorStateInfo(0).nameHash).</summary>
 		public string name = "";
-		/// <summary>The state's tag (IsTag, tagHash).</summary>
+		/// <summary>The state's tag (IsTag).</summary>
 		public string tag = "";
 		/// <summary>The state is entered when all of these hold (none: it is entered only as a next or default state).</summary>
 		public List<AnimatorControllerCondition> conditions = new List<AnimatorControllerCondition>();

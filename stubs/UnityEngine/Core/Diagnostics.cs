@@ -9,7 +9,6 @@ namespace UnityEngine
 		{
 			string line = kind + (message == null ? "Null" : message.ToString());
 			EngineHost.Log.Add(line);
-			if (EngineHost.EchoLog) Console.WriteLine(line);
 		}
 
 		public static void Log(object message) { Write("", message); }

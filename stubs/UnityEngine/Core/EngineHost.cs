@@ -15,9 +15,8 @@ namespace UnityEngine
 		internal sealed class InvokeCall
 		{
 			internal readonly string method;
-			internal float due;
-			internal readonly float repeat;
-			internal InvokeCall(string method, float due, float repeat) { this.method = method; this.due = due; this.repeat = repeat; }
+			internal readonly float due;
+			internal InvokeCall(string method, float due) { this.method = method; this.due = due; }
 		}
 
 		static readonly List<GameObject> scene = new List<GameObject>();
@@ -35,8 +34,6 @@ namespace UnityEngine
 		public static readonly List<Exception> Exceptions = new List<Exception>();
 		/// <summary>Every message given to Debug.Log, LogWarning, LogError and LogException.</summary>
 		public static readonly List<string> Log = new List<string>();
-		/// <summary>When true, the log is echoed to the console.</summary>
-		public static bool EchoLog;
 		/// <summary>The folder that Resources.Load reads (default: Resources beside the program).</summary>
 		public static string ResourcesPath = Path.Combine(AppContext.BaseDirectory, "Resources");
 		/// <summary>Application.persistentDataPath (default: persistent beside the program).</summary>
@@ -599,9 +596,8 @@ namespace UnityEngine
 			foreach (MonoBehaviour b in ActiveComponents<MonoBehaviour>())
 				foreach (InvokeCall call in b.invokes.ToArray())
 				{
-					if (b.destroyed || !b.invokes.Contains(call) || call.due > Time.time) continue;
-					if (call.repeat < 0f) b.invokes.Remove(call);
-					else call.due += Mathf.Max(call.repeat, 0.0001f);
+					if (b.destroyed || call.due > Time.time) continue;
+					b.invokes.Remove(call);
 					CallMessage(b, call.method, null, false, true);
 				}
 		}

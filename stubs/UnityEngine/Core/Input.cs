@@ -1,4 +1,4 @@
-// Unity engine stand-in: Input, whose state EngineHost's caller sets (mouse, keys, touches, axes).
+// Unity engine stand-in: Input, whose state EngineHost's caller sets (mouse, keys, axes); it has no touches.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -9,7 +9,6 @@ namespace UnityEngine
 		static readonly HashSet<KeyCode> pressedSince = new HashSet<KeyCode>();
 		static readonly bool[] buttons = new bool[3], buttonsLast = new bool[3], buttonsPressedSince = new bool[3];
 		static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
-		static Touch[] touchState = new Touch[0];
 		static bool frameKeyDown;
 
 		public static Vector3 mousePosition;
@@ -23,8 +22,6 @@ namespace UnityEngine
 		public static void SetKey(KeyCode key, bool down) { if (down) { held.Add(key); pressedSince.Add(key); } else held.Remove(key); }
 		/// <summary>Host: sets the value of a named axis.</summary>
 		public static void SetAxis(string axis, float value) { axes[axis] = value; }
-		/// <summary>Host: sets the touches of the coming frames.</summary>
-		public static void SetTouches(params Touch[] touches) { touchState = touches; }
 
 		static bool downFrame(KeyCode k) { return (held.Contains(k) || pressedSince.Contains(k)) && !heldLast.Contains(k); }
 
@@ -36,8 +33,8 @@ namespace UnityEngine
 		public static bool GetMouseButtonDown(int button) { return (buttons[button] || buttonsPressedSince[button]) && !buttonsLast[button]; }
 		public static bool GetMouseButtonUp(int button) { return !buttons[button] && buttonsLast[button]; }
 		public static float GetAxis(string axisName) { float v; return axes.TryGetValue(axisName, out v) ? v : 0f; }
-		public static int touchCount { get { return touchState.Length; } }
-		public static Touch[] touches { get { return (Touch[])touchState.Clone(); } }
+		public static int touchCount { get { return 0; } }
+		public static Touch[] touches { get { return new Touch[0]; } }
 
 		internal static void BeginFrame()
 		{
@@ -60,7 +57,6 @@ namespace UnityEngine
 		{
 			held.Clear(); heldLast.Clear(); pressedSince.Clear(); axes.Clear();
 			for (int i = 0; i < 3; i++) buttons[i] = buttonsLast[i] = buttonsPressedSince[i] = false;
-			touchState = new Touch[0];
 			mousePosition = Vector3.zero;
 			frameKeyDown = false;
 		}

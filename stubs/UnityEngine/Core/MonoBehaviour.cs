@@ -27,12 +27,7 @@ namespace UnityEngine
 		public void StopCoroutine(Coroutine routine) { EngineHost.StopCoroutines(this, c => c == routine); }
 		public void StopAllCoroutines() { EngineHost.StopCoroutines(this, c => true); }
 
-		public void Invoke(string methodName, float time) { invokes.Add(new EngineHost.InvokeCall(methodName, Time.time + time, -1f)); }
-		public void InvokeRepeating(string methodName, float time, float repeatRate) { invokes.Add(new EngineHost.InvokeCall(methodName, Time.time + time, repeatRate)); }
-		public void CancelInvoke() { invokes.Clear(); }
-		public void CancelInvoke(string methodName) { invokes.RemoveAll(i => i.method == methodName); }
-		public bool IsInvoking() { return invokes.Count > 0; }
-		public bool IsInvoking(string methodName) { return invokes.Exists(i => i.method == methodName); }
+		public void Invoke(string methodName, float time) { invokes.Add(new EngineHost.InvokeCall(methodName, Time.time + time)); }
 
 	}
 }

@@ -8,7 +8,6 @@ namespace UnityEngine
 		public static float time { get; private set; }
 		public static float deltaTime { get; private set; }
 		public static float smoothDeltaTime { get { return deltaTime; } }
-		public static float unscaledDeltaTime { get; private set; }
 		public static float realtimeSinceStartup { get; private set; }
 		public static float timeSinceLevelLoad { get { return time - levelLoadTime; } }
 		public static int frameCount { get; private set; }
@@ -19,7 +18,6 @@ namespace UnityEngine
 
 		internal static void Advance(float realDelta)
 		{
-			unscaledDeltaTime = realDelta;
 			deltaTime = realDelta * scale;
 			time += deltaTime;
 			realtimeSinceStartup += realDelta;
@@ -30,7 +28,7 @@ namespace UnityEngine
 
 		internal static void ResetTime()
 		{
-			time = deltaTime = unscaledDeltaTime = realtimeSinceStartup = levelLoadTime = 0f;
+			time = deltaTime = realtimeSinceStartup = levelLoadTime = 0f;
 			frameCount = 0;
 			scale = 1f;
 			fixedDeltaTime = 0.02f;

@@ -93,8 +93,6 @@ namespace UnityEngine
 		public Vector3 up { get { return rotation * Vector3.up; } set { rotation = Quaternion.FromToRotation(Vector3.up, value); } }
 		public Vector3 forward { get { return rotation * Vector3.forward; } set { rotation = Quaternion.LookRotation(value); } }
 
-		public Matrix4x4 localToWorldMatrix { get { Matrix4x4 m = Matrix4x4.TRS(localPos, localRot, localScl); return parentTransform == null ? m : parentTransform.localToWorldMatrix * m; } }
-
 		public Vector3 TransformPoint(Vector3 p)
 		{
 			Vector3 v = localRot * Vector3.Scale(p, localScl) + localPos;

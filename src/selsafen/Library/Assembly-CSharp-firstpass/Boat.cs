@@ -212,8 +212,16 @@ public class Boat : AttachedToObject
 			{
 				UpdateIdleOrRowing();
 			}
-			else if(State==AttachedToState.GoesIn) UpdateGoesIn();
-			else if(State==AttachedToState.GoesOut) UpdateGoesOut();
+			else
+			if(State==AttachedToState.GoesIn)
+			{
+				UpdateGoesIn();
+			}
+			else
+			if(State==AttachedToState.GoesOut)
+			{
+				UpdateGoesOut();
+			}
 		}
 	}
 

@@ -18,16 +18,12 @@ public class ItemSample : Cutscene
         {
             UnityEngine.Debug.LogWarning(string.Format("ItemSample: object with id {0} cannot be found", item));
             this.IsPlaying = false;
+            return;
         }
     }
     
     public override void Start()
     {
-        if (this.item == null)
-        {
-            this.IsPlaying = false;
-            return;
-        }
         this.item.animation[this.clipName].enabled = true;
         this.item.animation[this.clipName].weight = 1.0f;
         if ((this.clipParameters & ClipParameters.NormalizedStart) == ClipParameters.NormalizedStart)
