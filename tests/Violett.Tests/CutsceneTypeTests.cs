@@ -268,7 +268,13 @@ namespace Violett.Tests
 				case "displacement": Assert.Equal(new Vector3(0f, 0f, 1f), camera.cameraDisplacement); break;
 				case "sound": Assert.True(Elapsed >= 1f); break;
 				case "stop sound": Assert.True(Elapsed < 0.5f); Assert.DoesNotContain(EngineHost.Log, m => m.Contains("not currently playing")); break;
-				case "music": Assert.True(SoundSystem.Instance.MusicPlayer.IsPlayingClip("2-17") && SoundSystem.Instance.MusicPlayer.audioSource.loop); break;
+				case "music":
+					for (int i = 0; i < 12; i++) SoundSystem.Instance.PlayAudioClip(SoundSystem.SoundPlayFlags.Sfx, "tick");
+					SoundSystem.Instance.MusicVolume = 0.1f;
+					SoundPlayer music = SoundSystem.Instance.MusicPlayer;
+					Assert.True(music.IsPlayingClip("2-17") && music.audioSource.loop);
+					Assert.Equal(0.1f * SoundSystem.Instance.MasterVolume, music.audioSource.volume, 3);
+					break;
 			}
 			AssertNoExceptions();
 		}

@@ -216,6 +216,9 @@ using UnityEngine;
 			else if ( this.musicPlayer.IsPlaying ) {
 				this.musicPlayer.Stop();
 			}
+			if ( !this.workingPlayers.Contains(this.musicPlayer) ) { // released by its stop
+				this.musicPlayer = GetPlayer();
+			}
 			
 			if ( this.musicPlayer.SetPlayerParams(flags, clip) ) {
 				this.musicPlayer.Play();
