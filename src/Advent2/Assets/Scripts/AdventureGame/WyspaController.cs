@@ -412,6 +412,8 @@ public class WyspaController : MonoBehaviour
 		{
 			base.GetComponent<AdventureNPC>().Mask = _mask;
 			this.controller.DisableController();
+			this.controller.AnimatorUpdated -= this.OnAnimatorMoveEvent;
+			this.controller.ObjectUpdated -= this.OnObjectUpdateEvent;
 			this.AddEvents();
 		}
 	}
