@@ -134,6 +134,7 @@ public class GuiInputHint : MonoBehaviour
 		if (state == InputHintState.Showing)
 		{
 			hideRequest = true;
+			onFinished = finishedHandler;
 			return;
 		}
 		if (state != InputHintState.Showing)
