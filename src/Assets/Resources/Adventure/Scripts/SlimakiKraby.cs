@@ -32,7 +32,7 @@ public class SlimakiKraby : AdventureNPC
 		do
 		{
 			a = Random.Range(0, clips.Length);	
-		} while (a == lx);
+		} while (a == lx && clips.Length > 1);
 
 		animation.Play(clips[a].name);
 
