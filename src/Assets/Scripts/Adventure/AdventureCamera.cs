@@ -465,7 +465,10 @@ public class AdventureCamera : MonoBehaviour
 		
 		followType = FollowType.SmothStep;
 		
-		zoom = ClampByCameraBoundaryZ(zoom);
+		if (zoom != 0f)
+		{
+			zoom = ClampByCameraBoundaryZ(zoom);
+		}
 
 		zoomLook = zoom;
 		startLook = gameObject.transform.localPosition;
