@@ -285,7 +285,7 @@ public class AdventureNPC : AdventureItem
             }
             if (autoSavePlacement)
             {
-                SetPosition(ref _saveData._savePos, true);
+                SetPosition(ref _saveData._savePos, false);
                 SetRotation(ref _saveData._saveRot, true);
                 SetScale(ref _saveData._saveScale, true);
             }
