@@ -4,6 +4,7 @@ using Violett.Core.Environment;
 public class SetPlacementCutscene : Cutscene {
 	
 	public BaseAdventureItem item;
+	private int itemId;
 	public TransformFlags flags;
 	
 	public Vector3 position;
@@ -13,6 +14,7 @@ public class SetPlacementCutscene : Cutscene {
 	public SetPlacementCutscene( GameBinaryReader reader ) : base( reader )
 	{
 		int id = reader.ReadInt32();
+		this.itemId = id;
 		this.item = AdventureScene.Instance.GetAdventureItem( id );
 		this.flags = (TransformFlags)reader.ReadByte();
 		
@@ -29,6 +31,8 @@ public class SetPlacementCutscene : Cutscene {
 	public override void Start ()
 	{
 		IsPlaying = false;
+		if( this.item == null ) this.item = AdventureScene.Instance.GetAdventureItem( this.itemId );
+		if( this.item == null ) return;
 		if( this.HasPosition ) this.item.SetPosition( ref position, this.IsLocalSpace );
 		if( this.HasRotation ) this.item.SetRotation( ref rotation, this.IsLocalSpace );
 		if( this.HasScale ) this.item.SetScale( ref scale, true );
