@@ -208,6 +208,7 @@ namespace Violett.Tests
 			{ "look at item", new[] { N(CutsceneType.LookAtItem, 21, w => { w.Write(HeroId); w.Write(Spinacz); w.Write(true); }) } },
 			{ "look at object", new[] { N(CutsceneType.LookAtObject, 21, w => { w.Write(HeroId); w.Write("Prop"); w.Write(true); }) } },
 			{ "stop npc", new[] { N(CutsceneType.Walk, 21, w => { Sync(w); w.Write(HeroId); w.Write((byte)0); w.Write(0.1f); w.Write(0.1f); w.Write("WalkTarget"); w.Write(""); w.Write(false); }), Wait(22, 0.3f), N(CutsceneType.StopNPC, 23, w => { w.Write(HeroId); w.Write(true); }) } },
+			{ "synced walk", new[] { Wait(21, 0.1f), N(CutsceneType.Walk, 22, w => { Sync(w, 21); w.Write(HeroId); w.Write((byte)0); w.Write(0.1f); w.Write(0.1f); w.Write("WalkTarget"); w.Write(""); w.Write(false); }, B), Wait(23, 0.5f) } },
 			{ "start idle", new[] { Idle(CutsceneType.StartNPCIdle, 21) } },
 			{ "stop idle", new[] { Idle(CutsceneType.StartNPCIdle, 21), Idle(CutsceneType.StopNPCIdle, 22) } },
 			{ "random talk", new[] { N(CutsceneType.ViolettRandomTalk, 21, w => { w.Write(HeroId); w.Write(0); }, B) } },
@@ -230,6 +231,7 @@ namespace Violett.Tests
 				case "look at item": Assert.Same(ItemOf(Spinacz).transform, hero.LookAtCtrl.Target); break;
 				case "look at object": Assert.Same(Prop.transform, hero.LookAtCtrl.Target); break;
 				case "stop npc": Assert.Equal(NPCController.State.Idle, hero.NPCController.state); Assert.InRange(hero.transform.position.x, 0.1f, 3f); break;
+				case "synced walk": Assert.Equal(NPCController.State.Idle, hero.NPCController.state); Assert.InRange(hero.transform.position.x, -0.1f, 0.1f); break;
 				case "start idle": Assert.Equal(NPCIdleState.Idle, hero.IdleState); break;
 				case "stop idle": Assert.Equal(NPCIdleState.NoIdle, hero.IdleState); break;
 				case "random talk": Assert.True(Elapsed >= 1f); break;

@@ -72,6 +72,11 @@ public class WalkCutscene : SynchronizedCutscene {
 		
 		this.shouldRestoreLayer = false;
 		
+		if( !this.IsPlaying )
+		{
+			return;
+		}
+		
 		if( npc != null && this.npc.NPCController != null && pathObject != null )
 		{
 			this.IsPlaying = true;
