@@ -74,20 +74,24 @@ namespace Violett.Tests
 			AssertNoExceptions();
 		}
 
-		[Fact]
-		public void In_the_fight_the_caterpillar_strikes_the_spider_down_and_the_last_one_ends_the_fight()
+		// The spider comes from the side whose flag is still open.
+		[Theory]
+		[InlineData(30170, 30172, PajakManager.EnterDir.West)]
+		[InlineData(30172, 30170, PajakManager.EnterDir.East)]
+		public void In_the_fight_the_caterpillar_strikes_the_spider_down_and_the_last_one_ends_the_fight(int open, int done, PajakManager.EnterDir from)
 		{
 			Level level = Levels.Load<KuchniaScene>(Location.Kuchnia, Build,
 				Levels.Root(70, "Combat", -1, AdventureCutsceneMode.Utility, null, Levels.Call(71, -2, "CombatPhase")),
 				Levels.Root(13, "PajakiPokonane", -1, AdventureCutsceneMode.Utility, null, Levels.Evaluate(14, Marker, 29)));
 			KuchniaScene scene = (KuchniaScene)level.Scene;
-			AdventureManager.Instance.SetVariable(30172, 1);
+			AdventureManager.Instance.SetVariable(done, 1);
 			AdventureManager.Instance.SetVariable(30173, 1);
 			AdventureScene.Instance.PlayCutscene(70);
 			EngineHost.Frame();
 			Assert.True(scene.pajaki.spider.gameObject.activeSelf);
+			Assert.Equal(from, scene.pajaki.spider.Dir);
 			Assert.True(scene.gasienica.isUnderAttack);
-			AdventureManager.Instance.SetVariable(30170, 1);
+			AdventureManager.Instance.SetVariable(open, 1);
 			Assert.True(EngineHost.RunUntil(() => !scene.pajaki.spider.IsMoving, 300));
 			Assert.Equal(GasienicaNPC.AttackType.Slash, scene.gasienica.attackType);
 			Assert.InRange(scene.pajaki.spider.transform.position.x, 0.5f, 2.5f); // struck down after node 1, before the end of its path

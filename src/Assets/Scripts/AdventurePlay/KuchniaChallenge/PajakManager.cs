@@ -21,7 +21,7 @@ public class PajakManager : MonoBehaviour
 		spider.gameObject.SetActive(true);
 		int state = AdventureManager.Instance.GetVariable(30178);
 		if (AdventureManager.Instance.GetVariable(30170) == 0) DeploySpider(1);
-		else if (AdventureManager.Instance.GetVariable(30172) == 0) DeploySpider(2);
+		else if (AdventureManager.Instance.GetVariable(30172) == 0) DeploySpider(0);
 		else if (AdventureManager.Instance.GetVariable(30173) == 0)
 		{
 			if (state == 0)
@@ -158,6 +158,7 @@ public class PajakManager : MonoBehaviour
 	private void OnDeath()
 	{
 		spider.onDestinationReached -= new PajakAgent.OnDestinationReached(OnDeath);
+		spider.onAttackStart -= new PajakAgent.OnAttackStart(PrepareAttack);
 		spider.PlayDeath();
 		if (spider.Dir == EnterDir.North && !linaCut)
 			pajakLina.animation.CrossFade("LinaIdle_prosta", 4f);
