@@ -188,6 +188,7 @@ public class BudowaWaterCoroutine : MonoBehaviour
                     this.isHiding = false;
                     this.CheckFinish();
                     base.StopCoroutine("WaterHide");
+                    yield break;
                 }
                 this.water[this.activeWater[i]].animation.Play("water_hide");
                 this.water[this.activeWater[i]].animation.Sample();
