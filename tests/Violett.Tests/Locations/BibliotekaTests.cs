@@ -252,6 +252,20 @@ namespace Violett.Tests
 		}
 
 		[Fact]
+		public void A_mole_takes_its_box_only_to_a_place_no_saved_box_holds()
+		{
+			MoleManager moles = null;
+			Levels.Load<BibliotekaScene>(Location.Biblioteka, l =>
+			{
+				Build(l);
+				moles = ((BibliotekaScene)l.Scene).moleManager;
+				AdventureManager.Instance.SetVariable(1239, 1);
+				AdventureManager.Instance.SetVariable(1240, 0);
+			});
+			Assert.Equal(2, moles.GetBoxId(2));
+		}
+
+		[Fact]
 		public void The_levitating_candy_flies_its_path_and_hides()
 		{
 			Levels.Load<BibliotekaScene>(Location.Biblioteka, Build,

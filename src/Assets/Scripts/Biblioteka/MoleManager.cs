@@ -13,8 +13,9 @@ public class MoleManager : MonoBehaviour
     public void Initialize()
     {
         for(int i = 0; i < 3; i++)
-        {
             klocek[i] = false;
+        for(int i = 0; i < 3; i++)
+        {
             int id = AdventureManager.Instance.GetVariable(1239 + i);
             if (id != 9)
             {
