@@ -71,7 +71,7 @@ public class CameraCourtains : MonoBehaviour
 			return;
 		}
 		
-		width = 4f;
+		width = 16f;
 		x = 0f;
 		cams[0].rect = new Rect(0f, 0f, 1f, 1f);
 		if (cams[0].aspect > MAX_ASPECT) {
