@@ -257,7 +257,7 @@ public class FinalShieldingPlant : MonoBehaviour {
 		}
 		else
 		{
-			orig = normalizedTime;
+			orig = normalizedTime = Mathf.Clamp01( animationTime / animationLength );
 			targetNormalizedTime = GetLowerLevelAnimationTime( normalizedTime );
 			state = State.Withering;
 		}
