@@ -173,6 +173,8 @@ public class FinalSpidernessController : MonoBehaviour {
 			
 			if( spiderAnim[DOWN].normalizedTime >= 1 )
 				{
+					if( hitCmd == SpidernessCommand.GoUp )
+						currentLevel = nextLevel;
 					hitCmd = SpidernessCommand.None;
 					SetShieldActive( true );
 					OnHitFinished();
