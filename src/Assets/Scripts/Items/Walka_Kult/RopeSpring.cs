@@ -231,7 +231,7 @@ public class RopeSpring : AdventureItem
     this.springState.normalizedTime = this.offset / 4f;
     this.animation.Sample();
     this.secondRope.Blend(this.springCietaState.name, 1f, 0.0f);
-    this.animation.Blend(this.idleCietaState.name, 0.0f, 0.0f);
+    this.secondRope.Blend(this.idleCietaState.name, 0.0f, 0.0f);
     this.springCietaState.normalizedTime = this.offset / 4f;
     this.secondRope.Sample();
   }
