@@ -104,7 +104,7 @@ public class GuiLoadSave : MonoBehaviour
 			if((Sloty.transform.localPosition - targetPos).sqrMagnitude < 0.01f)
 			{
 				Sloty.transform.localPosition = targetPos;
-				state = LoadSaveState.Playing;
+				state = targetPos.y < sliderMin ? LoadSaveState.Invisible : LoadSaveState.Playing;
 
 				if (checkpointSlot >= 0)
 				{
