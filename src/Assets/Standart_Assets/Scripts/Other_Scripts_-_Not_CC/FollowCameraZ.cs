@@ -8,7 +8,7 @@ public class FollowCameraZ : MonoBehaviour
 	private void Start()
 	{
 		target = Camera.main.transform;
-		delta = Mathf.Abs(target.position.z - transform.position.z);
+		delta = target.position.z - transform.position.z;
 	}
 	
 	private void Update()
