@@ -308,6 +308,7 @@ public class WiezaWinda : AdventureItem
 		else
 		{
 			distance = 1.0f / Mathf.Abs(stop[range[id].min].position.y - stop[stopId + 1].position.y);
+			lerpTime = 0.0f;
 			currState = ElevatorState.MovingUp;
 			windaSound.Play();
 		}
