@@ -146,6 +146,7 @@ public class ViolettKlocki : AdventureItem {
 		violett.ObjectUpdated -= UpdateAnimation;
 		violett.AnimatorUpdated -= CurveMove;
 		mover.Reached -= ReachedNodeCurveUp;
+		mover.Reached -= ReachedNodeCurveDown;
 		violett.RotationCache = violett.transform.rotation;
 		violett.transform.rotation = Quaternion.FromToRotation(violett.transform.up, Vector3.up) * violett.transform.rotation;
 		AdventureManager.Instance.SetVariable(30230,0);
