@@ -193,7 +193,7 @@ public class BudowaScene : AdventureScene {
 				
 				water[waterPoz[i]].SetActive(true);
                 
-				water[waterPoz[i]].SampleAnimation(water[activeWater[i]].animation["water_fall"].clip, water[activeWater[i]].animation["water_fall"].length);
+				water[waterPoz[i]].SampleAnimation(water[waterPoz[i]].animation["water_fall"].clip, water[waterPoz[i]].animation["water_fall"].length);
 
 				if(i == 2) {
 				    if(waterPoz[2] == 15) {
