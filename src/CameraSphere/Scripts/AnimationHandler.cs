@@ -133,6 +133,7 @@ public class AnimationHandler : MonoBehaviour
 	public virtual void PlayClip(string ClipName, float direction)
 	{
 		m_CurrentClipName = ClipName;
+		m_IsPaused = false;
 		GetComponent<Animation>().Stop();
 		ResetClip(ClipName, direction);
 		HandledAnimation.Play(ClipName);
@@ -263,7 +264,7 @@ public class AnimationHandler : MonoBehaviour
 	{
 		Animation anim = GetComponent<Animation>();
 		float speed = Mathf.Abs(anim[m_CurrentClipName].speed);
-		float direction = m_CurrentClipsDirections[m_CurrentClipName] * -ClipsSpeedMultiplier;
+		float direction = -m_CurrentClipsDirections[m_CurrentClipName];
 		m_CurrentClipsDirections[m_CurrentClipName] = direction;
 		anim[m_CurrentClipName].speed = direction * speed;
 	}
