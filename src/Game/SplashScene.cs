@@ -82,6 +82,10 @@ public class SplashScene : MonoBehaviour
 			if (Platform.Current.Status == PlatformStatus.Initalized)
 			{			
 				allowExitScene = true;
+				if (current >= nodes.Length)
+				{
+					OnNextScene();
+				}
 			}
 			
 			if (Platform.Current.Status == PlatformStatus.NotAvailable && !error.gameObject.activeSelf)

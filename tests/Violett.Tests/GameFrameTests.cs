@@ -49,6 +49,20 @@ namespace Violett.Tests
 		}
 	
 		[Fact]
+		public void A_platform_that_initializes_after_the_last_node_still_leads_to_the_menu()
+		{
+			LoadSplash();
+			System.Reflection.FieldInfo status = typeof(PCPlatform).GetField("_status", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+			status.SetValue(Platform.Current, PlatformStatus.NotInitialized);
+			EngineHost.Frames(300);
+			Assert.False(splash.nodes[1].gameObject.activeSelf);
+			Assert.False(menu);
+			status.SetValue(Platform.Current, PlatformStatus.Initalized);
+			Assert.True(EngineHost.RunUntil(() => menu, 5));
+			AssertNoExceptions();
+		}
+
+		[Fact]
 		public void With_the_platform_not_available_the_splash_shows_the_error_and_a_key_quits()
 		{
 			LoadSplash();
