@@ -103,6 +103,22 @@ namespace Violett.Tests
 		}
 
 		[Fact]
+		public void A_match_floating_at_the_raft_is_fitted_at_the_first_pull()
+		{
+			Level level = Levels.Load<LazienkaScene>(Location.Lazienka, Build,
+				Levels.Root(92, "Tratwa_Builder", -1, AdventureCutsceneMode.Utility, null, Levels.Call(93, Builder, "Pulling")));
+			LazienkaScene scene = (LazienkaScene)level.Scene;
+			AdventureManager.Instance.SetVariable(Builder, 3);
+			GameObject match = Levels.Part("Zapalka1", Ogon + new Vector3(0.9f, 0f, 0f));
+			match.AddComponent<BoxCollider>();
+			scene.zapalki.Add(match);
+			Play(92);
+			Assert.True(EngineHost.RunUntil(() => AdventureManager.Instance.GetVariable(Builder) == 4, 300));
+			Assert.True(GameObject.Find("Tratwa").collider.enabled);
+			AssertNoExceptions();
+		}
+
+		[Fact]
 		public void The_exit_movie_fades_to_the_mirror_camera_and_back_to_the_bathroom()
 		{
 			Level level = Levels.Load<LazienkaScene>(Location.Lazienka, Build,

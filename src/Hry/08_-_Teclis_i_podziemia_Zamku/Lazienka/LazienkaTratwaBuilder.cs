@@ -41,7 +41,7 @@ public class LazienkaTratwaBuilder : AdventureItem
     {
         if (first)
         {
-            dist = Vector3.Distance(zapalka.transform.localPosition, Vector3.zero);
+            dist = Vector3.Distance(z.transform.localPosition, Vector3.zero);
             first = false;
         }
 
