@@ -26,7 +26,7 @@ public class BaseSceneEvaluator {
     }
 
     public int __invItemCount(int itemId) {
-        return managerScript.GetUIItemCount(itemId) >= 0 ? 1 : 0;
+        return managerScript.GetUIItemCount(itemId);
     }
 
     public int __callItem(int itemId, int evalType, int intParam = 0, string stringParam = null) {
