@@ -249,11 +249,10 @@ public class CursorScript : MonoBehaviour
         for (int i = 0; i < cursors.Length; i++)
             if (cursors[i].texture != null)
             {
-                Color32 color = cursors[i].texture.GetPixel(0, 0);
-                cursors[i].texture.Resize(newSize, newSize);
                 var cursorPixels = new Color32[newSize * newSize];
                 for (var j = 0; j < cursorPixels.Length; j++)                
-                    cursorPixels[j] = color;                
+                    cursorPixels[j] = cursors[i].texture.GetPixelBilinear((j % newSize + 0.5f) / newSize, (j / newSize + 0.5f) / newSize);
+                cursors[i].texture.Resize(newSize, newSize);
                 cursors[i].texture.SetPixels32(cursorPixels);
                 cursors[i].texture.Apply();
             }

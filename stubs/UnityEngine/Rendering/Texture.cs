@@ -29,6 +29,15 @@ namespace UnityEngine
 			return pixels[y * width + x];
 		}
 
+		public Color GetPixelBilinear(float u, float v)
+		{
+			float x = u * width - 0.5f, y = v * height - 0.5f;
+			int x0 = Mathf.FloorToInt(x), y0 = Mathf.FloorToInt(y);
+			Color bottom = Color.Lerp(GetPixel(x0, y0), GetPixel(x0 + 1, y0), x - x0);
+			Color top = Color.Lerp(GetPixel(x0, y0 + 1), GetPixel(x0 + 1, y0 + 1), x - x0);
+			return Color.Lerp(bottom, top, y - y0);
+		}
+
 		public void SetPixels32(Color32[] colors)
 		{
 			if (colors == null || colors.Length != width * height) throw new ArgumentException("Array size must be at least width*height");
