@@ -208,7 +208,7 @@ public class AnimationSequencer : MonoBehaviour
 
         if (clip.HasNormalizedStart)
         {
-            state.normalizedTime = clip.start * state.length;
+            state.normalizedTime = clip.start;
         }
 
         state.time += delta;
