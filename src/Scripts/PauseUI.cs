@@ -236,6 +236,7 @@ public class PauseUI : MonoBehaviour
 			Debug.Log((object)"LOADGAME");
 		}
 		buttonClick[13].onAnimationEnded -= LoadGameEnded;
+		buttonClick[12].onAnimationEnded -= LoadGameEnded;
 		player[2].Play("button_show", button[2].animation["button_show"].length, -1f, -1f);
 		player[1].Play("button_show", button[1].animation["button_show"].length + 0.03f, -1f, -1f);
 		player[12].Play("button_show", button[12].animation["button_show"].length + 0.06f, -1f, -1f);
