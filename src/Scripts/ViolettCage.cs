@@ -138,7 +138,7 @@ public class ViolettCage : AdventureItem {
 				}
 			} else {
 				if(ViolettPlayerPrefs.NoSwipe) {
-					float s = Time.time - lastSwipeTime;
+					float s = Time.timeSinceLevelLoad - lastSwipeTime;
 					float val = 0.2f;
 					
 					if(s > 1.5) {
@@ -148,7 +148,7 @@ public class ViolettCage : AdventureItem {
 					
 					if(s > val) {
 		
-						lastSwipeTime = Time.time;
+						lastSwipeTime = Time.timeSinceLevelLoad;
 						
 						if(CageDirection == CageDir.Right && !rightSwiped) {						
 							SwipeRight();
