@@ -233,6 +233,7 @@ using UnityEngine;
 				player.Play();
 				return player;
 			}
+			this.ReleasePlayer(player);
 			return null;
 		}
 
