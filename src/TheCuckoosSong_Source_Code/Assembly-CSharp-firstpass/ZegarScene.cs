@@ -308,6 +308,9 @@ public class ZegarScene : AdventureScene {
 	{
 		base.Update();
 
+		if(!AdventureManager.IsDeveloper)
+			return;
+
         #region CUTSCENE DEBUG KEYS
         
         if( Input.GetKeyDown(KeyCode.Alpha1) )
