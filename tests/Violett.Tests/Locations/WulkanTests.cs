@@ -57,7 +57,8 @@ namespace Violett.Tests
 			v.rightOperation = Levels.Part("Right", Vector3.zero).AddComponent<WulkanResetFall>();
 
 			// The cannon stands where Violett does; its button lies east of it. It aims north along x = -4 (no gravity on the
-			// ball); the first hole is seen from the world's origin behind the ball's path, the others far from it.
+			// ball); the first hole lies on the ball's path, the second off it but in line with the world's origin and the ball, the
+			// others far from it.
 			cannon = Levels.Item<WulkanArmata>(Cannon, new Vector3(0f, 1f, -8f), new Vector3(0.5f, 0.5f, 0.5f));
 			cannon.violett = l.Hero.transform;
 			cannon.placement = Levels.Part("Placement", Vector3.zero).transform;
@@ -75,7 +76,7 @@ namespace Violett.Tests
 			GameObject ball = Levels.Part("Kula", new Vector3(0f, -50f, 0f));
 			ball.AddComponent<Rigidbody>().useGravity = false;
 			cannon.BuletPrefab = ball;
-			Vector3[] holes = { new Vector3(-8f, 2f, 8f), new Vector3(8f, 5f, 8f), new Vector3(8f, 5f, -8f), new Vector3(-8f, 5f, -8f) };
+			Vector3[] holes = { new Vector3(-4f, 1f, 6f), new Vector3(-8f, 2f, 8f), new Vector3(8f, 5f, -8f), new Vector3(-8f, 5f, -8f) };
 			cannon.targets = new System.Collections.Generic.List<WulkanTarget>();
 			for (int i = 0; i < 4; i++)
 			{

@@ -72,8 +72,8 @@ public class WulkanArmata : AdventureItem
         WulkanTarget t = null;
         foreach(WulkanTarget tt in targets)
         {
-            Ray ray = new Ray(prm.lpos,prm.obj.transform.position);
-            if(DistanceToLine(ray,tt.transform.position) <tt.distance)
+            Ray ray = new Ray(prm.lpos,prm.obj.transform.position - prm.lpos);
+            if(ray.direction != Vector3.zero && DistanceToLine(ray,tt.transform.position) <tt.distance)
             {
                 t = tt;
                 break;
