@@ -75,7 +75,7 @@ public class CreditsAnimation : MonoBehaviour
 		}
 		else
 		{
-			SetAlpha( 1 );
+			SetAlpha( 0 );
 		}
 	}
 	
