@@ -755,7 +755,7 @@ public class GuiHintsMobile : GuiState
 			LerpToEnabled();
 		}
 		
-		if (askState == ButtonState.Normal)
+		if (askState == ButtonState.Normal && AdventureScene.Instance.location != Location.Final)
 		{
 			LerpToNormal();
 		}
