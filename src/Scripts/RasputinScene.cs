@@ -11,7 +11,7 @@ public class RasputinScene : AdventureScene {
 	public override void Update() {
 		base.Update();
 		
-		if(Input.GetKeyDown(KeyCode.Alpha1)) {
+		if(AdventureManager.IsDeveloper && Input.GetKeyDown(KeyCode.Alpha1)) {
 			CutsceneManager.Instance.PlayCutscene(40);
 		}
 		
