@@ -8,7 +8,7 @@ using static Violett.Tests.Levels;
 
 namespace Violett.Tests
 {
-	/// <summary>Job 12 (issue 3): every cutscene type the CutsceneManager builds, read from a file written with
+	/// <summary>Every cutscene type the CutsceneManager builds, read from a file written with
 	/// GameBinaryWriter, plays in a level inside a group of a root with a requirement, does its effect, and the root ends.</summary>
 	public class CutsceneTypeTests : GameTest
 	{

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Violett.Tests
 {
-	/// <summary>The in-game HUD: pause menu, inventory bar, amulet, hints, talk cloud (jobs 7, 13-16).</summary>
+	/// <summary>The in-game HUD: pause menu, inventory bar, amulet, hints, talk cloud.</summary>
 	public class HudTests : GameTest
 	{
 		const int Spinacz = 203, Kartka = 202, Temp1 = 30143;
@@ -38,7 +38,7 @@ namespace Violett.Tests
 			EngineHost.Frame();
 		}
 
-		// ---- job 7: pause menu ----
+		// ---- pause menu ----
 
 		static PauseUI LoadWithPause()
 		{
@@ -88,7 +88,7 @@ namespace Violett.Tests
 			AssertNoExceptions();
 		}
 
-		// ---- job 6: the pause menu's options ----
+		// ---- the pause menu's options ----
 
 		/// <summary>The camera effect the lowest quality switches off (found by its name).</summary>
 		class Bloom : MonoBehaviour { }
@@ -131,7 +131,7 @@ namespace Violett.Tests
 			Assert.Equal(!apply, !ViolettPlayerPrefs.NoSwipe && ViolettPlayerPrefs.AllowHelpHints);
 		}
 
-		// ---- job 13: inventory ----
+		// ---- inventory ----
 
 		[Fact]
 		public void An_item_given_by_a_cutscene_shows_on_the_bar_and_dragged_onto_a_scene_item_plays_its_use_cutscene()
@@ -183,7 +183,7 @@ namespace Violett.Tests
 			AssertNoExceptions();
 		}
 
-		// ---- job 14: powers and amulet ----
+		// ---- powers and amulet ----
 
 		static Cut Power(CutsceneType type, int id, AdventureManager.PowerType power, int value) { return Levels.Node(type, id, 0, w => { w.Write((int)power); w.Write(value); }); }
 
@@ -207,7 +207,7 @@ namespace Violett.Tests
 			AssertNoExceptions();
 		}
 
-		// ---- job 16: talk ----
+		// ---- talk ----
 
 		[Fact]
 		public void A_talk_cutscene_shows_the_cloud_over_the_speaker_and_ends_with_the_talk()
@@ -247,7 +247,7 @@ namespace Violett.Tests
 			AssertNoExceptions();
 		}
 
-		// ---- job 15: hints ----
+		// ---- hints ----
 
 		static GuiUseHint HelpHint(Level l)
 		{

@@ -43,7 +43,7 @@ namespace Violett.Tests
 
 		static SoundPlayer[] Players() { return SoundSystem.Instance.GetComponentsInChildren<SoundPlayer>(); }
 
-		// ---- 17. sound and music ----
+		// ---- sound and music ----
 
 		[Fact]
 		public void The_levels_music_and_a_sound_cutscene_play_on_pooled_players_at_the_volumes_of_the_options()
@@ -110,7 +110,7 @@ namespace Violett.Tests
 			AssertNoExceptions();
 		}
 
-		// ---- 18. camera ----
+		// ---- camera ----
 
 		/// <summary>Loads Poczatek with the camera rig turned to be the camera plane (x, y = world x, z; z the zoom), the camera
 		/// following the hero and moving on its axes; a "LookTarget" stands at (5, 0, -5).</summary>
@@ -216,7 +216,7 @@ namespace Violett.Tests
 			AssertNoExceptions();
 		}
 
-		// ---- 19. achievements ----
+		// ---- achievements ----
 
 		static bool[] Achieved() { return Platform.Current.GetAchievements().Select(a => a.achieved).ToArray(); }
 
@@ -242,7 +242,7 @@ namespace Violett.Tests
 			AssertNoExceptions();
 		}
 
-		// ---- 22. developer mode ----
+		// ---- developer mode ----
 
 		static Level LoadAsDeveloper(bool developer = true)
 		{
