@@ -68,11 +68,11 @@ public class LazienkaTratwaBuilder : AdventureItem
                 {
                     if (Vector3.Distance(violett.position, placement.position) < minRange)
                     {
-                        CutsceneManager.Instance.PlayCutsceneChecked(CutsceneCode.Cutscene15, true);
+                        CutsceneManager.Instance.PlayCutsceneChecked(15, true);
                     }
                     else
                     {
-                        CutsceneManager.Instance.PlayCutsceneChecked(CutsceneCode.Cutscene16, true);
+                        CutsceneManager.Instance.PlayCutsceneChecked(16, true);
                     }
                 }
             }

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using AngryBoyGame;
 
 public class OgrodScene : AdventureScene
 {
@@ -24,19 +23,19 @@ public class OgrodScene : AdventureScene
         {
             if (Input.GetKeyDown(KeyCode.Alpha1))
             {
-                CutsceneManager.Instance.PlayCutscene(CutsceneCode.Cutscene60);
+                CutsceneManager.Instance.PlayCutscene(60);
             }
             if (Input.GetKeyDown(KeyCode.Alpha2))
             {
-                CutsceneManager.Instance.PlayCutscene(CutsceneCode.Cutscene61);
+                CutsceneManager.Instance.PlayCutscene(61);
             }
             if (Input.GetKeyDown(KeyCode.Alpha3))
             {
-                CutsceneManager.Instance.PlayCutscene(CutsceneCode.Cutscene62);
+                CutsceneManager.Instance.PlayCutscene(62);
             }
             if (Input.GetKeyDown(KeyCode.Alpha4))
             {
-                CutsceneManager.Instance.PlayCutscene(CutsceneCode.Cutscene63);
+                CutsceneManager.Instance.PlayCutscene(63);
             }
         }
 
@@ -68,9 +67,9 @@ public class OgrodScene : AdventureScene
         AdventureManager.InventoryItemData itemData;
         if (!AdventureManager.Instance.inventoryItems.TryGetValue(2005, out itemData)) 
         {
-            CutsceneManager.Instance.QueueCutscene(CutsceneCode.Cutscene7);
+            CutsceneManager.Instance.QueueCutscene(7);
         }
-        CutsceneManager.Instance.QueueCutscene(CutsceneCode.Cutscene48);
+        CutsceneManager.Instance.QueueCutscene(48);
     }
 
     void FoundPath(LayerMask layerMask)
@@ -78,13 +77,13 @@ public class OgrodScene : AdventureScene
         if (CanPlayCutscene && CanPassBridge(layerMask.value))
         {
             destination = CurrentHero.NPCController.Agent.destination;
-            CutsceneManager.Instance.PlayCutscene(CutsceneCode.Cutscene16 + direction);
+            CutsceneManager.Instance.PlayCutscene(16 + direction);
         }
     }
 
     bool CanPassBridge(int layerMask)
     {
-        if (AdventureManager.Instance.GetVariable(VariableCode.Var2002) == 8)
+        if (AdventureManager.Instance.GetVariable(AdventureVariables.Mostek_ogrod_Ogrod) == 8)
         {
             return false;
         }

@@ -72,7 +72,7 @@ public class FairyCage : AdventureItem
 
             int range = idleAnimation.Length;
 
-            if (AdventureManager.Instance.GetVariable(AngryBoyGame.VariableCode.Var30136) == 1)
+            if (AdventureManager.Instance.GetVariable(AdventureVariables.Telekineza) == 1)
             {
                 range = 2;
             }
