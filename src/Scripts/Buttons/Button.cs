@@ -1,7 +1,5 @@
 using UnityEngine;
 using System;
-using Legacy;
-using RTPStrings;
 
 public class Button : ButtonBase
 {

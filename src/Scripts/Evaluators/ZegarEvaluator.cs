@@ -1,6 +1,4 @@
 using System;
-using Legacy;
-using RTPStrings;
 
 public class ZegarEvaluator : BaseSceneEvaluator
 {
