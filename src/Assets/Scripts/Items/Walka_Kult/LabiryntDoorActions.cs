@@ -16,138 +16,138 @@ public class LabiryntDoorActions
   private void HideAndDisableAdventureItem(AdventureItem item, GameObject visual)
   {
     item.SetObjectEnabled(false);
-    if (!(bool) ((Object) visual.renderer))
+    if (!visual.renderer)
       return;
     visual.renderer.enabled = false;
   }
 
   private void ShowAndEnableAdventureItem(AdventureItem item, GameObject visual)
   {
-    if ((bool) ((Object) visual.renderer))
+    if (visual.renderer)
       visual.renderer.enabled = true;
     item.SetObjectEnabled(true);
   }
 
   public void DoInstantActions()
   {
-    foreach (string str1 in this.hideInstantLayers)
+    foreach (string layer in this.hideInstantLayers)
     {
-      string str2;
-      bool flag1;
-      bool flag2;
-      bool flag3;
-      if (str1.Contains("/POWER_BALLS/"))
+      string path;
+      bool isPowerBall;
+      bool isKartka;
+      bool isSkrytkaCollider;
+      if (layer.Contains("/POWER_BALLS/"))
       {
-        flag1 = true;
-        flag2 = false;
-        flag3 = false;
-        str2 = str1;
+        isPowerBall = true;
+        isKartka = false;
+        isSkrytkaCollider = false;
+        path = layer;
       }
-      else if (str1 == "Kartka")
+      else if (layer == "Kartka")
       {
-        flag1 = false;
-        flag2 = true;
-        flag3 = false;
-        str2 = "/" + str1;
+        isPowerBall = false;
+        isKartka = true;
+        isSkrytkaCollider = false;
+        path = "/" + layer;
       }
-      else if (str1 == "Object125_collider")
+      else if (layer == "Object125_collider")
       {
-        flag1 = false;
-        flag2 = false;
-        flag3 = true;
-        str2 = "/Labirynt_Calosc/" + str1;
+        isPowerBall = false;
+        isKartka = false;
+        isSkrytkaCollider = true;
+        path = "/Labirynt_Calosc/" + layer;
       }
       else
       {
-        flag1 = false;
-        flag2 = false;
-        flag3 = false;
-        str2 = "/Labirynt_Calosc/" + str1;
+        isPowerBall = false;
+        isKartka = false;
+        isSkrytkaCollider = false;
+        path = "/Labirynt_Calosc/" + layer;
       }
-      GameObject gameObject = GameObject.Find(str2);
-      if (!((Object) gameObject == (Object) null))
+      GameObject gameObject = GameObject.Find(path);
+      if (!(gameObject == null))
       {
-        if (flag1)
+        if (isPowerBall)
         {
-          AdventureItem component = (AdventureItem) ((Component) gameObject.transform.parent).gameObject.GetComponent<AdventureItem>();
+          AdventureItem component = gameObject.transform.parent.gameObject.GetComponent<AdventureItem>();
           if (component.State.value == 10)
             this.HideAndDisableAdventureItem(component, gameObject);
         }
-        else if (flag2)
+        else if (isKartka)
         {
-          AdventureItem component = (AdventureItem) gameObject.GetComponent<AdventureItem>();
+          AdventureItem component = gameObject.GetComponent<AdventureItem>();
           if (component.State.value == 10)
             this.HideAndDisableAdventureItem(component, gameObject);
         }
-        else if (flag3)
+        else if (isSkrytkaCollider)
         {
           this.TryDisableSkrytka3Collider(gameObject);
         }
         else
         {
           Renderer renderer = gameObject.renderer;
-          if ((bool) ((Object) renderer))
+          if (renderer)
             renderer.enabled = false;
         }
       }
     }
-    foreach (string str1 in this.showInstantLayers)
+    foreach (string layer in this.showInstantLayers)
     {
-      string str2;
-      bool flag1;
-      bool flag2;
-      bool flag3;
-      if (str1.Contains("/POWER_BALLS/"))
+      string path;
+      bool isPowerBall;
+      bool isKartka;
+      bool isSkrytkaCollider;
+      if (layer.Contains("/POWER_BALLS/"))
       {
-        flag1 = true;
-        flag2 = false;
-        flag3 = false;
-        str2 = str1;
+        isPowerBall = true;
+        isKartka = false;
+        isSkrytkaCollider = false;
+        path = layer;
       }
-      else if (str1 == "Kartka")
+      else if (layer == "Kartka")
       {
-        flag1 = false;
-        flag2 = true;
-        flag3 = false;
-        str2 = "/" + str1;
+        isPowerBall = false;
+        isKartka = true;
+        isSkrytkaCollider = false;
+        path = "/" + layer;
       }
-      else if (str1 == "Object125_collider")
+      else if (layer == "Object125_collider")
       {
-        flag1 = false;
-        flag2 = false;
-        flag3 = true;
-        str2 = "/Labirynt_Calosc/" + str1;
+        isPowerBall = false;
+        isKartka = false;
+        isSkrytkaCollider = true;
+        path = "/Labirynt_Calosc/" + layer;
       }
       else
       {
-        flag1 = false;
-        flag2 = false;
-        flag3 = false;
-        str2 = "/Labirynt_Calosc/" + str1;
+        isPowerBall = false;
+        isKartka = false;
+        isSkrytkaCollider = false;
+        path = "/Labirynt_Calosc/" + layer;
       }
-      GameObject gameObject = GameObject.Find(str2);
-      if (!((Object) gameObject == (Object) null))
+      GameObject gameObject = GameObject.Find(path);
+      if (!(gameObject == null))
       {
-        if (flag1)
+        if (isPowerBall)
         {
-          AdventureItem component = (AdventureItem) ((Component) gameObject.transform.parent).gameObject.GetComponent<AdventureItem>();
+          AdventureItem component = gameObject.transform.parent.gameObject.GetComponent<AdventureItem>();
           if (component.State.value == 10)
             this.ShowAndEnableAdventureItem(component, gameObject);
         }
-        else if (flag2)
+        else if (isKartka)
         {
-          AdventureItem component = (AdventureItem) gameObject.GetComponent<AdventureItem>();
+          AdventureItem component = gameObject.GetComponent<AdventureItem>();
           if (component.State.value == 10)
             this.ShowAndEnableAdventureItem(component, gameObject);
         }
-        else if (flag3)
+        else if (isSkrytkaCollider)
         {
           this.TryEnableSkrytka3Collider(gameObject);
         }
         else
         {
           Renderer renderer = gameObject.renderer;
-          if ((bool) ((Object) renderer))
+          if (renderer)
             renderer.enabled = true;
         }
       }
@@ -169,124 +169,124 @@ public class LabiryntDoorActions
 
   public void DoDelayedActions()
   {
-    foreach (string str1 in this.hideDelayedLayers)
+    foreach (string layer in this.hideDelayedLayers)
     {
-      string str2;
-      bool flag1;
-      bool flag2;
-      bool flag3;
-      if (str1.Contains("/POWER_BALLS/"))
+      string path;
+      bool isPowerBall;
+      bool isKartka;
+      bool isSkrytkaCollider;
+      if (layer.Contains("/POWER_BALLS/"))
       {
-        flag1 = true;
-        flag2 = false;
-        flag3 = false;
-        str2 = str1;
+        isPowerBall = true;
+        isKartka = false;
+        isSkrytkaCollider = false;
+        path = layer;
       }
-      else if (str1 == "Kartka")
+      else if (layer == "Kartka")
       {
-        flag1 = false;
-        flag2 = true;
-        flag3 = false;
-        str2 = "/" + str1;
+        isPowerBall = false;
+        isKartka = true;
+        isSkrytkaCollider = false;
+        path = "/" + layer;
       }
-      else if (str1 == "Object125_collider")
+      else if (layer == "Object125_collider")
       {
-        flag1 = false;
-        flag2 = false;
-        flag3 = true;
-        str2 = "/Labirynt_Calosc/" + str1;
+        isPowerBall = false;
+        isKartka = false;
+        isSkrytkaCollider = true;
+        path = "/Labirynt_Calosc/" + layer;
       }
       else
       {
-        flag1 = false;
-        flag2 = false;
-        flag3 = false;
-        str2 = "/Labirynt_Calosc/" + str1;
+        isPowerBall = false;
+        isKartka = false;
+        isSkrytkaCollider = false;
+        path = "/Labirynt_Calosc/" + layer;
       }
-      GameObject gameObject = GameObject.Find(str2);
-      if (!((Object) gameObject == (Object) null))
+      GameObject gameObject = GameObject.Find(path);
+      if (!(gameObject == null))
       {
-        if (flag1)
+        if (isPowerBall)
         {
-          AdventureItem component = (AdventureItem) ((Component) gameObject.transform.parent).gameObject.GetComponent<AdventureItem>();
+          AdventureItem component = gameObject.transform.parent.gameObject.GetComponent<AdventureItem>();
           if (component.State.value == 10)
             this.HideAndDisableAdventureItem(component, gameObject);
         }
-        else if (flag2)
+        else if (isKartka)
         {
-          AdventureItem component = (AdventureItem) gameObject.GetComponent<AdventureItem>();
+          AdventureItem component = gameObject.GetComponent<AdventureItem>();
           if (component.State.value == 10)
             this.HideAndDisableAdventureItem(component, gameObject);
         }
-        else if (flag3)
+        else if (isSkrytkaCollider)
         {
           this.TryDisableSkrytka3Collider(gameObject);
         }
         else
         {
           Renderer renderer = gameObject.renderer;
-          if ((bool) ((Object) renderer))
+          if (renderer)
             renderer.enabled = false;
         }
       }
     }
-    foreach (string str1 in this.showDelayedLayers)
+    foreach (string layer in this.showDelayedLayers)
     {
-      string str2;
-      bool flag1;
-      bool flag2;
-      bool flag3;
-      if (str1.Contains("/POWER_BALLS/"))
+      string path;
+      bool isPowerBall;
+      bool isKartka;
+      bool isSkrytkaCollider;
+      if (layer.Contains("/POWER_BALLS/"))
       {
-        flag1 = true;
-        flag2 = false;
-        flag3 = false;
-        str2 = str1;
+        isPowerBall = true;
+        isKartka = false;
+        isSkrytkaCollider = false;
+        path = layer;
       }
-      else if (str1 == "Kartka")
+      else if (layer == "Kartka")
       {
-        flag1 = false;
-        flag2 = true;
-        flag3 = false;
-        str2 = "/" + str1;
+        isPowerBall = false;
+        isKartka = true;
+        isSkrytkaCollider = false;
+        path = "/" + layer;
       }
-      else if (str1 == "Object125_collider")
+      else if (layer == "Object125_collider")
       {
-        flag1 = false;
-        flag2 = false;
-        flag3 = true;
-        str2 = "/Labirynt_Calosc/" + str1;
+        isPowerBall = false;
+        isKartka = false;
+        isSkrytkaCollider = true;
+        path = "/Labirynt_Calosc/" + layer;
       }
       else
       {
-        flag1 = false;
-        flag2 = false;
-        flag3 = false;
-        str2 = "/Labirynt_Calosc/" + str1;
+        isPowerBall = false;
+        isKartka = false;
+        isSkrytkaCollider = false;
+        path = "/Labirynt_Calosc/" + layer;
       }
-      GameObject gameObject = GameObject.Find(str2);
-      if (!((Object) gameObject == (Object) null))
+      GameObject gameObject = GameObject.Find(path);
+      if (!(gameObject == null))
       {
-        if (flag1)
+        if (isPowerBall)
         {
-          AdventureItem component = (AdventureItem) ((Component) gameObject.transform.parent).gameObject.GetComponent<AdventureItem>();
+          AdventureItem component = gameObject.transform.parent.gameObject.GetComponent<AdventureItem>();
           if (component.State.value == 10)
             this.ShowAndEnableAdventureItem(component, gameObject);
         }
-        else if (flag2)
+        else if (isKartka)
         {
-          AdventureItem component = (AdventureItem) gameObject.GetComponent<AdventureItem>();
+          AdventureItem component = gameObject.GetComponent<AdventureItem>();
           if (component.State.value == 10)
             this.ShowAndEnableAdventureItem(component, gameObject);
         }
-        else if (flag3)
+        else if (isSkrytkaCollider)
         {
           this.TryEnableSkrytka3Collider(gameObject);
         }
         else
         {
           Renderer renderer = gameObject.renderer;
-          if ((bool) ((Object) renderer))
+          if (renderer)
             renderer.enabled = true;
         }
       }

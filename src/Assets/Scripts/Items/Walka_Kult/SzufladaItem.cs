@@ -84,7 +84,7 @@ public class SzufladaItem : AdventureItem
     this.openState = 7;
     AdventureManager.Instance.SetVariable(815 + this.szufladaId, this.openState);
     this.minigra.Open();
-    if ((Object) this.przelacznik != (Object) null)
+    if (this.przelacznik != null)
       this.przelacznik.enabled = false;
     SoundSystem.Instance.PlayAudioClip(SoundSystem.SoundPlayFlags.Sfx, "4/szufl-wys");
     if (this.szufladaId == 3)
@@ -115,7 +115,7 @@ public class SzufladaItem : AdventureItem
     this.openState = 8;
     AdventureManager.Instance.SetVariable(815 + this.szufladaId, this.openState);
     this.minigra.Close();
-    if ((Object) this.przelacznik != (Object) null)
+    if (this.przelacznik != null)
       this.przelacznik.enabled = true;
     SoundSystem.Instance.PlayAudioClip(SoundSystem.SoundPlayFlags.Sfx, "4/szufl-wys");
     if (this.szufladaId == 3)
@@ -151,13 +151,13 @@ public class SzufladaItem : AdventureItem
     if (state == 7)
     {
       this.animationObj.SampleAnimation(this.animationObj.animation["close"].clip, 0.0f);
-      if ((Object) this.przelacznik != (Object) null)
+      if (this.przelacznik != null)
         this.przelacznik.enabled = false;
     }
     if (state != 8)
       return;
     this.animationObj.SampleAnimation(this.animationObj.animation["open"].clip, 0.0f);
-    if (!((Object) this.przelacznik != (Object) null))
+    if (!(this.przelacznik != null))
       return;
     this.przelacznik.enabled = true;
   }
