@@ -96,7 +96,7 @@ public class LazienkaExitMovie : AdventureItem
 
 	private IEnumerator FadeOutCurt()
 	{
-		while ((double)this.mat.color.a < 0.99)
+		while (this.mat.color.a < 0.99)
 		{
 			Color color = this.mat.color;
 			color.a = Mathf.Lerp(color.a, 1f, 3f * Time.deltaTime);

@@ -210,7 +210,7 @@ public class RopeSpring : AdventureItem
 
   private float CalculateOffset()
   {
-    return (double) this.centerBone.localPosition.z >= (double) this.idleOffsetPosition ? (float) (1.0 + (double) Mathf.Abs(0.3f + this.centerBone.localPosition.z) * 2.0) : (0.6f - Mathf.Abs(this.centerBone.localPosition.z)) * 3.33333f;
+    return this.centerBone.localPosition.z >= this.idleOffsetPosition ? (float) (1.0 + Mathf.Abs(0.3f + this.centerBone.localPosition.z) * 2.0) : (0.6f - Mathf.Abs(this.centerBone.localPosition.z)) * 3.33333f;
   }
 
   private void StartDragging()
@@ -241,35 +241,35 @@ public class RopeSpring : AdventureItem
     if (lookOff)
       CutsceneManager.Instance.QueueCutscene(23);
     this.springPhase = RopeSpring.SpringPhase.Bounce;
-    float num1;
-    float num2;
-    if ((double) Mathf.Abs(1f - this.offset) < 0.25)
+    float springWeight;
+    float springSpeed;
+    if (Mathf.Abs(1f - this.offset) < 0.25)
     {
-      num1 = 0.0f;
-      num2 = 1f;
+      springWeight = 0.0f;
+      springSpeed = 1f;
     }
     else
     {
-      num1 = Mathf.Abs(1f - this.offset);
-      num2 = num1 * 6f;
+      springWeight = Mathf.Abs(1f - this.offset);
+      springSpeed = springWeight * 6f;
     }
-    this.fadeSpeed = (float) (3.0 - (double) Mathf.Abs(1f - this.offset) * 2.0);
-    this.springState.speed = num2;
+    this.fadeSpeed = (float) (3.0 - Mathf.Abs(1f - this.offset) * 2.0);
+    this.springState.speed = springSpeed;
     this.animation.Blend(this.springState.name);
     this.animation.Blend(this.idleAnimation.name);
-    this.springState.weight = num1;
-    if ((double) num1 == 0.0)
+    this.springState.weight = springWeight;
+    if (springWeight == 0.0)
       this.idleState.weight = 1f;
     else
       this.idleState.weight = 0.0f;
-    if ((double) this.offset > 1.0)
+    if (this.offset > 1.0)
       this.springState.normalizedTime = 0.5f + Mathf.Abs(2f - this.offset) / 4f;
     else
       this.springState.normalizedTime = this.offset / 4f;
-    this.springCietaState.speed = num2;
+    this.springCietaState.speed = springSpeed;
     this.secondRope.Blend(this.springCietaState.name);
     this.secondRope.Blend(this.idleAnimation.name);
-    this.springCietaState.weight = num1;
+    this.springCietaState.weight = springWeight;
     this.idleCietaState.weight = this.idleState.weight;
     this.springCietaState.normalizedTime = this.springState.normalizedTime;
     for (int index1 = 0; index1 < this.hangElements.Length; ++index1)
@@ -278,7 +278,7 @@ public class RopeSpring : AdventureItem
       {
         this.hangElements[index1].animation[this.hangBounceAnimation[index2].name].speed = this.springState.speed;
         this.hangElements[index1].animation[this.hangBounceAnimation[index2].name].weight = this.springState.weight;
-        this.hangElements[index1].animation.Blend(this.hangBounceAnimation[index2].name, 0.0f, (float) (10.0 - (double) Mathf.Abs(1f - this.offset) * 6.0));
+        this.hangElements[index1].animation.Blend(this.hangBounceAnimation[index2].name, 0.0f, (float) (10.0 - Mathf.Abs(1f - this.offset) * 6.0));
         this.hangElements[index1].animation[this.hangBounceAnimation[index2].name].time = Random.Range(0.0f, this.hangElements[index1].animation[this.hangBounceAnimation[index2].name].length);
       }
     }
