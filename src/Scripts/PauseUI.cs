@@ -233,7 +233,7 @@ public class PauseUI : MonoBehaviour
 	{
 		if (DebuggerLog.SaveGameSystem)
 		{
-			Debug.Log((object)"LOADGAME");
+			Debug.Log("LOADGAME");
 		}
 		buttonClick[13].onAnimationEnded -= LoadGameEnded;
 		buttonClick[12].onAnimationEnded -= LoadGameEnded;
@@ -261,7 +261,7 @@ public class PauseUI : MonoBehaviour
 	{
 		if (DebuggerLog.SaveGameSystem)
 		{
-			Debug.Log((object)"LOADSAVE VISIBLE");
+			Debug.Log("LOADSAVE VISIBLE");
 		}
 		player[14].onAnimationEnded -= OnLoadSaveBackVisible;
 		AdventureScene.Instance.EnableInput();
@@ -365,7 +365,7 @@ public class PauseUI : MonoBehaviour
 		}
 		RaycastHit hit = TraceCollider.Instance.Hit;
 		float x = hit.point.x;
-		Vector3 position = ((Component)button[8]).transform.position;
+		Vector3 position = button[8].transform.position;
 		if (x > position.x)
 		{
 			if (++langId == Localization.Instance.languages.Length)
@@ -466,7 +466,7 @@ public class PauseUI : MonoBehaviour
 		}
 
 		button[8].text.Text = Localization.current[string.Format(format, text)];
-		((Component)button[9].background).GetComponent<Sprite>().ChangeFrame2(GetSuperGUIFrameFromLanguagueId(langId), Vector3.zero, true);
+		button[9].background.GetComponent<Sprite>().ChangeFrame2(GetSuperGUIFrameFromLanguagueId(langId), Vector3.zero, true);
 	}
 
 	private void UpdateControl()
@@ -681,7 +681,7 @@ public class PauseUI : MonoBehaviour
 	{
 		musicSlider.OnDrag -= OnSlider;
 		sfxSlider.OnDrag -= OnSlider;
-		if (((Component)guiLoadSave).gameObject.activeInHierarchy)
+		if (guiLoadSave.gameObject.activeInHierarchy)
 		{
 			player[14].Play("button_show", button[14].animation["button_show"].length, -1f, -1f);
 			guiLoadSave.MoveOut();
@@ -754,15 +754,15 @@ public class PauseUI : MonoBehaviour
 	{
 		screenWidth = cameraUI.orthographicSize * 2f * cameraUI.aspect;
 		rightButtons.transform.localPosition = new Vector3(screenWidth * 0.5f, rightButtons.transform.localPosition.y, rightButtons.transform.localPosition.z);
-		Vector3 vector = button[14].transform.parent.InverseTransformPoint(((Component)this).transform.TransformPoint(new Vector3(screenWidth * 0.5f, rightButtons.transform.localPosition.y, rightButtons.transform.localPosition.z)));
-		((Component)button[14]).transform.localPosition = new Vector3(vector.x - 7f, ((Component)button[14]).transform.localPosition.y, ((Component)button[14]).transform.localPosition.z);
+		Vector3 vector = button[14].transform.parent.InverseTransformPoint(this.transform.TransformPoint(new Vector3(screenWidth * 0.5f, rightButtons.transform.localPosition.y, rightButtons.transform.localPosition.z)));
+		button[14].transform.localPosition = new Vector3(vector.x - 7f, button[14].transform.localPosition.y, button[14].transform.localPosition.z);
 		Transform parent = guiLoadSave.arrows[0].transform.parent;
-		((Component)parent).transform.localPosition = new Vector3(vector.x - 7f, parent.localPosition.y, parent.localPosition.z);
+		parent.transform.localPosition = new Vector3(vector.x - 7f, parent.localPosition.y, parent.localPosition.z);
 		foreach (SpriteText titleText in guiLoadSave.titleText)
 		{
-			Vector3 localPosition = ((Component)titleText).transform.localPosition;
+			Vector3 localPosition = titleText.transform.localPosition;
 			localPosition.x = vector.x - 2f;
-			((Component)titleText).transform.localPosition = localPosition;
+			titleText.transform.localPosition = localPosition;
 		}
 		optionsButtons.transform.localPosition = new Vector3(screenWidth * 0.5f, optionsButtons.transform.localPosition.y, optionsButtons.transform.localPosition.z);
 	}

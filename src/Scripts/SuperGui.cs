@@ -79,7 +79,7 @@ public class SuperGui : MonoBehaviour
 	public void SetInput(bool enabled)
 	{
 		InputBlocker.enabled = !enabled;
-		((Component)backPack.button).collider.enabled = enabled;
+		backPack.button.collider.enabled = enabled;
 	}
 
 	public void FinalRoundGui()
@@ -95,7 +95,7 @@ public class SuperGui : MonoBehaviour
 		inventory.SetTimerEnabled(false);
 		inventory.visible = false;
 		amulet.visible = true;
-		((Component)backPack).gameObject.SetActive(false);
+		backPack.gameObject.SetActive(false);
 		pauseShow.visible = true;
 		finalBlocker = true;
 	}
