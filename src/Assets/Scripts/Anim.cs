@@ -34,11 +34,11 @@ public class Anim
 	{
 		if (!(name == curentName))
 		{
-			float num = animation[curentName].time / animation[curentName].length;
-			float num2 = 0.25f - Mathf.Abs(num * 0.5f - 0.25f);
-			animation.CrossFade(name, num2);
+			float progress = animation[curentName].time / animation[curentName].length;
+			float fadeLength = 0.25f - Mathf.Abs(progress * 0.5f - 0.25f);
+			animation.CrossFade(name, fadeLength);
 			curentName = name;
-			animation[curentName].time = animation[curentName].length * (1f - num);
+			animation[curentName].time = animation[curentName].length * (1f - progress);
 		}
 	}
 }

@@ -59,16 +59,16 @@ public class BestiariuszScene : MonoBehaviour
 		{
 			bounds.Encapsulate(componentsInChildren[i].bounds);
 		}
-		Vector3 zero = Vector3.zero;
-		Vector3 zero2 = Vector3.zero;
-		zero = Camera.main.WorldToViewportPoint(bounds.min);
-		zero2 = Camera.main.WorldToViewportPoint(bounds.max);
-		float num = zero2.x - zero.x;
-		float num2 = zero2.y - zero.y;
-		float num3 = Mathf.Max(num, num2);
+		Vector3 min = Vector3.zero;
+		Vector3 max = Vector3.zero;
+		min = Camera.main.WorldToViewportPoint(bounds.min);
+		max = Camera.main.WorldToViewportPoint(bounds.max);
+		float width = max.x - min.x;
+		float height = max.y - min.y;
+		float size = Mathf.Max(width, height);
 		Vector3 localScale = ksiega.transform.localScale;
-		localScale.x /= num3;
-		localScale.y /= num3;
+		localScale.x /= size;
+		localScale.y /= size;
 		ksiega.transform.localScale = localScale;
 	}
 

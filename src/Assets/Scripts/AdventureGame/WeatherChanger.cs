@@ -332,15 +332,15 @@ public class WeatherChanger : MonoBehaviour
 		{
 			if (this.ThunderboltTrigger.Tick())
 			{
-				int num = UnityEngine.Random.Range(0, 4);
-				this.Thunderbolts[num].ThunderInduction();
-				int num2 = UnityEngine.Random.Range(0, 100);
-				if (num2 > 70)
+				int first = UnityEngine.Random.Range(0, 4);
+				this.Thunderbolts[first].ThunderInduction();
+				int chance = UnityEngine.Random.Range(0, 100);
+				if (chance > 70)
 				{
-					int num3 = UnityEngine.Random.Range(0, 4);
-					if (num3 != num)
+					int second = UnityEngine.Random.Range(0, 4);
+					if (second != first)
 					{
-						this.Thunderbolts[num3].ThunderInduction();
+						this.Thunderbolts[second].ThunderInduction();
 					}
 				}
 				this.ThunderboltSound.Play();
@@ -369,38 +369,38 @@ public class WeatherChanger : MonoBehaviour
 
 	private void UpdateLightPulsation()
 	{
-		float num = 6f;
+		float pulses = 6f;
 		this.m_fLightPulsationCurrentTime += Time.deltaTime;
 		if (this.m_fLightPulsationCurrentTime > this.m_fLightPulsationDuration)
 		{
 			this.m_fLightPulsationCurrentTime = this.m_fLightPulsationDuration;
 			this.m_bPulsationEnabled = false;
 		}
-		float num2 = this.m_fLightPulsationCurrentTime / this.m_fLightPulsationDuration;
-		this.m_fLightPulsationAngle = 6.2831855f * num2 * num;
-		float num3 = -Mathf.Cos(this.m_fLightPulsationAngle);
-		float num4 = Mathf.Pow(1f - num2, 3f);
-		this.m_fLightPulsationAmplitude = num4;
-		float t = 0.5f + this.m_fLightPulsationAmplitude * num3 * 0.5f;
+		float progress = this.m_fLightPulsationCurrentTime / this.m_fLightPulsationDuration;
+		this.m_fLightPulsationAngle = 6.2831855f * progress * pulses;
+		float wave = -Mathf.Cos(this.m_fLightPulsationAngle);
+		float fade = Mathf.Pow(1f - progress, 3f);
+		this.m_fLightPulsationAmplitude = fade;
+		float t = 0.5f + this.m_fLightPulsationAmplitude * wave * 0.5f;
 		this.pogoda[0].renderer.material.color = Color.Lerp(this.m_PulsationMinColor, this.m_PulsationMaxColor, t);
-		float num5 = (1f - this.AmbientColorIntensityInterpolator.Value) / 2f;
-		float num6 = (1f - this.ViolettLightIntensities[0]) / 2f;
-		float num7 = num3 * num5;
-		float num8 = num3 * num6;
-		if (num3 > 0f)
+		float ambientRange = (1f - this.AmbientColorIntensityInterpolator.Value) / 2f;
+		float lightRange = (1f - this.ViolettLightIntensities[0]) / 2f;
+		float ambientIntensity = wave * ambientRange;
+		float lightIntensity = wave * lightRange;
+		if (wave > 0f)
 		{
-			num7 *= num4;
-			num8 *= num4;
+			ambientIntensity *= fade;
+			lightIntensity *= fade;
 		}
-		num7 += num5;
-		num8 += num6;
-		float num9 = Mathf.Pow(num4, 2f);
-		num7 *= num9;
-		num8 *= num4;
-		num7 += this.AmbientColorIntensityInterpolator.Value;
-		this.SetAmbientColor(new Color(this.AmbientColor.r * num7, this.AmbientColor.g * num7, this.AmbientColor.b * num7, this.AmbientColor.a));
-		num8 += this.ViolettLightIntensities[0];
-		this.ViolettLight.intensity = num8;
+		ambientIntensity += ambientRange;
+		lightIntensity += lightRange;
+		float ambientFade = Mathf.Pow(fade, 2f);
+		ambientIntensity *= ambientFade;
+		lightIntensity *= fade;
+		ambientIntensity += this.AmbientColorIntensityInterpolator.Value;
+		this.SetAmbientColor(new Color(this.AmbientColor.r * ambientIntensity, this.AmbientColor.g * ambientIntensity, this.AmbientColor.b * ambientIntensity, this.AmbientColor.a));
+		lightIntensity += this.ViolettLightIntensities[0];
+		this.ViolettLight.intensity = lightIntensity;
 	}
 
 	private const string CLIP_ALTAR_OPEN_CLOSE = "Kamienie_rozbicie";

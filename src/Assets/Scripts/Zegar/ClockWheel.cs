@@ -53,20 +53,20 @@ public class ClockWheel : AdventureItem
         Vector2 from = vector - a;
         Vector2 to = new Vector2(0f, 1f);
         float angle = Vector2.Angle(to, from);
-        Vector3 vector4 = Vector3.Cross(to, from);
-        if (vector4.z > 0f)
+        Vector3 cross = Vector3.Cross(to, from);
+        if (cross.z > 0f)
         {
             angle = 360f - angle;
         }
         m_MinutesAngle = 360f - angle;
         Quaternion quaternion = MinutesTarget;
         MinutesTarget = Quaternion.Euler(0f, m_MinutesAngle, 0f);
-        Vector3 vector5 = quaternion * Vector3.forward;
-        Vector3 vector6 = MinutesTarget * Vector3.forward;
-        float y = Mathf.Atan2(vector5.x, vector5.z) * 57.29578f;
-        float f = Mathf.Atan2(vector6.x, vector6.z) * 57.29578f;
-        float num5 = Mathf.DeltaAngle(y, f);
-        TotalAngle += num5;
+        Vector3 previousForward = quaternion * Vector3.forward;
+        Vector3 targetForward = MinutesTarget * Vector3.forward;
+        float y = Mathf.Atan2(previousForward.x, previousForward.z) * 57.29578f;
+        float f = Mathf.Atan2(targetForward.x, targetForward.z) * 57.29578f;
+        float delta = Mathf.DeltaAngle(y, f);
+        TotalAngle += delta;
         if (TotalAngle < 0f)
         {
             TotalAngle += 4320f;
