@@ -32,6 +32,11 @@ namespace Violett.Tests
 			EngineHost.LoadLevel("splash");
 		}
 
+		static void SetPlatformStatus(PlatformStatus status)
+		{
+			typeof(PCPlatform).GetField("_status", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(Platform.Current, status);
+		}
+
 		[Fact]
 		public void Splash_plays_its_nodes_in_turn_then_loads_the_menu()
 		{
@@ -52,12 +57,11 @@ namespace Violett.Tests
 		public void A_platform_that_initializes_after_the_last_node_still_leads_to_the_menu()
 		{
 			LoadSplash();
-			System.Reflection.FieldInfo status = typeof(PCPlatform).GetField("_status", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
-			status.SetValue(Platform.Current, PlatformStatus.NotInitialized);
+			SetPlatformStatus(PlatformStatus.NotInitialized);
 			EngineHost.Frames(300);
 			Assert.False(splash.nodes[1].gameObject.activeSelf);
 			Assert.False(menu);
-			status.SetValue(Platform.Current, PlatformStatus.Initalized);
+			SetPlatformStatus(PlatformStatus.Initalized);
 			Assert.True(EngineHost.RunUntil(() => menu, 5));
 			AssertNoExceptions();
 		}
@@ -66,7 +70,7 @@ namespace Violett.Tests
 		public void With_the_platform_not_available_the_splash_shows_the_error_and_a_key_quits()
 		{
 			LoadSplash();
-			typeof(PCPlatform).GetField("_status", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(Platform.Current, PlatformStatus.NotAvailable);
+			SetPlatformStatus(PlatformStatus.NotAvailable);
 			EngineHost.Frames(200);
 			Assert.True(splash.error.activeSelf);
 			Assert.False(menu);
