@@ -151,6 +151,14 @@ namespace Violett.Tests
 			Assert.True(scene.Zegar.TimeSetSound.IsPlaying);
 			Assert.True(EngineHost.RunUntil(() => scene.Cuckoo.IsAtBranch(), 200));
 			Assert.Equal((int)CuckooState.AT_BRANCH, AdventureManager.Instance.GetVariable("KukulkaStan"));
+
+			// sent to the footbridge and from there back to the branch
+			scene.Cuckoo.SendMessage("FlyToFootbridge");
+			Assert.True(EngineHost.RunUntil(() => scene.Cuckoo.GetState() == CuckooState.AT_FOOTBRIDGE, 100));
+			scene.Cuckoo.AnimatorToState(CuckooAnimator.DZIOBANIE_KLADKA_TO_ZLATYWANIE_KLADKA_GALAZ);
+			Assert.True(EngineHost.RunUntil(() => scene.Cuckoo.GetState() != CuckooState.AT_FOOTBRIDGE && scene.Cuckoo.GetState() != CuckooState.FLIES, 300));
+			Assert.True(scene.Cuckoo.IsAtBranch());
+			Assert.Equal((int)CuckooState.AT_BRANCH, AdventureManager.Instance.GetVariable(30255));
 			AssertNoExceptions();
 		}
 

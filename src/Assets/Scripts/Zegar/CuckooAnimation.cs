@@ -75,12 +75,6 @@ public class CuckooAnimation : AnimationHandler
 		animationEvent.time = animationClip.length;
 		animationClip.wrapMode = WrapMode.ClampForever;
 		animationClip.AddEvent(animationEvent);
-		animationClip = m_Animation.GetClip("z_1_plan_do_dol");
-		animationEvent = new AnimationEvent();
-		animationEvent.functionName = "OnNestFromFootbridgeReached";
-		animationEvent.time = animationClip.length;
-		animationClip.wrapMode = WrapMode.ClampForever;
-		animationClip.AddEvent(animationEvent);
 		animationClip = m_Animation.GetClip("z_dol_do_violett");
 		animationEvent = new AnimationEvent();
 		animationEvent.functionName = "OnViolettFromBranchReached";
