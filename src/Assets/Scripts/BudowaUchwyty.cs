@@ -108,10 +108,10 @@ public class BudowaUchwyty : AdventureItem
             {
                 if (this.odwaznikScr[i].IsMoving)
                 {
-                    return false;
+                    return true;
                 }
             }
-            return true;
+            return false;
         }
     }
 

@@ -171,6 +171,25 @@ namespace Violett.Tests
 			AssertNoExceptions();
 		}
 
+		// A plug or a weight let go before Violett can drag (her readying cutscene 14 still plays) stops that cutscene.
+		[Theory]
+		[InlineData(true)]
+		[InlineData(false)]
+		public void A_touch_let_go_before_Violett_can_drag_stops_her_readying(bool plug)
+		{
+			Levels.Load<BudowaScene>(Location.Budowa, Build, Cutscenes[0],
+				Levels.Root(14, "Korek_Drag", Korki, AdventureCutsceneMode.Utility, null, Levels.WaitFor(15, CutsceneFlags.Blocker, 191)));
+			BudowaScene scene = (BudowaScene)AdventureScene.Instance;
+			CutsceneManager.Instance.PlayCutscene(30);
+			Assert.True(EngineHost.RunUntil(() => !CutsceneManager.Instance.IsPlaying, 300));
+
+			Vector3 at = Camera.main.WorldToScreenPoint((plug ? korki.korekSocket[0] : scene.uchwyty.kranSocket[0]).position + Vector3.up);
+			Levels.Drag(at, at, 2);
+			Assert.False(scene.CanViolettDragg);
+			Assert.False(CutsceneManager.Instance.IsPlaying);
+			AssertNoExceptions();
+		}
+
 		[Fact]
 		public void The_lift_turned_by_the_water_carries_Violett_down_and_lets_her_off()
 		{

@@ -29,10 +29,10 @@ public class BudowaKorki : AdventureItem {
 		get {
 			for(int i = 0; i < 2; i++) {
 				if(korekScr[i].IsMoving) {
-					return false;
+					return true;
 				}
 			}
-			return true;
+			return false;
 		}
 	}
 
