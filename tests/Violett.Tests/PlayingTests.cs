@@ -115,6 +115,33 @@ namespace Violett.Tests
 			AssertNoExceptions();
 		}
 
+		// A ladder leaning towards +z, with something to pick at its top: the hero walks to it, climbs up along it, picks,
+		// climbs down and steps off; on the second climb she leans with the ladder as she picks, as on the first.
+		[Fact]
+		public void The_hero_climbs_a_leaning_ladder_along_it_picks_at_its_top_and_steps_off()
+		{
+			Ladder ladder = null;
+			Level level = Levels.Load<PoczatekScene>(Location.Poczatek, l =>
+			{
+				ladder = Levels.Part("Drabina", Vector3.zero).AddComponent<Ladder>();
+				ladder.gameObject.AddComponent<ViolettNavmeshPath>().nodes.Add(Levels.Part("Node", new Vector3(0f, 0f, 4f)));
+				ladder.NoOffMeshLink = ladder.align = ladder.pickAtTop = true;
+				ladder.entry = Levels.Part("Entry", new Vector3(0f, 0f, 4f)).transform;
+				ladder.exit = Levels.Part("Exit", new Vector3(0f, 3f, 7f)).transform;
+				ladder.bottom = Levels.Part("Bottom", new Vector3(0f, 0f, 5f)).transform;
+				ladder.top = Levels.Part("Top", new Vector3(0f, 3f, 6f)).transform;
+			});
+			for (int climb = 0; climb < 2; climb++)
+			{
+				Assert.True(level.Controller.SetPath(ladder.gameObject, null, 0.1f, 0.1f));
+				Assert.True(EngineHost.RunUntil(() => level.Controller.ladderState == NPCController.LadderState.Pick, 300));
+				Assert.InRange(Vector3.Angle(level.Hero.transform.up, new Vector3(0f, 3f, 1f)), 0f, 3f);
+				Assert.True(EngineHost.RunUntil(() => level.Controller.state == NPCController.State.Idle, 300));
+				Assert.InRange(level.Hero.transform.position.z, 3.8f, 4.4f);
+			}
+			AssertNoExceptions();
+		}
+
 		const int Marker = 30144;
 		static void Sync(GameBinaryWriter w) { w.Write(-1); w.Write(-1); w.Write(-1); w.Write(-1); }
 		static Cut Set(int id, int variable, int expression) { return Levels.Node(CutsceneType.Evaluate, id, 0, w => { w.Write(variable); w.Write(expression); }); }

@@ -961,13 +961,13 @@ public class NPCController : MonoBehaviour
                         else
                         {
                             UpdateAnimation(0f, 0f, 0, false, 2, goingDown ? ladder.BottomExitType : ladder.TopExitType);
+                            exitRotating = true;
                             if (ladderAlignFactor >= 1f)
                             {
                                 ladderAlignFactor = 1f;
                                 alignWithLadder = false;
                                 exitRotating = false;
                             }
-                            exitRotating = true;
                             this.ladderAlignFactor += Time.deltaTime * 15f;
                         }
                     }
